@@ -29,7 +29,6 @@ namespace UtilNET
         public float WidthPapel = 0;
         public float HeightPapel = 0;
         private int idTOC = 0;
-        private static XNamespace ns;
 
         public Docx()
         {
