@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Infragistics.Win.UltraWinGrid;
-using Infragistics.Documents.Excel;
 
 namespace UtilNET
 {

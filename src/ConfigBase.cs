@@ -55,6 +55,17 @@ namespace UtilNET
 			return new DateTime(Util.ToInt32(fecha[0]), Util.ToInt32(fecha[1]), Util.ToInt32(fecha[2]), 0, 0, 0, 0);
 		}
 
+		/// <summary>
+		/// Times of day are stored as hh:mm:ss.
+		/// </summary>
+		public static TimeSpan GetValue(string seccion, string clave, TimeSpan predeterminado)
+		{
+			TimeSpan valor;
+			if (TimeSpan.TryParse(cfgGetValue(seccion, clave, predeterminado.ToString()), System.Globalization.CultureInfo.InvariantCulture, out valor))
+				return valor;
+			return predeterminado;
+		}
+
 		public static string GetValue(string seccion, string clave, string predeterminado, string m_password)
 		{
 			string v = cfgGetValue(seccion, clave, predeterminado);
@@ -169,6 +180,11 @@ namespace UtilNET
 				s.Append("|");
 			}
 			cfgSetValue(seccion, clave, s.ToString());
+		}
+
+		public static void SetValue(string seccion, string clave, TimeSpan valor)
+		{
+			cfgSetValue(seccion, clave, valor.ToString());
 		}
 
 		public static void SetValue(string seccion, string clave, bool valor)

@@ -1,9 +1,5 @@
 using System.Linq;
 
-using Infragistics.Documents.Word;
-using Infragistics.Documents.Report;
-using Infragistics.Documents.Report.Text;
-using Word = Microsoft.Office.Interop.Word;
 using MSWord = DocumentFormat.OpenXml.Wordprocessing;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;

@@ -8,7 +8,6 @@ namespace UtilNET
     using System.IO;
     using System.Threading;
     using System.Windows.Forms;
-    using WSFilesComp;
 
     /// <summary>
     /// Librería de funciones para acceso a base de datos
