@@ -413,6 +413,49 @@ namespace UtilNET
 
         #endregion
 
+        /// <summary>Traduce los textos de los formularios abiertos al idioma indicado</summary>
+        public static void TraducirControles(int idioma)
+        {
+            Sesion.idioma = idioma;
+            foreach (Form f in Application.OpenForms)
+            {
+                TraducirControles(f);
+            }
+        }
+
+        private static void TraducirControles(Control c)
+        {
+            c.Text = LS(c.Text);
+            foreach (Control h in c.Controls)
+            {
+                TraducirControles(h);
+            }
+        }
+
+        /// <summary>Une las imágenes una al lado de otra</summary>
+        public static Bitmap CombineBitmaps(Bitmap[] imagenes)
+        {
+            int ancho = 0, alto = 0;
+            foreach (Bitmap b in imagenes)
+            {
+                if (b == null) continue;
+                ancho += b.Width;
+                alto = Math.Max(alto, b.Height);
+            }
+            Bitmap res = new Bitmap(Math.Max(ancho, 1), Math.Max(alto, 1));
+            using (Graphics g = Graphics.FromImage(res))
+            {
+                int x = 0;
+                foreach (Bitmap b in imagenes)
+                {
+                    if (b == null) continue;
+                    g.DrawImage(b, x, 0, b.Width, b.Height);
+                    x += b.Width;
+                }
+            }
+            return res;
+        }
+
         #region Archivos, correo y descargas
 
         public static string GetAppPath()
@@ -556,6 +599,79 @@ namespace UtilNET
             return dbSrc.Servidor;
         }
 
+        /// <summary>Descripción de la base actual: servidor en modo SQL Server, archivo en modo local</summary>
+        public static string GetStringBaseActual(bool Cargar)
+        {
+            if (Cargar) LoadBaseDatosActual();
+            return dbSrc.SQLDatabase ? dbSrc.Servidor : dbSrc.m_FileGest;
+        }
+
+        public static bool ExisteBase(string Nombre)
+        {
+            return dbUtil.ExisteDatabase(Nombre, dbSrc.Servidor, dbSrc.SSPI, dbSrc.Usuario, dbSrc.Contraseña, dbSrc.SQL ? 2014 : 2000);
+        }
+
+        /// <summary>Conexión guardada número n (1..50) en la sección Archivo&lt;n&gt; de la configuración</summary>
+        public static void GetDatosArchivo(int n, ref string Nombre, ref string Usuario, ref string Contraseña, ref bool Predeterminado, ref string Servidor, ref bool SSPI, ref bool SQLDatabase, ref int id)
+        {
+            string sec = "Archivo" + n;
+            Nombre = Cfg.GetValue(sec, "Nombre", "");
+            Usuario = Cfg.GetValue(sec, "Usuario", "");
+            Contraseña = Cfg.GetValue(sec, "Contraseña", "", CLAVE_CFG);
+            Predeterminado = Cfg.GetValue(sec, "Predeterminado", false);
+            Servidor = Cfg.GetValue(sec, "Servidor", "");
+            SSPI = Cfg.GetValue(sec, "SSPI", true);
+            SQLDatabase = Cfg.GetValue(sec, "SQLDatabase", true);
+            id = Cfg.GetValue(sec, "id", 0);
+        }
+
+        public static string UsuarioDefecto()
+        {
+            return Cfg.GetValue("CENTRO", "UsuarioDefecto", "sa");
+        }
+
+        public static string PwdDefecto()
+        {
+            return Cfg.GetValue("CENTRO", "PwdDefecto", "", CLAVE_CFG);
+        }
+
+        public static bool IsInstaciaGARRATIX(string Servidor)
+        {
+            return dbUtil.IsInstaciaGARRATIX(Servidor);
+        }
+
+        public static void CreateAliasServerGARRATIX(string Servidor)
+        {
+            dbUtil.CreateAliasServerGARRATIX(Servidor);
+        }
+
+        /// <summary>Servidores SQL Server de la red (se guardan en Sesion.m_ListServer)</summary>
+        public static string[] instanciasSQLInstaladas()
+        {
+            if (Sesion.m_ListServer.Count == 0)
+            {
+                try
+                {
+                    DataTable dt = System.Data.Sql.SqlDataSourceEnumerator.Instance.GetDataSources();
+                    foreach (DataRow dr in dt.Rows)
+                    {
+                        string inst = dr["InstanceName"].ToString();
+                        Sesion.m_ListServer.Add(dr["ServerName"] + (inst.Length > 0 ? "\\" + inst : ""));
+                    }
+                }
+                catch (Exception ex)
+                {
+                    MessageError(ex, false);
+                }
+            }
+            return Sesion.m_ListServer.ToArray();
+        }
+
+        public static int GetIdListaByName(cnnGest cnn, string Tabla, string CampoId, string Nombre)
+        {
+            return new GetIdLista(cnn, Tabla, CampoId, Nombre).idLista;
+        }
+
         #endregion
 
         /// <summary>
@@ -678,6 +794,34 @@ namespace UtilNET
             public string lpList = "";
             public string lpGroup = "";
             public List<SUMMAYVALUE> ValSummary = new List<SUMMAYVALUE>();
+        }
+
+        public class ROWCFG
+        {
+            public object ListObject;
+            public string Label = "";
+            public bool ReInitialize;
+        }
+
+        public class CELLCFG
+        {
+            public int FillColor = -1;
+            public double FillPercent;
+        }
+
+        public class PartTask
+        {
+            public double ImportBIM;
+            public double ImportSinBIM;
+        }
+
+        /// <summary>Posición del ratón en la rejilla que se notifica al anfitrión</summary>
+        public enum TABLEPOSNET
+        {
+            NOWHERE,
+            ONLABEL,
+            ONCELL,
+            ONHEADING
         }
 
         public class SUMMAYVALUE
