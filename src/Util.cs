@@ -432,6 +432,14 @@ namespace UtilNET
             }
         }
 
+        /// <summary>Crea una imagen escalable que ocupa todo el control padre</summary>
+        public static ScalablePictureBox AddControlImage(Control padre, string nombre)
+        {
+            ScalablePictureBox pic = new ScalablePictureBox { Name = nombre, Dock = DockStyle.Fill };
+            padre.Controls.Add(pic);
+            return pic;
+        }
+
         /// <summary>Une las imágenes una al lado de otra</summary>
         public static Bitmap CombineBitmaps(Bitmap[] imagenes)
         {
