@@ -26,4 +26,15 @@ namespace UtilNET
         bool Borrar();
         bool Guardar();
     }
+
+    /// <summary>Interfaz COM de CuadroMandoClass</summary>
+    [ComVisible(true)]
+    [Guid("3E7D5A21-9C48-4B6F-A0D3-58F2C1E6B904")]
+    public interface ICuadroMando
+    {
+        void SetCM(CuadroMando cm);
+        void VaciaCM();
+        CuadroMando[] GetListCM();
+        void AlmacenaCM(string Nivel);
+    }
 }
