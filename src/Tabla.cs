@@ -58,7 +58,7 @@ namespace UtilNET
             try  {
 			    //añadir el grid al table antes de retornarlo
 			    if( tableGrid1 != null)
-				    table1.Append( tableGrid1 );
+				    table1.InsertAfter( tableGrid1, table1.GetFirstChild<TableProperties>() );
             }
             catch{
             }
@@ -256,7 +256,7 @@ namespace UtilNET
 					if( tableCells1[i] != null)
 						tableRow1.Append(tableCells1[i]);
 				}
-				tableGrid1.Append(tableRow1);
+				table1.Append(tableRow1);
 				// Rows are numbered in the order they are closed. A row begun but never closed is
 				// replaced by the next Fila_Begin.
 				nFil++;
