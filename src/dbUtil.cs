@@ -1607,9 +1607,12 @@ namespace UtilNET
         {
         }
 
+        /// <summary>
+        /// Archivos registrados del usuario, en el orden de su número de obra (posición + 1)
+        /// </summary>
         public static DataTable GetListaArchivos()
         {
-            return null;
+            return GetDataTable(Util.Sesion.GetBaseUsuarioWeb(), "SELECT * FROM Archivos_CONS ORDER BY idArchivo", "Archivos_CONS");
         }
 
         #endregion
