@@ -175,6 +175,14 @@ namespace UtilNET
                 }
 
 
+                // The section properties must be the body's last element; Crear appends them first.
+                Body body = wordDocument?.MainDocumentPart?.Document?.Body;
+                SectionProperties sectionProps = body?.Elements<SectionProperties>().LastOrDefault();
+                if (sectionProps != null && body.LastChild != sectionProps)
+                {
+                    sectionProps.Remove();
+                    body.Append(sectionProps);
+                }
                 if (!(wordDocument is null)) wordDocument.Close();
             }
             catch (Exception e)
@@ -212,9 +220,9 @@ namespace UtilNET
                 // Add new header part.
                 var headerPart = mainPart.AddNewPart<HeaderPart>();
                 string rId = mainPart.GetIdOfPart(headerPart);
-                HeaderReference headerReference = new HeaderReference() { Id = rId };
+                HeaderReference headerReference = new HeaderReference() { Id = rId, Type = HeaderFooterValues.Default };
                 sectionProps.RemoveAllChildren<HeaderReference>();
-                sectionProps.Append(headerReference);
+                sectionProps.PrependChild(headerReference);
                 headerPart.Header = new Header();
 
                 // The logo is placed before the title lines, so it comes first in the header
@@ -329,9 +337,9 @@ namespace UtilNET
                 // Add new footer part.
                 var footerPart = mainPart.AddNewPart<FooterPart>();
                 string rId = mainPart.GetIdOfPart(footerPart);
-                FooterReference footerReference = new FooterReference() { Id = rId };
+                FooterReference footerReference = new FooterReference() { Id = rId, Type = HeaderFooterValues.Default };
                 sectionProps.RemoveAllChildren<FooterReference>();
-                sectionProps.Append(footerReference);
+                sectionProps.PrependChild(footerReference);
                 footerPart.Footer = new Footer();
 
                 if (Logotipo.Length > 0)
