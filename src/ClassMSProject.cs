@@ -1,7 +1,6 @@
 using net.sf.mpxj;
 using net.sf.mpxj.mpx;
 using net.sf.mpxj.mspdi;
-using net.sf.mpxj.reader;
 using net.sf.mpxj.writer;
 using System;
 using System.IO;

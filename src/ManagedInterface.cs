@@ -7,8 +7,6 @@ using DocumentFormat.OpenXml.Packaging;
 
 using System.Data.OleDb;
 using MimeKit;
-using Google.GData.Client;
-using Google.GData.Documents;
 
 using System.Net.NetworkInformation;
 using System.Net.Security;
@@ -21,7 +19,6 @@ using System.DirectoryServices.AccountManagement;
 using System.Security.AccessControl;
 using System.Web.UI.WebControls;
 
-using Infragistics.Shared;
 using System.Web.Configuration;
 using System.Data.Common;
 using System.Web.Profile;
