@@ -44,7 +44,7 @@ namespace Infragistics.Win.UltraWinGrid
     public enum LoadStyle { PreloadRows, LoadOnDemand }
     public enum MultiCellOperation { Copy, Cut, Delete, Paste, Undo, Redo }
     public enum MultipleBandSupport { Default, SingleBandOnly, ShowBandSelectionUI }
-    [Flags] public enum PosChanged { Moved = 1, Sized = 2, Swapped = 4, HiddenStateChanged = 8 }
+    [Flags] public enum PosChanged { Sized = 1, Swapped = 2, Moved = 4, HiddenStateChanged = 8 }
     public enum RowConnectorStyle { Default, None, Dotted, Dashed, Solid, Inset, Raised }
     public enum RowFilterMode { Default, AllRowsInBand, SiblingRowsOnly }
     public enum RowLayoutSizing { Default, None, Horizontal, Vertical, Both }
@@ -730,10 +730,15 @@ namespace Infragistics.Win.UltraWinGrid
         public Selected Selected { get; } = new Selected();
         public IUIElementDrawFilter DrawFilter { get; set; }
         public IUIElementCreationFilter CreationFilter { get; set; }
-        public RowsCollection Rows => DisplayLayout.Bands.Count > 0 ? new RowsCollection(DisplayLayout.Bands[0], null) : new RowsCollection(null, null);
+        RowsCollection rows;
+        public RowsCollection Rows => rows ??= new RowsCollection(DisplayLayout.Bands.Count > 0 ? DisplayLayout.Bands[0] : null, null);
 
         internal void Touch() { Version++; }
-        void OnTableChanged(object s, EventArgs e) => Version++;
+        void OnTableChanged(object s, EventArgs e)
+        {
+            if (e is DataRowChangeEventArgs r && r.Action == DataRowAction.Change || e is ListChangedEventArgs l && l.ListChangedType == ListChangedType.ItemChanged) return;
+            Version++;
+        }
 
         /// <summary>Binding: DataTable, DataView, DataSet (its first table, child bands from its relations) or an IListSource.</summary>
         public object DataSource
@@ -758,7 +763,7 @@ namespace Infragistics.Win.UltraWinGrid
             if (BoundView != null) BoundView.ListChanged -= OnTableChanged;
             DisplayLayout.Bands.List.Clear(); Selected.Rows.List.Clear(); Selected.Cells.List.Clear(); activeChildRow = null;
             BoundView = Resolve(dataSource);
-            Version++;
+            Version++; rows = null;
             View.DataSource = null;
             if (BoundView == null) return;
             void AddBand(DataTable t, DataRelation rel, UltraGridBand parent, int depth)
