@@ -2163,10 +2163,10 @@ namespace UtilNET
         #endregion
         //========================================================================================================================================
         #region APARIENCIA
-        public static void InitializeGrid(InitializeLayoutEventArgs e, bool ModeEdit, SelectType selrow, bool filtro, bool filtroHeader)
+        public static void InitializeGrid(InitializeLayoutEventArgs e, bool ModeEdit, Infragistics.Win.UltraWinGrid.SelectType selrow, bool filtro, bool filtroHeader)
         {
             // Editing
-            e.Layout.Override.SelectTypeCol = SelectType.None;
+            e.Layout.Override.SelectTypeCol = Infragistics.Win.UltraWinGrid.SelectType.None;
             e.Layout.Override.SelectTypeCell = selrow;
             e.Layout.Override.SelectTypeRow = selrow;
 
@@ -2551,12 +2551,12 @@ namespace UtilNET
                             // These named date columns show only the date. All other DateTime
                             // columns also show the time.
                             if (Campo == "F_Factura" || Campo == "F_Actual" || Campo == "F_Soporte" || Campo == "F_Versiones")
-                                col.Style = ColumnStyle.Date;
+                                col.Style = Infragistics.Win.UltraWinGrid.ColumnStyle.Date;
                             else
-                                col.Style = ColumnStyle.DateTime;
+                                col.Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DateTime;
                             break;
                         case "System.Boolean":
-                            col.Style = ColumnStyle.CheckBox;
+                            col.Style = Infragistics.Win.UltraWinGrid.ColumnStyle.CheckBox;
                             break;
                         case "System.Double":
                             col.CellAppearance.TextHAlign = Infragistics.Win.HAlign.Right;

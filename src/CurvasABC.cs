@@ -13,7 +13,6 @@ using Infragistics.UltraChart.Shared.Styles;
 using Infragistics.UltraChart.Core;
 using Infragistics.UltraChart.Core.Primitives;
 using Infragistics.UltraChart.Shared.Events;
-using Word = Microsoft.Office.Interop.Word;
 using Infragistics.Win.UltraWinSpellChecker;
 using System.Globalization;
 
@@ -76,7 +75,6 @@ namespace UtilNET
 
       #region Controles
 
-      private System.ComponentModel.IContainer components;
       private UltraTabControl TabControl;
       private UltraTabSharedControlsPage ultraTabSharedControlsPage1;
       private UltraTabPageControl ultraTabPageControl1;
@@ -536,6 +534,50 @@ namespace UtilNET
         e.Layout.Override.SpecialRowSeparatorAppearance.BackColor = Color.FromArgb(218, 217, 241);
         e.Layout.Override.SpecialRowSeparatorHeight = 6;
         e.Layout.Override.BorderStyleSpecialRowSeparator = Infragistics.Win.UIElementBorderStyle.RaisedSoft;
+      }
+
+      private void Tb_ToolClick(object sender, ToolClickEventArgs e)
+      {
+        // The table and chart tools act on the grid and chart of the tab shown. Options and the
+        // analysis by items or by elements are the parent's: it gets WA_TOOLCLICK as wParam and a
+        // TOOLCLICK_* value as lParam.
+        int tab = TabControl.SelectedTab == null ? SELECTEDTAB_TOTAL : TabControl.SelectedTab.Index;
+        UltraGrid grid = new UltraGrid[] { GridDatosImp, GridDatosMOO, GridDatosMAQ, GridDatosMAT }[tab];
+        UltraChart chart = new UltraChart[] { ChartCol, ChartColMOO, ChartColMAQ, ChartColMAT }[tab];
+        try
+        {
+          switch (e.Tool.Key)
+          {
+            case "Opciones": Util.SendMessage(hWndParent, 273, (IntPtr)WA_TOOLCLICK, (IntPtr)TOOLCLICK_OPC); break;
+            case "PorPartidas": Util.SendMessage(hWndParent, 273, (IntPtr)WA_TOOLCLICK, (IntPtr)TOOLCLICK_PORPART); break;
+            case "PorElementales": Util.SendMessage(hWndParent, 273, (IntPtr)WA_TOOLCLICK, (IntPtr)TOOLCLICK_PORELE); break;
+            case "PreviTBL":
+              ultraGridPrintDocument1.Grid = grid;
+              ultraPrintPreviewDialog1.Document = ultraGridPrintDocument1;
+              ultraPrintPreviewDialog1.ShowDialog(this);
+              break;
+            case "ExportTBL": Util.ExportarGridExcel(grid, ultraGridExcelExporter1, saveFileDialog1, ultraGridDocumentExporter1, TabControl.Tabs[tab].Text); break;
+            case "PreviGRAF":
+              using (Bitmap bmp = new Bitmap(Math.Max(chart.Width, 1), Math.Max(chart.Height, 1)))
+              using (System.Drawing.Printing.PrintDocument doc = new System.Drawing.Printing.PrintDocument())
+              {
+                chart.DrawToBitmap(bmp, new Rectangle(Point.Empty, bmp.Size));
+                doc.PrintPage += (s, p) =>
+                {
+                  float k = Math.Min((float)p.MarginBounds.Width / bmp.Width, (float)p.MarginBounds.Height / bmp.Height);
+                  p.Graphics.DrawImage(bmp, p.MarginBounds.X, p.MarginBounds.Y, bmp.Width * k, bmp.Height * k);
+                };
+                ultraPrintPreviewDialog1.Document = doc;
+                ultraPrintPreviewDialog1.ShowDialog(this);
+              }
+              break;
+            case "ExportGRAF": CM.ExportarGraf(chart, saveFileDialog1, TabControl.Tabs[tab].Text); break;
+          }
+        }
+        catch (Exception ex)
+        {
+          Util.MessageError(ex, true);
+        }
       }
 
       private void TabControl_SelectedTabChanged(object sender, SelectedTabChangedEventArgs e)

@@ -88,7 +88,7 @@ namespace UtilNET
 			return this.bitmaps[index];
 		}
 
-		void System.IDisposable.Dispose()
+		public void Dispose()
 		{
 			if ( this.bitmaps == null )
 			{

@@ -97,6 +97,12 @@ namespace Infragistics.Win
         public override string ToString() => DisplayText ?? DataValue?.ToString() ?? "";
     }
 
+    public partial class ValueList
+    {
+        public string Key { get; set; }
+        public ValueListItemsCollection ValueListItems { get; } = new ValueListItemsCollection();
+    }
+
     public partial class ValueListItemsCollection : CollectionBase
     {
         internal event EventHandler Changed;

@@ -185,7 +185,7 @@ namespace Infragistics.Win.UltraWinGrid
     public partial class UltraGridLayout
     {
         internal UltraGridLayout(UltraGridBase grid) { Grid = grid; }
-        internal readonly UltraGridBase Grid;
+        public readonly UltraGridBase Grid;
         public Appearance Appearance { get; set; } = new Appearance();
         public AppearancesCollection Appearances { get; } = new AppearancesCollection();
         public AutoFitStyle AutoFitStyle { get; set; }
@@ -329,6 +329,7 @@ namespace Infragistics.Win.UltraWinGrid
         public int Width { get => width; set { width = value; Changed(); } }
         public Activation CellActivation { get; set; }
         public Appearance CellAppearance { get; set; } = new Appearance();
+        public Appearance CellButtonAppearance { get; set; } = new Appearance();
         public CellClickAction CellClickAction { get; set; }
         public DefaultableBoolean CellMultiLine { get; set; }
         public ButtonDisplayStyle ButtonDisplayStyle { get; set; }
@@ -631,6 +632,7 @@ namespace Infragistics.Win.UltraWinGrid
     {
         readonly UltraGridBase grid;
         internal RowScrollRegion(UltraGridBase g) { grid = g; }
+        public UltraGridRow FirstRow => grid.RowAt(grid.View.FirstDisplayedScrollingRowIndex);
         public void ScrollRowIntoView(UltraGridRow row) { int i = grid.ViewIndex(row); if (i >= 0) grid.View.FirstDisplayedScrollingRowIndex = i; }
     }
 
