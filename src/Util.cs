@@ -258,14 +258,15 @@ namespace UtilNET
         /// <summary>Cadena id de los recursos del programa anfitrión, o texto si no la tiene</summary>
         public static string LS(string texto, int id)
         {
-            string s = GetStringResource(Sesion.hModule, id);
-            return s.Length > 0 ? s : texto;
+            string s = CargarCadena(Sesion.hModule, id);
+            return string.IsNullOrEmpty(s) ? texto : s;
         }
 
         [DllImport("user32.dll", CharSet = CharSet.Unicode, EntryPoint = "LoadStringW")]
         private static extern int LoadString(IntPtr hInstance, int uID, StringBuilder lpBuffer, int nBufferMax);
 
-        public static string GetStringResource(IntPtr hModule, int id)
+        /// <summary>Cadena del módulo con LoadString; null donde el sistema no tiene LoadString</summary>
+        private static string CargarCadena(IntPtr hModule, int id)
         {
             try
             {
@@ -275,8 +276,17 @@ namespace UtilNET
             }
             catch (Exception)
             {
-                return "";
+                return null;
             }
+        }
+
+        /// <summary>
+        /// Cadena id de los recursos del módulo; donde el sistema no tiene LoadString devuelve "#id",
+        /// para que los textos que se usan como claves (columnas de CurvasABC) sigan siendo distintos
+        /// </summary>
+        public static string GetStringResource(IntPtr hModule, int id)
+        {
+            return CargarCadena(hModule, id) ?? "#" + id;
         }
 
         #endregion

@@ -1,0 +1,84 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UtilNET;
+using Xunit;
+
+namespace UtilNET.Tests
+{
+    public class ReportsTests
+    {
+        [Fact]
+        public void InformePDFConCapituloParrafoYTabla()
+        {
+            string f = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            ClassPDF pdf = new ClassPDF();
+            Assert.Equal(1, pdf.InicilizaPDF());
+            Assert.Equal(1, pdf.CrearPDF(f, 595, 842, 40, 40, 40, 40, 0));
+            Assert.Equal(1, pdf.OpenPDF());
+            Assert.Equal(1, pdf.OpenCapituloPDF("Mediciones", 1));
+            Assert.Equal(1, pdf.AddParrafoPDF("Excavación en zanja", 0, 0));
+            Assert.Equal(1, pdf.AddTablaPDF(2, "30,70", true, 0, 1, 2, 0, true, 1));
+            pdf.AddRowPDF();
+            pdf.AddCellPDF("Código", 1, 1, 0, 0, 0, 0, 0);
+            pdf.AddCellPDF("Importe", 1, 1, 0, 0, 0, 1, 0);
+            pdf.EndCabeceraTablaPDF(false);
+            pdf.AddRowPDF();
+            pdf.AddCellPDF("E02ZA", 1, 1, 0, 0, 1, 0, 0);
+            pdf.AddCellPDF("1.250,00", 1, 1, 2, 0, 1, 1, 0);
+            Assert.Equal(1, pdf.EndTablaPDF());
+            Assert.Equal(1, pdf.CloseCapituloPDF());
+            Assert.Equal(1, pdf.ClosePDF());
+
+            // Texts in the order they are drawn, with the PDF string escapes undone.
+            string pdfTexto = Encoding.GetEncoding(1252).GetString(File.ReadAllBytes(f));
+            File.Delete(f);
+            Assert.StartsWith("%PDF-", pdfTexto);
+            string[] textos = System.Text.RegularExpressions.Regex.Matches(pdfTexto, @"\((.*?)\) Tj").Cast<System.Text.RegularExpressions.Match>()
+                .Select(m => System.Text.RegularExpressions.Regex.Replace(m.Groups[1].Value, @"\\([0-7]{3})", o => ((char)Convert.ToInt32(o.Groups[1].Value, 8)).ToString())).ToArray();
+            Assert.Equal(new[] { "1.Mediciones", "Excavación en zanja", "Código", "Importe", "E02ZA", "1.250,00" }, textos);
+        }
+
+        [Fact]
+        public void CurvasABCOrdenaPorImporteYAsignaClases()
+        {
+            using (CurvasABC abc = new CurvasABC(IntPtr.Zero, 0, true))
+            {
+                abc.CreateCol(1, 2, 3, 4, 2, 5, 2, 6, 2, 7, 2, 8, 2, 9, true, false, false, false);
+                abc.SetClases("A|B|C", "70|20|10");
+                abc.SetDatosImp("P1", "m2", "Solera", 10, 3, 30, 0, 0, "", true, false, false, false);
+                abc.SetDatosImp("P2", "m3", "Hormigón", 60, 1, 60, 0, 0, "", true, false, false, false);
+                abc.SetDatosImp("P3", "ud", "Puerta", 10, 1, 10, 0, 0, "", true, false, false, false);
+                Assert.Equal(1, abc.MuestraDatosImp(true, false, false, false));
+
+                DataTable dt = ((DataView)GridDe(abc).DataSource).ToTable();
+                Assert.Equal(new object[] { "P2", 60.0, 60.0, "A" }, Fila(dt, 0));
+                Assert.Equal(new object[] { "P1", 30.0, 90.0, "B" }, Fila(dt, 1));
+                Assert.Equal(new object[] { "P3", 10.0, 100.0, "C" }, Fila(dt, 2));
+            }
+        }
+
+        static Infragistics.Win.UltraWinGrid.UltraGrid GridDe(CurvasABC abc) =>
+            (Infragistics.Win.UltraWinGrid.UltraGrid)typeof(CurvasABC).GetField("GridDatosImp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(abc);
+
+        static object[] Fila(DataTable dt, int n) =>
+            new[] { dt.Rows[n][CurvasABC.COL_COD], dt.Rows[n][CurvasABC.COL_PAR], dt.Rows[n][CurvasABC.COL_ACU], dt.Rows[n][CurvasABC.COL_CLASE] };
+
+        [Fact]
+        public void CuadroDeMandoAgrupaYSuma()
+        {
+            DataTable t = new DataTable("Datos");
+            t.Columns.Add("Capitulo", typeof(string));
+            t.Columns.Add("Importe", typeof(double));
+            t.Rows.Add("01", 10.0);
+            t.Rows.Add("02", 5.0);
+            t.Rows.Add("01", 2.5);
+            DataTable g = new CM.DataSetHelper().SelectGroupByInto("Grupos", t, "Capitulo,sum(Importe) Total", "", "Capitulo");
+            Assert.Equal(2, g.Rows.Count);
+            Assert.Equal(("01", 12.5), ((string)g.Rows[0]["Capitulo"], (double)g.Rows[0]["Total"]));
+            Assert.Equal(("02", 5.0), ((string)g.Rows[1]["Capitulo"], (double)g.Rows[1]["Total"]));
+        }
+    }
+}
