@@ -2188,6 +2188,18 @@ namespace UtilNET
             }
         }
 
+        private void Grid_MouseEnterElement(object sender, UIElementEventArgs e)
+        {
+            // A press on a cell's editor may not reach the grid's MouseClick, so the entered cell
+            // element reports its next press once through Cell_MouseDown.
+            if (!IsEventClose && e.Element is EmbeddableUIElementBase element && GetCell(element) != null)
+            {
+                element.MouseDown -= Cell_MouseDown;
+                element.MouseDown += Cell_MouseDown;
+                IsEventFired = true;
+            }
+        }
+
         private void Grid_MouseLeaveElement(object sender, UIElementEventArgs e)
         {
         }

@@ -306,10 +306,10 @@ namespace UtilNET
         public static int SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam)
         {
             Control ctl = Control.FromHandle(hWnd);
-            if (ctl != null && ctl is IWindowTarget)
+            if (ctl != null)
             {
                 Message m = Message.Create(hWnd, msg, wParam, lParam);
-                ((IWindowTarget)ctl).OnMessage(ref m);
+                ctl.WindowTarget.OnMessage(ref m);
                 return (int)m.Result;
             }
             try
@@ -847,6 +847,35 @@ namespace UtilNET
             public string Key;
             public object Val;
         }
+
+        #region Rejilla del programa anfitrión (GRIDDocument)
+
+        /// <summary>
+        /// Estado de una rejilla compartido con el programa anfitrión: lo que éste configura (consultas,
+        /// columnas, permisos) y el contexto de cada notificación (banda, fila, columna, tecla, respuesta)
+        /// </summary>
+        public class DTNET
+        {
+            public int id, NB_SEL, NOTIFY_ROW, NOTIFY_COL, NOTIFY_KEY, NOTIFYRESULTS, KEY;
+            public int ACCESS_NB, ACCESS_KEY, ACCESS_COL, ColformCostes;
+            public bool IsKeydel, IsKeyinsert, del, insert, autoinsert, Message, Procesar, Tab, hand, sort;
+            /// <summary>Una entrada por banda (0 padre, 1 hija); Style: 0x100 selección simple, 0x200 extendida</summary>
+            public bool[] ConFiltro = new bool[2], LabelIndex = new bool[2];
+            public int[] Style = new int[2];
+            /// <summary>Consulta de la banda padre (0) y de la hija (1); sin ninguna, las columnas dan la tabla</summary>
+            public string[] SQL = new string[2];
+            public string m_NameTbl = "";
+            public cnnGest cnn;
+            public TABLEPOSNET POS;
+            public Graphics Graphics;
+            public IntPtr hdc;
+            public List<COLUMNCFG> m_ListCol, m_ListCol_0 = new List<COLUMNCFG>(), m_ListCol_1 = new List<COLUMNCFG>();
+            public List<ROWCFG> m_ListRow, m_ListRow_0 = new List<ROWCFG>(), m_ListRow_1 = new List<ROWCFG>();
+            public GRIDDocument form_GRID;
+            public PantCostes formCostes;
+        }
+
+        #endregion
 
         public class PartidaTask
         {

@@ -130,7 +130,7 @@ namespace Infragistics.Win
         public Control Control { get; }
         public Rectangle Rect { get; internal set; }
         public Rectangle RectInsideBorders => Rectangle.Inflate(Rect, -1, -1);
-        public object SelectableItem => Context;
+        public object SelectableItem => Context ?? Parent?.SelectableItem;
         public UIElement LastElementEntered { get; internal set; }
         public IList<UIElement> ChildElements => children;
         public UIElement GetAncestor(Type type)
@@ -166,6 +166,8 @@ namespace Infragistics.Win
     public partial class EmbeddableUIElementBase : UIElement
     {
         internal EmbeddableUIElementBase(UIElement parent, Rectangle rect) : base(parent, null, rect) { }
+        public event EmbeddableMouseDownEventHandler MouseDown;
+        internal void OnMouseDown() => MouseDown?.Invoke(this, new EmbeddableMouseDownEventArgs());
     }
 
     public struct UIElementDrawParams
@@ -196,6 +198,7 @@ namespace Infragistics.Win
     public delegate void UIElementEventHandler(object sender, UIElementEventArgs e);
 
     public partial class EmbeddableMouseDownEventArgs : EventArgs { }
+    public delegate void EmbeddableMouseDownEventHandler(object sender, EmbeddableMouseDownEventArgs e);
 
     /// <summary>The cell editor; the stand-in edits through the TextBox the grid shows while editing.</summary>
     public abstract partial class EmbeddableEditorBase

@@ -719,7 +719,8 @@ namespace Infragistics.Win.UltraWinGrid
         object dataSource;
         UltraGridRow activeChildRow;
         readonly List<DataTable> watched = new List<DataTable>();
-        internal UIElement RootElement => new GridUIElement(this);
+        internal UIElement RootElement => new GridUIElement(this) { LastElementEntered = Entered };
+        internal UIElement Entered;
 
         public UltraGridBase()
         {
@@ -931,8 +932,9 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 var el = RootElement; var rect = View.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false);
                 var hit = el.ElementFromPoint(new Point(rect.X + 1, rect.Y + 1)) ?? el;
-                el.LastElementEntered = hit; MouseEnterElement?.Invoke(this, new UIElementEventArgs(hit));
+                el.LastElementEntered = Entered = hit; MouseEnterElement?.Invoke(this, new UIElementEventArgs(hit));
             };
+            View.CellMouseDown += (s, e) => (Entered as EmbeddableUIElementBase)?.OnMouseDown();
             View.CellMouseLeave += (s, e) => MouseLeaveElement?.Invoke(this, new UIElementEventArgs(RootElement));
             View.CellContentClick += (s, e) =>
             {
@@ -994,8 +996,9 @@ namespace Infragistics.Win.UltraWinGrid
             var el = new EmbeddableUIElementBase(cell, e.CellBounds);
             var p = new UIElementDrawParams(el, e.Graphics, DrawPhase.BeforeDrawElement);
             var phases = DrawFilter.GetPhasesToFilter(ref p);
-            e.PaintBackground(e.CellBounds, (e.State & DataGridViewElementStates.Selected) != 0);
+            e.Paint(e.CellBounds, DataGridViewPaintParts.Background | DataGridViewPaintParts.Border | DataGridViewPaintParts.SelectionBackground);
             bool skip = (phases & DrawPhase.BeforeDrawElement) != 0 && DrawFilter.DrawElement(DrawPhase.BeforeDrawElement, ref p);
+            if (!skip && (phases & DrawPhase.AfterDrawImageBackground) != 0) { p = new UIElementDrawParams(el, e.Graphics, DrawPhase.AfterDrawImageBackground); DrawFilter.DrawElement(DrawPhase.AfterDrawImageBackground, ref p); }
             if (!skip) e.PaintContent(e.CellBounds);
             if ((phases & DrawPhase.AfterDrawElement) != 0) { p = new UIElementDrawParams(el, e.Graphics, DrawPhase.AfterDrawElement); DrawFilter.DrawElement(DrawPhase.AfterDrawElement, ref p); }
             e.Handled = true;
