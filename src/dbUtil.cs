@@ -8,7 +8,6 @@ namespace UtilNET
     using System.IO;
     using System.Threading;
     using System.Windows.Forms;
-    using WSFilesComp;
 
     /// <summary>
     /// Librería de funciones para acceso a base de datos
@@ -1608,9 +1607,12 @@ namespace UtilNET
         {
         }
 
+        /// <summary>
+        /// Archivos registrados del usuario, en el orden de su número de obra (posición + 1)
+        /// </summary>
         public static DataTable GetListaArchivos()
         {
-            return null;
+            return GetDataTable(Util.Sesion.GetBaseUsuarioWeb(), "SELECT * FROM Archivos_CONS ORDER BY idArchivo", "Archivos_CONS");
         }
 
         #endregion
