@@ -3001,17 +3001,18 @@ namespace UtilNET
             "idConfigWeb|INT|0", "Server|VARCHAR|255", "Carpeta|VARCHAR|255"
         };
 
-        public static string[] namesTBL_USUARIOWEB = new string[] { "General_CONS", "Opciones_CONS", "Usuarios_CONS", "Archivos_CONS", "FormMed_CONS" };
+        public static string[] namesTBL_USUARIOWEB = new string[] { "General_CONS", "Opciones_CONS", "Usuarios_CONS", "Archivos_CONS", "FormMed_CONS", "GrupoUsuarios" };
 
-        public static int[] NumFIELD_USUARIOWEB = new int[] { 4, 36, 30, 12, 7 };
+        public static int[] NumFIELD_USUARIOWEB = new int[] { 4, 36, 30, 14, 7, 5 };
 
         public static string[] InfFIELD_USUARIOWEB = new string[]
         {
             "idGeneral|INT|0", "Version|INT|0", "VersionApp|VARCHAR|255", "NameApp|VARCHAR|255",
             "idOpciones|INT|0", "idUsuario|INT|0", "CI|FLOAT|0", "NPrec|INT|0", "DEC_Ele|INT|0", "DEC_Rend|INT|0", "DEC_LDesc|INT|0", "DEC_Desc|INT|0", "DEC_Partid|INT|0", "DEC_NUni|INT|0", "DEC_LinMed|INT|0", "DEC_Medic|INT|0", "DEC_Import|INT|0", "DEC_Cap|INT|0", "DEC_Presup|INT|0", "DEC_Porc|INT|0", "MASC_MObra|VARCHAR|20", "MASC_Maq|VARCHAR|20", "MASC_Aux|VARCHAR|20", "MASC_Client|VARCHAR|20", "Logo|IMAGE|0", "ImpLogo|BIT|0", "TipoLogo|VARCHAR|20", "TxtResumen|BIT|0", "CarEsp|BIT|0", "CodAso|BIT|0", "TxtDescrip|BIT|0", "Fases|BIT|0", "Formulas|BIT|0", "CodPart|BIT|0", "OrdenList|INT|0", "MASC_Inform|VARCHAR|255", "FontName|VARCHAR|64", "FontSize|VARCHAR|64", "WidthLogo|FLOAT|0", "HeightLogo|FLOAT|0",
             "idUsuario|INT|0", "Login|VARCHAR|255", "PWD|VARCHAR|255", "IsManager|BIT|0", "IsActivo|BIT|0", "Nombre|VARCHAR|255", "Email1|VARCHAR|255", "Email2|VARCHAR|255", "NIF|VARCHAR|50", "TelefonoFijo|VARCHAR|50", "TelefonoMovil|VARCHAR|50", "Fax|VARCHAR|50", "Web|VARCHAR|50", "Calle|VARCHAR|255", "CP|VARCHAR|50", "Poblacion|VARCHAR|50", "Provincia|VARCHAR|50", "Pais|VARCHAR|50", "Foto|VARCHAR|255", "Cargo|VARCHAR|50", "Departamento|VARCHAR|50", "Acc_CrearArch|BIT|0", "Acc_EliminarArch|BIT|0", "Acc_CrearPrc|BIT|0", "Acc_EliminarPrc|BIT|0", "Acc_ModificarPrc|BIT|0", "Acc_CrearPart|BIT|0", "Acc_EliminarPart|BIT|0", "Acc_ModificarPart|BIT|0", "idLicenciaWeb|INT|0",
-            "idArchivo|INT|0", "Codigo|VARCHAR|255", "Nombre|VARCHAR|255", "Resumen|VARCHAR|255", "NameDB|VARCHAR|255", "Server|VARCHAR|255", "Carpeta|VARCHAR|255", "IsLogin|BIT|0", "Titulo|VARCHAR|255", "Logo|VARCHAR|255", "Web|VARCHAR|255", "Publicado|DATETIME|0",
-            "idFormMed|INT|0", "NombreForm|VARCHAR|255", "TextoAForm|VARCHAR|255", "TextoBForm|VARCHAR|255", "TextoCForm|VARCHAR|255", "TextoDForm|VARCHAR|255", "FormMed|VARCHAR|255"
+            "idArchivo|INT|0", "Codigo|VARCHAR|255", "Nombre|VARCHAR|255", "Resumen|VARCHAR|255", "NameDB|VARCHAR|255", "Server|VARCHAR|255", "Carpeta|VARCHAR|255", "IsLogin|BIT|0", "Titulo|VARCHAR|255", "Logo|VARCHAR|255", "Web|VARCHAR|255", "Publicado|DATETIME|0", "Public_V|DATETIME|0", "Vers_V|INT|0",
+            "idFormMed|INT|0", "NombreForm|VARCHAR|255", "TextoAForm|VARCHAR|255", "TextoBForm|VARCHAR|255", "TextoCForm|VARCHAR|255", "TextoDForm|VARCHAR|255", "FormMed|VARCHAR|255",
+            "idGrupoUsuario|INT|0", "Nombre|VARCHAR|255", "idPadre|INT|0", "IsManager|BIT|0", "Descripcion|VARCHAR|255"
         };
 
         public static string[] namesTBL_ARCHIVO = new string[] { "General", "Precios", "Partidas", "HojaFinal", "Articulos" };
