@@ -92,7 +92,7 @@ namespace UtilNET.Tests
         }
 
         [Fact]
-        public void ActivacionPendienteCreaEmpresaLicenciaUsuariosYCorreo()
+        public async Task ActivacionPendienteCreaEmpresaLicenciaUsuariosYCorreo()
         {
             var smtp = new TcpListener(IPAddress.Loopback, 0);
             smtp.Start();
@@ -118,9 +118,10 @@ namespace UtilNET.Tests
             var usuarios = dbUsuariosProg.GetUsuariosLicencia(lic.idLicenciaWeb);
             Assert.Equal(new[] { "Administrador", "Usuario2" }, usuarios.Select(u => u.Login));
             Assert.True(usuarios[0].IsManager);
-            Assert.True(correo.Wait(10000));
-            Assert.Contains("RCPT TO:<cliente@example.com>", correo.Result);
-            Assert.Contains("gomez", correo.Result);
+            Assert.Same(correo, await Task.WhenAny(correo, Task.Delay(10000)));
+            string mail = await correo;
+            Assert.Contains("RCPT TO:<cliente@example.com>", mail);
+            Assert.Contains("gomez", mail);
             var hecho = new dbGarratixWeb.Intercambio(inter.NewIde);
             Assert.False(hecho.Pendiente);
             Assert.EndsWith("OK.", hecho.Resultado.Trim());
