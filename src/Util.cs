@@ -850,7 +850,7 @@ namespace UtilNET
         /// <summary>
         /// Datos de la sesión: bases abiertas, listas en caché y datos del programa anfitrión
         /// </summary>
-        public static class Sesion
+        public static partial class Sesion
         {
             /// <summary>Mostrar los errores en pantalla (false donde nadie puede contestar un mensaje)</summary>
             public static bool MostrarErrores = true;
