@@ -194,6 +194,17 @@ namespace UtilNET
             }
             return ret;
         }
+        /// <summary>Envía un correo desde Outlook</summary>
+        public bool EnviarCorreo(string To, string Subject, string Body)
+        {
+            if (OutlookApp == null) return false;
+            Microsoft.Office.Interop.Outlook.MailItem mail = (Microsoft.Office.Interop.Outlook.MailItem)OutlookApp.CreateItem(Microsoft.Office.Interop.Outlook.OlItemType.olMailItem);
+            mail.To = To;
+            mail.Subject = Subject;
+            mail.Body = Body;
+            mail.Send();
+            return true;
+        }
         public void Anular(object sender, EventArgs e)
         {
             Microsoft.Office.Interop.Outlook.MAPIFolder calendarFolder =

@@ -6,8 +6,8 @@ using System.Collections.Generic;
 
 namespace Microsoft.Office.Interop.Outlook
 {
-    public enum OlItemType { olAppointmentItem = 1 }
-    public enum OlDefaultFolders { olFolderSentMail = 5, olFolderCalendar = 9 }
+    public enum OlItemType { olMailItem = 0, olAppointmentItem = 1 }
+    public enum OlDefaultFolders { olFolderOutbox = 4, olFolderSentMail = 5, olFolderCalendar = 9 }
     public enum OlMeetingStatus { olMeeting = 1, olMeetingCanceled = 5 }
     public enum OlMeetingRecipientType { olRequired = 1, olOptional = 2 }
     public enum OlCategoryColor { olCategoryColorDarkRed = 15 }
@@ -21,6 +21,7 @@ namespace Microsoft.Office.Interop.Outlook
 
         public object CreateItem(OlItemType itemType)
         {
+            if (itemType == OlItemType.olMailItem) return new MailItem(store);
             if (itemType != OlItemType.olAppointmentItem) throw new ArgumentException("Item type not kept: " + itemType);
             return new AppointmentItem(store);
         }
@@ -28,13 +29,14 @@ namespace Microsoft.Office.Interop.Outlook
 
     public class NameSpace
     {
-        internal readonly MAPIFolder Calendar = new MAPIFolder(), Sent = new MAPIFolder();
+        internal readonly MAPIFolder Calendar = new MAPIFolder(), Sent = new MAPIFolder(), Outbox = new MAPIFolder();
         public Categories Categories { get; } = new Categories();
 
         public MAPIFolder GetDefaultFolder(OlDefaultFolders folderType) => folderType switch
         {
             OlDefaultFolders.olFolderCalendar => Calendar,
             OlDefaultFolders.olFolderSentMail => Sent,
+            OlDefaultFolders.olFolderOutbox => Outbox,
             _ => throw new ArgumentException("Folder not kept: " + folderType),
         };
     }
@@ -47,9 +49,9 @@ namespace Microsoft.Office.Interop.Outlook
     /// <summary>Indexed from 1, or by subject.</summary>
     public class Items : IEnumerable
     {
-        internal readonly List<AppointmentItem> List = new List<AppointmentItem>();
+        internal readonly List<object> List = new List<object>();
         public int Count => List.Count;
-        public object this[object index] => index is string s ? List.Find(a => a.Subject == s) : List[Convert.ToInt32(index) - 1];
+        public object this[object index] => index is string s ? List.Find(a => (a as AppointmentItem)?.Subject == s) : List[Convert.ToInt32(index) - 1];
         public IEnumerator GetEnumerator() => List.GetEnumerator();
     }
 
@@ -91,6 +93,17 @@ namespace Microsoft.Office.Interop.Outlook
 
         public void Delete() => store.Calendar.Items.List.Remove(this);
         public RecurrencePattern GetRecurrencePattern() => new RecurrencePattern(this);
+    }
+
+    /// <summary>A mail stays in the Outbox once sent: there is no mail server to deliver it.</summary>
+    public class MailItem
+    {
+        readonly NameSpace store;
+        internal MailItem(NameSpace store) { this.store = store; }
+        public string To { get; set; }
+        public string Subject { get; set; }
+        public string Body { get; set; }
+        public void Send() => store.Outbox.Items.List.Add(this);
     }
 
     public class RecurrencePattern

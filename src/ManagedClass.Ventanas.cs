@@ -1,0 +1,303 @@
+using System;
+using System.Collections.Generic;
+using System.Data.OleDb;
+using System.IO;
+using System.Windows.Forms;
+
+namespace UtilNET
+{
+    /// <summary>
+    /// Ventanas que el anfitrión incrusta en las suyas, en tablas con la clave con la que las nombran sus
+    /// miembros (win_act; el handle de la rejilla), y ayudas para sus diálogos
+    /// </summary>
+    public partial class ManagedClass
+    {
+        private readonly Dictionary<int, CurvasABC> curvas = new Dictionary<int, CurvasABC>();
+        private readonly Dictionary<int, GestDoc> gestDocs = new Dictionary<int, GestDoc>();
+        private readonly Dictionary<int, PrevisPDF> informes = new Dictionary<int, PrevisPDF>();
+        private readonly Dictionary<IntPtr, GRIDDocument> grids = new Dictionary<IntPtr, GRIDDocument>();
+        private PrevisPDF previsualizacion;
+
+        #region Tablas de ventanas
+
+        private static IntPtr Mostrar<T>(Dictionary<int, T> tabla, int win_act, Func<T> crear, IntPtr hWndNewParent, int x, int y, int Width, int Height) where T : Form => Com(() =>
+        {
+            Cerrar(tabla, win_act);
+            T f = crear();
+            tabla[win_act] = f;
+            Util.Incrustar(f, hWndNewParent, x, y, Width, Height);
+            return f.Handle;
+        });
+
+        private static int Con<K, T>(Dictionary<K, T> tabla, K clave, Func<T, int> f) => Com(() => tabla.TryGetValue(clave, out T v) ? f(v) : 0);
+
+        private static int Con<K, T>(Dictionary<K, T> tabla, K clave, Action<T> f) => Con(tabla, clave, (T v) => { f(v); return 1; });
+
+        private static int Cerrar<K, T>(Dictionary<K, T> tabla, K clave) where T : Form => Con(tabla, clave, (T f) =>
+        {
+            tabla.Remove(clave);
+            Util.CerrarVentana(f);
+        });
+
+        #endregion
+
+        #region Ayudas para los diálogos del anfitrión
+
+        public IntPtr CreateWindow_NET(string lpClassName, string lpWindowName, int dwStyle, int x, int y, int nWidth, int nHeight, IntPtr hWndParent, IntPtr hMenu, IntPtr hInstance, IntPtr lpParam)
+            => Com(() => Util.CreateWindow_NET(lpClassName, lpWindowName, dwStyle, x, y, nWidth, nHeight, hWndParent, hMenu, hInstance, lpParam));
+        public bool CheckDlgButton_NET(IntPtr hDlg, int nIDButton, bool uCheck) => Com(() => Util.CheckDlgButton_NET(hDlg, nIDButton, uCheck), false);
+        public bool SetWindowText_NET(IntPtr hDlg, int nID, string lpString) => Com(() => Util.SetWindowText_NET(hDlg, nID, lpString), false);
+        public bool SetWindowTextBC3_NET(IntPtr hDlg, int nID, string lpStringBC3) => Com(() => Util.SetWindowText_NET(hDlg, nID, Util.TextoBC3(lpStringBC3)), false);
+        public bool EnableWindow_NET(IntPtr hDlg, int nID, bool Enable) => Com(() => Util.EnableWindow_NET(hDlg, nID, Enable), false);
+        public void SetDockFill(long Parent, long Child) => Com(() => Util.SetDockFill(new IntPtr(Parent), new IntPtr(Child)));
+
+        #endregion
+
+        #region Rejillas
+
+        /// <summary>Rejilla con su descripción (dtGRID): id de sus avisos WM_COMMAND a hWndParent, archivo y una entrada por banda</summary>
+        private GRIDDocument NuevoGrid(IntPtr hWndParent, int id, Util.cnnGest cnn, int Tipo, bool ConFiltro, bool del, bool insert)
+        {
+            GRIDDocument g = new GRIDDocument(hWndParent);
+            g.dtGRID = new Util.DTNET
+            {
+                id = id, cnn = cnn, Message = true, del = del, insert = insert, form_GRID = g,
+                SQL = new string[2], ConFiltro = new[] { ConFiltro, ConFiltro }, Style = new[] { Tipo, Tipo }, LabelIndex = new bool[2],
+                m_ListCol_0 = new List<Util.COLUMNCFG>(), m_ListCol_1 = new List<Util.COLUMNCFG>(), m_ListRow_0 = new List<Util.ROWCFG>(), m_ListRow_1 = new List<Util.ROWCFG>()
+            };
+            g.RellenarConsulta();
+            grids[g.hWndGrid] = g;
+            return g;
+        }
+
+        /// <summary>
+        /// Rejilla en hWndNewParent sobre el archivo GEST fpName; Tipo es el estilo de selección de sus bandas
+        /// (0x100 simple, 0x200 extendida). Devuelve el handle de la rejilla, el lParam de sus avisos
+        /// </summary>
+        public IntPtr ShowGRID(IntPtr hWndNewParent, int id, int posx, int posy, int Width, int Height, int Tipo, string fpName, string fpPassword, bool ConFiltro, bool del, bool insert) => Com(() =>
+        {
+            GRIDDocument g = NuevoGrid(hWndNewParent, id, dbUtil.Get_cnnGest(fpName, fpPassword), Tipo, ConFiltro, del, insert);
+            Util.Incrustar(g, hWndNewParent, posx, posy, Width, Height);
+            return g.hWndGrid;
+        });
+
+        /// <summary>Rejilla que ocupa el control nIDB del diálogo hDlg, al que avisa con nIDB como id (la crea la primera vez)</summary>
+        public IntPtr GetGrid(IntPtr hDlg, int nIDB) => Com(() =>
+        {
+            IntPtr h = Util.GetDlgItem(hDlg, nIDB);
+            if (h == IntPtr.Zero) return IntPtr.Zero;
+            foreach (GRIDDocument e in grids.Values)
+            {
+                if (e.dtGRID.id == nIDB && e.hWndParent == hDlg) return e.hWndGrid;
+            }
+            GRIDDocument g = NuevoGrid(hDlg, nIDB, null, 0, false, false, false);
+            Util.SetDockFill(h, g.Handle);
+            return g.hWndGrid;
+        }, IntPtr.Zero);
+
+        /// <summary>Mensaje a la ventana de una rejilla: si es de este proceso va a su procedimiento de ventana</summary>
+        public IntPtr SendMessage_Grid(IntPtr WinGrid, int Msg, IntPtr wParam, IntPtr lParam) => Com(() =>
+        {
+            Control c = Control.FromHandle(WinGrid);
+            if (c == null) return new IntPtr(Util.SendMessage(WinGrid, Msg, wParam, lParam));
+            Message m = Message.Create(WinGrid, Msg, wParam, lParam);
+            c.WindowTarget.OnMessage(ref m);
+            return m.Result;
+        });
+
+        public int CloseGRID(IntPtr WinGrid) => Cerrar(grids, WinGrid);
+        public int MoveGRID(IntPtr WinGrid, int x, int y, int Width, int Height) => Con(grids, WinGrid, (GRIDDocument g) => g.SetBounds(x, y, Width, Height));
+        public IntPtr GetParentGrid(IntPtr WinGrid) => grids.TryGetValue(WinGrid, out GRIDDocument g) ? g.hWndParent : IntPtr.Zero;
+        public bool IsDatatableNET(IntPtr WinGrid) => grids.ContainsKey(WinGrid);
+        public int PreviewGRID(IntPtr WinGrid) => Con(grids, WinGrid, (GRIDDocument g) => g.PrintPreview());
+
+        public int ExportarGRID(IntPtr WinGrid) => Con(grids, WinGrid, (GRIDDocument g) =>
+        {
+            string archivo = "";
+            return g.ExportarGrid(false, ref archivo);
+        });
+
+        /// <summary>Exporta a un archivo GEST y escribe su nombre en NameFile (búfer de MAX_PATH)</summary>
+        public int ExportarGRIDConGEST(IntPtr WinGrid, IntPtr NameFile) => Con(grids, WinGrid, (GRIDDocument g) =>
+        {
+            string archivo = "";
+            int r = g.ExportarGrid(true, ref archivo);
+            Util.CopiarABuffer(archivo, NameFile, Util.MAX_BUFFER);
+            return r;
+        });
+
+        #endregion
+
+        #region Curvas ABC
+
+        public IntPtr ShowCurvasABC(int win_act, IntPtr hWndNewParent, int Width, int Height, IntPtr hModuleInstance, int idioma)
+            => Mostrar(curvas, win_act, () => new CurvasABC(hModuleInstance, idioma, true) { hWndParent = hWndNewParent }, hWndNewParent, 0, 0, Width, Height);
+        public int MoveCurvasABC(int win_act, int Width, int Height) => Con(curvas, win_act, (CurvasABC f) => f.SetBounds(0, 0, Width, Height));
+        public int CloseCurvasABC(int win_act) => Cerrar(curvas, win_act);
+        public int SetClasesCurvasABC(int win_act, String Name, String Valor) => Con(curvas, win_act, (CurvasABC f) => f.SetClases(Name, Valor));
+        public int CreateColCurvasABC(int win_act, int idsCod, int idsUd, int idsText, int idsUni, int ndUni, int idsMed, int ndMed, int idsImp, int ndImp, int idsParc, int ndParc, int idsAcu, int ndAcu,
+            int idsClase, Boolean PorTotal, Boolean PorManoObra, Boolean PorMaqui, Boolean PorMat)
+            => Con(curvas, win_act, (CurvasABC f) => f.CreateCol(idsCod, idsUd, idsText, idsUni, ndUni, idsMed, ndMed, idsImp, ndImp, idsParc, ndParc, idsAcu, ndAcu, idsClase, PorTotal, PorManoObra, PorMaqui, PorMat));
+        public int SetDatosImpCurvasABC(int win_act, String Cod, String Ud, String Text, double Uni, double Med, double Imp, double Parc, double Acu, String Clase, Boolean PorTotal, Boolean PorManoObra, Boolean PorMaqui, Boolean PorMat)
+            => Con(curvas, win_act, (CurvasABC f) => f.SetDatosImp(Cod, Ud, Text, Uni, Med, Imp, Parc, Acu, Clase, PorTotal, PorManoObra, PorMaqui, PorMat));
+        public int MuestraDatosImpCurvasABC(int win_act, Boolean PorTotal, Boolean PorManoObra, Boolean PorMaqui, Boolean PorMat) => Con(curvas, win_act, (CurvasABC f) => f.MuestraDatosImp(PorTotal, PorManoObra, PorMaqui, PorMat));
+
+        #endregion
+
+        #region Gestor de documentos
+
+        /// <summary>Gestor de documentos del archivo GEST ptr (de OpenFileNET)</summary>
+        public IntPtr ShowGestDoc(IntPtr ptr, int win_act, IntPtr hWndNewParent, int Width, int Height, IntPtr hModuleInstance, String Titulo)
+            => archivos[ptr] == null ? IntPtr.Zero : Mostrar(gestDocs, win_act, () => new GestDoc(Titulo) { cnn = archivos[ptr], hWndParent = hWndNewParent }, hWndNewParent, 0, 0, Width, Height);
+        public int MoveGestDoc(int win_act, int Width, int Height) => Con(gestDocs, win_act, (GestDoc f) => f.SetBounds(0, 0, Width, Height));
+        public int CloseGestDoc(int win_act) => Cerrar(gestDocs, win_act);
+        public int VisibleGestDoc(int win_act, Boolean Visible) => Con(gestDocs, win_act, (GestDoc f) => f.Visible = Visible);
+
+        #endregion
+
+        #region Vista previa de informes
+
+        /// <summary>Vista previa del archivo: un DOCX con su programa; un PDF en hWndNewParent o, sin él, en su ventana</summary>
+        public int PrevisualizarPDF(String m_File, IntPtr hWndNewParent, int Width, int Height) => Com(() =>
+        {
+            if (m_File.EndsWith(".docx", StringComparison.OrdinalIgnoreCase)) return docx.PrevisualizarDOCX(m_File);
+            if (hWndNewParent == IntPtr.Zero) return pdf.PrevisualizarPDF(m_File);
+            if (!File.Exists(m_File)) return 0;
+            Util.CerrarVentana(previsualizacion);
+            previsualizacion = new PrevisPDF(m_File);
+            Util.Incrustar(previsualizacion, hWndNewParent, 0, 0, Width, Height);
+            return 1;
+        });
+
+        public int ShowInforme(int win_act, IntPtr hWndNewParent, int Width, int Height, string FilePdf)
+            => File.Exists(FilePdf) && Mostrar(informes, win_act, () => new PrevisPDF(FilePdf), hWndNewParent, 0, 0, Width, Height) != IntPtr.Zero ? 1 : 0;
+        public int MoveInforme(int win_act, IntPtr hWndNewParent, int Width, int Height) => Con(informes, win_act, (PrevisPDF f) => Util.Incrustar(f, hWndNewParent, 0, 0, Width, Height));
+        public int PaintInforme(int win_act) => Con(informes, win_act, (PrevisPDF f) => f.Refresh());
+        public int CloseInforme(int win_act) => Cerrar(informes, win_act);
+
+        #endregion
+
+        #region Cuadro de mando
+
+        public int SetCapetasCuadroMando(string CarpetaBase, string CarpetaConf) => Com(() =>
+        {
+            CM.CarpetaBaseCM = CarpetaBase;
+            CM.CarpetaOpcCM = CarpetaConf;
+            return true;
+        });
+
+        /// <summary>Si la obra está en el cuadro de mando del nivel: por su GUID o, sin GUID, por su carpeta y nombre</summary>
+        public int ExisteGUI(String GUID, String Carpeta, String Obra, String Nivel) => Com(() =>
+        {
+            OleDbConnection cnn = new CM.DataHelper(CM.GetNameBaseCM()).cnn;
+            cnn.Open();
+            try
+            {
+                CM.DataHelper.ObrasCM obra = string.IsNullOrEmpty(GUID) ? new CM.DataHelper.ObrasCM(cnn, "Obras" + Nivel, Carpeta, Obra) : new CM.DataHelper.ObrasCM(cnn, "Obras" + Nivel, GUID);
+                return !string.IsNullOrEmpty(obra.GUID);
+            }
+            finally
+            {
+                cnn.Close();
+            }
+        });
+
+        #endregion
+
+        #region Ventanas que aún no tienen código
+
+        public IntPtr ShowCuadroMando(int win_act, int Nivel, IntPtr hWndNewParent, int Width, int Height, IntPtr hModuleInstance, int idioma, String Titulo) => IntPtr.Zero;
+        public int MoveCuadroMando(int win_act, int Width, int Height) => 0;
+        public int CloseCuadroMando(int win_act) => 0;
+        public int VisibleCuadroMando(int win_act, Boolean Visible) => 0;
+        public IntPtr ShowGanttNET(int win_act, string fpGanttName, string fpGanttPassword, Boolean IsProtec, IntPtr hWndNewParent, int Width, int Height, IntPtr hModuleInstance, int idioma, String Titulo) => IntPtr.Zero;
+        public int MoveGanttNET(int win_act, int Width, int Height) => 0;
+        public int CloseGanttNET(int win_act) => 0;
+        public int VisibleGanttNET(int win_act, Boolean Visible) => 0;
+        public int AddResourcesGantt(int win_act, string Partida, string Recurso, string Tipo, String Unidad, String Texto, double prelin, double numuds, double parlin) => 0;
+        public int AddDatosPartida(int win_act, string Partida, string Recurso, String Unidad, String Texto, String Unitar, String Predes) => 0;
+        public IntPtr ShowPantCostes(int Tipo, int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height, String Obra) => IntPtr.Zero;
+        public int MovePantCostes(int Tipo, int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height) => 0;
+        public int ClosePantCostes(int Tipo, int win_act) => 0;
+        public IntPtr GetHWNDTabPantCostes(int Tipo, int win_act, int ntab) => IntPtr.Zero;
+        public void SetObrasPantCostes(int Tipo, int win_act, String Obras, bool SoloTodas) { }
+        public void AddObraPantCostes(int Tipo, int win_act, String Obra) { }
+        public int GetNumTabsVisiblesPantCostes(int Tipo, int win_act) => 0;
+        public void GetObraTabPantCostes(int Tipo, int win_act, int ntab, ref String Obra) { }
+        public int SelectTabObraPantCostes(int Tipo, int win_act, String Obra) => 0;
+        public void SetSizePantCostes(int Tipo, int win_act) { }
+        public IntPtr ShowDatosPrecio(int Tipo, int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height) => IntPtr.Zero;
+        public int MoveDatosPrecio(int Tipo, int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height) => 0;
+        public int CloseDatosPrecio(int Tipo, int win_act) => 0;
+        public IntPtr GetHWNDTabDatosPrecio(int Tipo, int win_act, int ntab) => IntPtr.Zero;
+        public void HiddenTabDatosPrecio(int Tipo, int win_act, int ntab, bool Hidden) { }
+        public IntPtr ShowPantCertif(int Tipo, int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height, String Obra) => IntPtr.Zero;
+        public int MovePantCertif(int Tipo, int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height) => 0;
+        public int ClosePantCertif(int Tipo, int win_act) => 0;
+        public IntPtr GetHWNDTabPantCertif(int Tipo, int win_act, int ntab) => IntPtr.Zero;
+        public IntPtr ShowPantConta(int Tipo, int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height, String Obra) => IntPtr.Zero;
+        public int MovePantConta(int Tipo, int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height) => 0;
+        public int ClosePantConta(int Tipo, int win_act) => 0;
+        public IntPtr GetHWNDTabPantConta(int Tipo, int win_act, int ntab) => IntPtr.Zero;
+        public int InfPrcPantConta(int Tipo, int win_act, String CodPrc, String UnidadPrc, String ResumenPrc, String TextoPrc, double UnitarPrc, double ECO2, double CE, IntPtr GridDscPrc) => 0;
+        public int ShowDiagrama(IntPtr hWndNewParent, int Width, int Height, string TitleBottom, string TitleTop, string TitleLeft, string TitleRight, string Meses, string TitlePresup, string TitleHaber,
+            string TitleDebe, string TitleGrafLin, string TitleGrafCol, string TitleGrafLinAcu, string TitleGrafColAcu) => 0;
+        public int MoveDiagrama(IntPtr hWndNewParent, int Width, int Height) => 0;
+        public int SetDatosDiagrama(string StrPresup, string StrHaber, string StrDebe, string StrAcu) => 0;
+        public int CloseDiagrama() => 0;
+        public int ShowDiagramaVG(int win_act, IntPtr hWndNewParent, int Width, int Height) => 0;
+        public int MoveDiagramaVG(int win_act, IntPtr hWndNewParent, int Width, int Height) => 0;
+        public int SetDatosDiagramaVG(int win_act, string TitleBottom, string TitleTop, string TitleLeft, string TitleRight, string Meses, string TitlePV, string TitleEV, string TitleAC, string TitleEAC,
+            string TitleIEAC, string StrPV, string StrEV, string StrAC, string StrEAC, string StrIEAC) => 0;
+        public int CloseDiagramaVG(int win_act) => 0;
+        public IntPtr ShowRTF(IntPtr hWndNewParent, int Width, int Height) => IntPtr.Zero;
+        public int SetToolTipText(IntPtr hModuleInstance, string Key, int ids) => 0;
+        public int MoveRTF(IntPtr hWndNewParent, int Width, int Height) => 0;
+        public int SetDatosRTF(string TextRTF) => 0;
+        public long GetNumCarRTF() => 0;
+        public string GetDatosRTF(ref string TextRTF) => null;
+        public int CloseRTF() => 0;
+        public IntPtr ShowRTF_Mult(IntPtr hWndNewParent, int Width, int Height, int nvenrtf) => IntPtr.Zero;
+        public int SetToolTipText_Mult(int nvenrtf, IntPtr hModuleInstance, string Key, int ids) => 0;
+        public int MoveRTF_Mult(IntPtr hWndNewParent, int x, int y, int Width, int Height, int nvenrtf) => 0;
+        public int SetDatosRTF_Mult(string TextRTF, int nvenrtf) => 0;
+        public long GetNumCarRTF_Mult(int nvenrtf) => 0;
+        public string GetDatosRTF_Mult(ref string TextRTF, int nvenrtf) => null;
+        public int CloseRTF_Mult(int nvenrtf) => 0;
+        public int ShowGraficoRPREC(int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height, string TitleBottom, string TitleTop, string Obra, string Fecha, string TitleLeft, string TitleRight,
+            string Meses, string TitleBar, int TipoGrafico, int idioma) => 0;
+        public int SetDatosGraficoRPREC(int win_act, string StrValBar) => 0;
+        public int MoveGraficoRPREC(int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height) => 0;
+        public int CloseGraficoRPREC(int win_act) => 0;
+        public int PrintGraficoRPREC(int win_act) => 0;
+        public int SaveAsGraficoRPREC(int win_act, string File) => 0;
+        public int PreviewGraficoRPREC(int win_act) => 0;
+        public int CreateHTML(int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height, string FileHTML) => 0;
+        public int ShowHTML(int win_act, string FileHTML) => 0;
+        public int MoveHTML(int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height) => 0;
+        public int CloseHTML(int win_act) => 0;
+        public IntPtr ShowRelPresup(int win_act, IntPtr hWndNewParent, int Width, int Height, IntPtr hModuleInstance, int idioma, String Titulo, String TitSolapa1, String TitSolapa2, String TitSolapa3,
+            bool MostrarInicio, bool MostrarBarPresup, bool MostrarBarCost, bool MostrarBarProd, bool MostrarBarCert, bool MostrarBarGast, bool MostrarBarSaldo) => IntPtr.Zero;
+        public int MoveRelPresup(int win_act, int Width, int Height) => 0;
+        public int CloseRelPresup(int win_act) => 0;
+        public int VisibleRelPresup(int win_act, bool Visible) => 0;
+        public int SetTitDatosGenerales(int win_act, String Col01, String Col02, String Col03, String Col04, String Col05, String Col06, String Col07, String Col08, String Col09, String Col10,
+            String Col11, String Col12, String Col13, String Col14, String Col15, String Col16, String Col17, String Col18, String Col19, String Col20,
+            String Col21, String Col22, String Col23, String Col24, String Col25, String Col26, String Col27, String Col28, String Col29, String Col30,
+            String Col31, String Col32, String Col33, String Col34) => 0;
+        public int SetDatosGenerales(int win_act, String Col01, String Col02, String Col03, String Col04, String Col05, String Col06, Boolean Col07, String Col08, String Col09, String Col10, double Col11, Int64 Col12,
+            String Col13, String Col14, String Col15, String Col16, String Col17, String Col18, String Col19, String Col20, String Col21, String Col22, String Col23, String Col24, String Col25, String Col26,
+            String Col27, String Col28, String Col29, String Col30, String Col31, String Col32, String Col33, Boolean Col34) => 0;
+        public int MuestraDatosGenerales(int win_act) => 0;
+        public int SetTitDatosEmpresa(int win_act, String Col01, String Col02, String Col03, String Col04, String Col05, String Col06, String Col07, String Col08, String Col09, String Col10, String Col11, String Col12,
+            String Col13, String Col14, String Col15, String Col16, String Col17, String Col18, String Col19, String Col20, String Col21, String Col22, String Col23, String Col24, String Col25, String Col26, String Col27, String Col28) => 0;
+        public int SetDatosEmpresa(int win_act, String Col01, String Col02, String Col03, String Col04, String Col05, String Col06, String Col07, String Col08, String Col09, String Col10, String Col11, String Col12,
+            String Col13, String Col14, String Col15, String Col16, String Col17, String Col18, String Col19, String Col20, String Col21, String Col22, String Col23, String Col24, String Col25, String Col26, String Col27, String Col28) => 0;
+        public int MuestraDatosEmpresa(int win_act) => 0;
+        public int SetTitDatosImp(int win_act, String Col01, String Col02, String Col03, String Col04, String Col05, String Col06, String Col07, String Col08, String Col09) => 0;
+        public int SetDatosImp(int win_act, String Col01, double Col02, double Col03, double Col04, double Col05, double Col06, double Col07, String Col08, String Col09) => 0;
+        public int MuestraDatosImp(int win_act) => 0;
+
+        #endregion
+    }
+}
