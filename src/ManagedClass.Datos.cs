@@ -375,16 +375,6 @@ namespace UtilNET
 
         #region Centro on-line
 
-        /// <summary>Administración del Centro (servidor, empresas, licencias y usuarios) en un diálogo del anfitrión</summary>
-        private static int PantallaCentro(IntPtr hWndParent) => Com(() =>
-        {
-            Size s = Util.TamañoVentana(hWndParent);
-            using (PantCentro p = new PantCentro(s.IsEmpty ? new Size(1024, 768) : s)) p.ShowDialog(new PartidaClass.WindowWrapper(hWndParent));
-            return true;
-        });
-
-        public int ConfigurarBaseCentro(IntPtr hWndParent, String m_strDatabaseName) => PantallaCentro(hWndParent);
-        public int UsuariosBaseCentro(IntPtr Parent) => PantallaCentro(Parent);
         public int InicioSesionCentro(IntPtr Parent, IntPtr Base, ref Int32 Version) => 0;
 
         /// <summary>Abre la base de obra del Centro; Version, Texto y Descrip son la versión, el título y el resumen de su archivo</summary>

@@ -13,9 +13,7 @@ namespace UtilNET
     public partial class ManagedClass
     {
         private readonly Dictionary<int, CurvasABC> curvas = new Dictionary<int, CurvasABC>();
-        private readonly Dictionary<int, GestDoc> gestDocs = new Dictionary<int, GestDoc>();
         private readonly Dictionary<int, PrevisPDF> informes = new Dictionary<int, PrevisPDF>();
-        private readonly Dictionary<IntPtr, GRIDDocument> grids = new Dictionary<IntPtr, GRIDDocument>();
         private PrevisPDF previsualizacion;
 
         #region Tablas de ventanas
@@ -50,51 +48,6 @@ namespace UtilNET
         public bool SetWindowTextBC3_NET(IntPtr hDlg, int nID, string lpStringBC3) => Com(() => Util.SetWindowText_NET(hDlg, nID, Util.TextoBC3(lpStringBC3)), false);
         public bool EnableWindow_NET(IntPtr hDlg, int nID, bool Enable) => Com(() => Util.EnableWindow_NET(hDlg, nID, Enable), false);
         public void SetDockFill(long Parent, long Child) => Com(() => Util.SetDockFill(new IntPtr(Parent), new IntPtr(Child)));
-
-        #endregion
-
-        #region Rejillas
-
-        /// <summary>Rejilla con su descripción (dtGRID): id de sus avisos WM_COMMAND a hWndParent, archivo y una entrada por banda</summary>
-        private GRIDDocument NuevoGrid(IntPtr hWndParent, int id, Util.cnnGest cnn, int Tipo, bool ConFiltro, bool del, bool insert)
-        {
-            GRIDDocument g = new GRIDDocument(hWndParent);
-            g.dtGRID = new Util.DTNET
-            {
-                id = id, cnn = cnn, Message = true, del = del, insert = insert, form_GRID = g,
-                SQL = new string[2], ConFiltro = new[] { ConFiltro, ConFiltro }, Style = new[] { Tipo, Tipo }, LabelIndex = new bool[2],
-                m_ListCol_0 = new List<Util.COLUMNCFG>(), m_ListCol_1 = new List<Util.COLUMNCFG>(), m_ListRow_0 = new List<Util.ROWCFG>(), m_ListRow_1 = new List<Util.ROWCFG>()
-            };
-            g.RellenarConsulta();
-            grids[g.hWndGrid] = g;
-            return g;
-        }
-
-        /// <summary>
-        /// Rejilla en hWndNewParent sobre el archivo GEST fpName; Tipo es el estilo de selección de sus bandas
-        /// (0x100 simple, 0x200 extendida). Devuelve el handle de la rejilla, el lParam de sus avisos
-        /// </summary>
-        public IntPtr ShowGRID(IntPtr hWndNewParent, int id, int posx, int posy, int Width, int Height, int Tipo, string fpName, string fpPassword, bool ConFiltro, bool del, bool insert) => Com(() =>
-        {
-            GRIDDocument g = NuevoGrid(hWndNewParent, id, dbUtil.Get_cnnGest(fpName, fpPassword), Tipo, ConFiltro, del, insert);
-            Util.Incrustar(g, hWndNewParent, posx, posy, Width, Height);
-            return g.hWndGrid;
-        });
-
-        /// <summary>Rejilla que ocupa el control nIDB del diálogo hDlg, al que avisa con nIDB como id (la crea la primera vez)</summary>
-        public IntPtr GetGrid(IntPtr hDlg, int nIDB) => Com(() =>
-        {
-            IntPtr h = Util.GetDlgItem(hDlg, nIDB);
-            if (h == IntPtr.Zero) return IntPtr.Zero;
-            foreach (GRIDDocument e in grids.Values)
-            {
-                if (e.dtGRID.id == nIDB && e.hWndParent == hDlg) return e.hWndGrid;
-            }
-            GRIDDocument g = NuevoGrid(hDlg, nIDB, null, 0, false, false, false);
-            Util.SetDockFill(h, g.Handle);
-            return g.hWndGrid;
-        }, IntPtr.Zero);
-
         /// <summary>Mensaje a la ventana de una rejilla: si es de este proceso va a su procedimiento de ventana</summary>
         public IntPtr SendMessage_Grid(IntPtr WinGrid, int Msg, IntPtr wParam, IntPtr lParam) => Com(() =>
         {
@@ -103,27 +56,6 @@ namespace UtilNET
             Message m = Message.Create(WinGrid, Msg, wParam, lParam);
             c.WindowTarget.OnMessage(ref m);
             return m.Result;
-        });
-
-        public int CloseGRID(IntPtr WinGrid) => Cerrar(grids, WinGrid);
-        public int MoveGRID(IntPtr WinGrid, int x, int y, int Width, int Height) => Con(grids, WinGrid, (GRIDDocument g) => g.SetBounds(x, y, Width, Height));
-        public IntPtr GetParentGrid(IntPtr WinGrid) => grids.TryGetValue(WinGrid, out GRIDDocument g) ? g.hWndParent : IntPtr.Zero;
-        public bool IsDatatableNET(IntPtr WinGrid) => grids.ContainsKey(WinGrid);
-        public int PreviewGRID(IntPtr WinGrid) => Con(grids, WinGrid, (GRIDDocument g) => g.PrintPreview());
-
-        public int ExportarGRID(IntPtr WinGrid) => Con(grids, WinGrid, (GRIDDocument g) =>
-        {
-            string archivo = "";
-            return g.ExportarGrid(false, ref archivo);
-        });
-
-        /// <summary>Exporta a un archivo GEST y escribe su nombre en NameFile (búfer de MAX_PATH)</summary>
-        public int ExportarGRIDConGEST(IntPtr WinGrid, IntPtr NameFile) => Con(grids, WinGrid, (GRIDDocument g) =>
-        {
-            string archivo = "";
-            int r = g.ExportarGrid(true, ref archivo);
-            Util.CopiarABuffer(archivo, NameFile, Util.MAX_BUFFER);
-            return r;
         });
 
         #endregion
@@ -141,17 +73,6 @@ namespace UtilNET
         public int SetDatosImpCurvasABC(int win_act, String Cod, String Ud, String Text, double Uni, double Med, double Imp, double Parc, double Acu, String Clase, Boolean PorTotal, Boolean PorManoObra, Boolean PorMaqui, Boolean PorMat)
             => Con(curvas, win_act, (CurvasABC f) => f.SetDatosImp(Cod, Ud, Text, Uni, Med, Imp, Parc, Acu, Clase, PorTotal, PorManoObra, PorMaqui, PorMat));
         public int MuestraDatosImpCurvasABC(int win_act, Boolean PorTotal, Boolean PorManoObra, Boolean PorMaqui, Boolean PorMat) => Con(curvas, win_act, (CurvasABC f) => f.MuestraDatosImp(PorTotal, PorManoObra, PorMaqui, PorMat));
-
-        #endregion
-
-        #region Gestor de documentos
-
-        /// <summary>Gestor de documentos del archivo GEST ptr (de OpenFileNET)</summary>
-        public IntPtr ShowGestDoc(IntPtr ptr, int win_act, IntPtr hWndNewParent, int Width, int Height, IntPtr hModuleInstance, String Titulo)
-            => archivos[ptr] == null ? IntPtr.Zero : Mostrar(gestDocs, win_act, () => new GestDoc(Titulo) { cnn = archivos[ptr], hWndParent = hWndNewParent }, hWndNewParent, 0, 0, Width, Height);
-        public int MoveGestDoc(int win_act, int Width, int Height) => Con(gestDocs, win_act, (GestDoc f) => f.SetBounds(0, 0, Width, Height));
-        public int CloseGestDoc(int win_act) => Cerrar(gestDocs, win_act);
-        public int VisibleGestDoc(int win_act, Boolean Visible) => Con(gestDocs, win_act, (GestDoc f) => f.Visible = Visible);
 
         #endregion
 
