@@ -722,7 +722,7 @@ namespace UtilNET
                 }
                 else if (dbSrc != null)
                 {
-                    cnn_mdb = new OleDbConnection();
+                    cnn_mdb = NuevaOleDb(null);
                 }
             }
 
@@ -735,7 +735,16 @@ namespace UtilNET
 
             public void AsignarCadenaConexion_OleDb()
             {
-                cnn = new OleDbConnection(GetCadenaConexion(true, true, DatabaseName, Servidor, SSPI, Usuario, Contraseña, SQL));
+                cnn = NuevaOleDb(GetCadenaConexion(true, true, DatabaseName, Servidor, SSPI, Usuario, Contraseña, SQL));
+            }
+
+            /// <summary>Conexión OLE DB sin finalizador (se cierra al cerrar el archivo; el de Mono termina el proceso)</summary>
+            private static OleDbConnection NuevaOleDb(string cadena)
+            {
+                OleDbConnection c = new OleDbConnection();
+                GC.SuppressFinalize(c);
+                if (cadena != null) c.ConnectionString = cadena;
+                return c;
             }
 
             /// <summary>Carga las opciones del archivo (tabla Opciones) si la tiene</summary>

@@ -14,20 +14,20 @@ namespace UtilNET.Tests
         public void InformeConCapitulosTablaEIndice()
         {
             string f = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".docx");
-            ClassDOCX d = new ClassDOCX();
-            Assert.Equal(1, d.CrearDOCX_INDEX(f, "es-ES", 0, 0, 0, 0, 0, 0, 0, "Índice", "", "", "", "", "", "", "", 0, "", 0, false));
-            Assert.Equal(1, d.PieDOCX("Página ", true, 1, 0, ""));
-            Assert.Equal(1, d.OpenCapituloDOCX("Mediciones", 1));
-            Assert.Equal(1, d.AddSubCapituloDOCX("Detalle", true));
-            Assert.Equal(1, d.AddParrafoDOCX("Texto del informe", 3, 0));
-            Assert.Equal(1, d.AddTablaDOCX(2, "30,50", true, 0, 15, 0, 0, true, 1, true, true));
-            d.AddCellDOCX("Código", 1, 1, 0, 0, 0, 0, 0);
-            d.AddCellDOCX("Importe", 1, 1, 0, 0, 0, 1, 0);
-            d.EndCabeceraTablaDOCX(false);
-            d.AddCellDOCX("A01", 1, 1, 0, 0, 1, 0, 0);
-            d.AddCellDOCX("12,50", 1, 1, 2, 0, 1, 1, 0);
-            Assert.Equal(1, d.EndTablaDOCX());
-            Assert.Equal(1, d.CloseDOCX());
+            IManagedInterface d = new ManagedClass();
+            Assert.Equal(1, d.CrearPDF_INDEX(ManagedClass.FORMATO_DOCX, "es-ES", f, 0, 0, 0, 0, 0, 0, 0, "Índice", "", "", "", "", "", "", "", 0, "", 0, false));
+            Assert.Equal(1, d.PiePDF("Página ", true, 1, 0, ""));
+            Assert.Equal(1, d.OpenCapituloPDF("Mediciones", 1));
+            Assert.Equal(1, d.AddSubCapituloPDF("Detalle", true));
+            Assert.Equal(1, d.AddParrafoPDF("Texto del informe", 3, 0, false));
+            Assert.Equal(1, d.AddTablaPDF(2, "30,50", true, 0, 15, 0, 0, true, 1, true, true));
+            d.AddCellPDF("Código", 1, 1, 0, 0, 0, 0);
+            d.AddCellPDF("Importe", 1, 1, 0, 0, 0, 1);
+            d.EndCabeceraTablaPDF(false);
+            d.AddCellPDF("A01", 1, 1, 0, 0, 1, 0);
+            d.AddCellPDF("12,50", 1, 1, 2, 0, 1, 1);
+            Assert.Equal(1, d.EndTablaPDF());
+            Assert.Equal(1, d.ClosePDF(true));
 
             using (WordprocessingDocument doc = WordprocessingDocument.Open(f, false))
             {

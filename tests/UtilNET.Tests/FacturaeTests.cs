@@ -9,7 +9,7 @@ namespace UtilNET.Tests
     public class FacturaeTests
     {
         static readonly XNamespace Fe = "http://www.facturae.es/Facturae/2009/v3.2/Facturae";
-        readonly ClassFacturae f = new ClassFacturae();
+        readonly IManagedInterface f = new ManagedClass();
         readonly string file = Path.Combine(Path.GetTempPath(), "factura_" + Guid.NewGuid().ToString("N") + ".xml");
 
         [Fact]

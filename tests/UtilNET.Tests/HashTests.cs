@@ -37,7 +37,7 @@ namespace UtilNET.Tests
             string privada = pkcs8 ? Pem("PRIVATE KEY", Der(0x30, Int(new byte[] { 0 }), alg, Der(4, priv))) : Pem("RSA PRIVATE KEY", priv);
             string publica = pkcs8 ? Pem("RSA PUBLIC KEY", pub) : Pem("PUBLIC KEY", Der(0x30, alg, Der(3, new byte[] { 0 }, pub)));
 
-            Hash h = new Hash();
+            IManagedInterface h = new ManagedClass();
             string firma = "";
             Assert.Equal(1, h.FirmarTexto("Presupuesto 2024: 1.250,00 €", ref firma, privada));
             Assert.Equal(1, h.VerificarFirma("Presupuesto 2024: 1.250,00 €", firma, publica));

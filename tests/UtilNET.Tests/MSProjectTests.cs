@@ -10,7 +10,7 @@ namespace UtilNET.Tests
     public class MSProjectTests
     {
         static readonly XNamespace P = "http://schemas.microsoft.com/project";
-        readonly ClassMSProject p = new ClassMSProject();
+        readonly IManagedInterface p = new ManagedClass();
         readonly string file = Path.Combine(Path.GetTempPath(), "obra_" + Guid.NewGuid().ToString("N"));
 
         [Fact]

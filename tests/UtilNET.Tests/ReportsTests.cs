@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Windows.Forms;
 using UtilNET;
 using Xunit;
 
@@ -14,23 +15,23 @@ namespace UtilNET.Tests
         public void InformePDFConCapituloParrafoYTabla()
         {
             string f = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
-            ClassPDF pdf = new ClassPDF();
-            Assert.Equal(1, pdf.InicilizaPDF());
-            Assert.Equal(1, pdf.CrearPDF(f, 595, 842, 40, 40, 40, 40, 0));
+            IManagedInterface pdf = new ManagedClass();
+            Assert.Equal(1, pdf.InicilizaPDF(ManagedClass.FORMATO_PDF));
+            Assert.Equal(1, pdf.CrearPDF(ManagedClass.FORMATO_PDF, "", f, 595, 842, 40, 40, 40, 40, 0));
             Assert.Equal(1, pdf.OpenPDF());
             Assert.Equal(1, pdf.OpenCapituloPDF("Mediciones", 1));
-            Assert.Equal(1, pdf.AddParrafoPDF("Excavación en zanja", 0, 0));
-            Assert.Equal(1, pdf.AddTablaPDF(2, "30,70", true, 0, 1, 2, 0, true, 1));
+            Assert.Equal(1, pdf.AddParrafoPDF("Excavación en zanja", 0, 0, false));
+            Assert.Equal(1, pdf.AddTablaPDF(2, "30,70", true, 0, 1, 2, 0, true, 1, false, false));
             pdf.AddRowPDF();
-            pdf.AddCellPDF("Código", 1, 1, 0, 0, 0, 0, 0);
-            pdf.AddCellPDF("Importe", 1, 1, 0, 0, 0, 1, 0);
+            pdf.AddCellPDF("Código", 1, 1, 0, 0, 0, 0);
+            pdf.AddCellPDF("Importe", 1, 1, 0, 0, 0, 1);
             pdf.EndCabeceraTablaPDF(false);
             pdf.AddRowPDF();
-            pdf.AddCellPDF("E02ZA", 1, 1, 0, 0, 1, 0, 0);
-            pdf.AddCellPDF("1.250,00", 1, 1, 2, 0, 1, 1, 0);
+            pdf.AddCellPDF("E02ZA", 1, 1, 0, 0, 1, 0);
+            pdf.AddCellPDF("1.250,00", 1, 1, 2, 0, 1, 1);
             Assert.Equal(1, pdf.EndTablaPDF());
             Assert.Equal(1, pdf.CloseCapituloPDF());
-            Assert.Equal(1, pdf.ClosePDF());
+            Assert.Equal(1, pdf.ClosePDF(true));
 
             // Texts in the order they are drawn, with the PDF string escapes undone.
             string pdfTexto = Encoding.GetEncoding(1252).GetString(File.ReadAllBytes(f));
@@ -44,19 +45,27 @@ namespace UtilNET.Tests
         [Fact]
         public void CurvasABCOrdenaPorImporteYAsignaClases()
         {
-            using (CurvasABC abc = new CurvasABC(IntPtr.Zero, 0, true))
+            using (Form anfitrion = new Form())
             {
-                abc.CreateCol(1, 2, 3, 4, 2, 5, 2, 6, 2, 7, 2, 8, 2, 9, true, false, false, false);
-                abc.SetClases("A|B|C", "70|20|10");
-                abc.SetDatosImp("P1", "m2", "Solera", 10, 3, 30, 0, 0, "", true, false, false, false);
-                abc.SetDatosImp("P2", "m3", "Hormigón", 60, 1, 60, 0, 0, "", true, false, false, false);
-                abc.SetDatosImp("P3", "ud", "Puerta", 10, 1, 10, 0, 0, "", true, false, false, false);
-                Assert.Equal(1, abc.MuestraDatosImp(true, false, false, false));
+                IManagedInterface m = new ManagedClass();
+                CurvasABC abc = (CurvasABC)Control.FromHandle(m.ShowCurvasABC(7, anfitrion.Handle, 600, 400, IntPtr.Zero, 0));
+                Assert.Same(anfitrion, abc.Parent);
+                Assert.Equal(1, m.CreateColCurvasABC(7, 1, 2, 3, 4, 2, 5, 2, 6, 2, 7, 2, 8, 2, 9, true, false, false, false));
+                m.SetClasesCurvasABC(7, "A|B|C", "70|20|10");
+                m.SetDatosImpCurvasABC(7, "P1", "m2", "Solera", 10, 3, 30, 0, 0, "", true, false, false, false);
+                m.SetDatosImpCurvasABC(7, "P2", "m3", "Hormigón", 60, 1, 60, 0, 0, "", true, false, false, false);
+                m.SetDatosImpCurvasABC(7, "P3", "ud", "Puerta", 10, 1, 10, 0, 0, "", true, false, false, false);
+                Assert.Equal(1, m.MuestraDatosImpCurvasABC(7, true, false, false, false));
+                Assert.Equal(1, m.MoveCurvasABC(7, 300, 200));
+                Assert.Equal(new System.Drawing.Size(300, 200), abc.Size);
 
                 DataTable dt = ((DataView)GridDe(abc).DataSource).ToTable();
                 Assert.Equal(new object[] { "P2", 60.0, 60.0, "A" }, Fila(dt, 0));
                 Assert.Equal(new object[] { "P1", 30.0, 90.0, "B" }, Fila(dt, 1));
                 Assert.Equal(new object[] { "P3", 10.0, 100.0, "C" }, Fila(dt, 2));
+                Assert.Equal(1, m.CloseCurvasABC(7));
+                Assert.True(abc.IsDisposed);
+                Assert.Equal(0, m.MoveCurvasABC(7, 300, 200));
             }
         }
 

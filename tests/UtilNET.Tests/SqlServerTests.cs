@@ -128,7 +128,7 @@ namespace UtilNET.Tests
         }
 
         /// <summary>A one-message SMTP receiver: returns the dialogue with the message text.</summary>
-        static string RecibirCorreo(TcpListener l)
+        internal static string RecibirCorreo(TcpListener l)
         {
             using (TcpClient c = l.AcceptTcpClient())
             using (var r = new StreamReader(c.GetStream(), Encoding.ASCII))

@@ -76,14 +76,15 @@ namespace UtilNET.Tests
         {
             string f = Path.GetTempFileName();
             File.WriteAllText(f, "Presupuesto de obra\r\nHASH:" + new string(' ', 32) + "\r\nfin del archivo con relleno suficiente para el sello");
-            Assert.True(ClassHash256.storeFileHash256(f, "HASH:"));
-            Assert.True(ClassHash256.chackFileHash256(f, "HASH:"));
-            Assert.Equal(64, ClassHash256.getFileHash256(f).Length);
+            IManagedInterface m = new ManagedClass();
+            Assert.True(m.StoreFileHash256(f, "HASH:"));
+            Assert.True(m.ChackFileHash256(f, "HASH:"));
+            Assert.Equal(64, m.GetFileHash256(f).Length);
             byte[] b = File.ReadAllBytes(f);
             b[2] ^= 1;
             File.WriteAllBytes(f, b);
-            Assert.False(ClassHash256.chackFileHash256(f, "HASH:"));
-            Assert.False(ClassHash256.storeFileHash256(f, "NOESTA:"));
+            Assert.False(m.ChackFileHash256(f, "HASH:"));
+            Assert.False(m.StoreFileHash256(f, "NOESTA:"));
         }
     }
 }
