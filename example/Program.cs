@@ -5,8 +5,8 @@ using UtilNET;
 
 // Lo que hace el programa anfitrión: crea la clase de UtilNET, le da su sesión al empezar, incrusta en su
 // ventana la de curvas ABC con unas filas y escribe un informe PDF. Recibe los avisos (WM_COMMAND) de la
-// ventana incrustada porque es un control de este proceso (IWindowTarget).
-class Anfitrion : Form, IWindowTarget
+// ventana incrustada en su procedimiento de ventana.
+class Anfitrion : Form
 {
     readonly IManagedInterface util = new ManagedClass();
     readonly Label avisos = new Label { Dock = DockStyle.Bottom, Height = 24 };
@@ -57,13 +57,11 @@ class Anfitrion : Form, IWindowTarget
         Console.WriteLine(pdf);
     }
 
-    void IWindowTarget.OnMessage(ref Message m)
+    protected override void WndProc(ref Message m)
     {
         if (m.Msg == 273) avisos.Text = "WM_COMMAND " + m.WParam + ", " + m.LParam;
-        else WndProc(ref m);
+        base.WndProc(ref m);
     }
-
-    void IWindowTarget.OnHandleChange(IntPtr newHandle) { }
 
     [STAThread]
     static void Main()

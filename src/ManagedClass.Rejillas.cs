@@ -5,24 +5,19 @@ using System.Windows.Forms;
 
 namespace UtilNET
 {
-    /// <summary>Rejillas (GRIDDocument), gestor de documentos (GestDoc) y administración del Centro (PantCentro)</summary>
+    /// <summary>Rejillas (GRIDDocument) en las ventanas del anfitrión</summary>
     public partial class ManagedClass
     {
-        private readonly Dictionary<int, GestDoc> gestDocs = new Dictionary<int, GestDoc>();
         private readonly Dictionary<IntPtr, GRIDDocument> grids = new Dictionary<IntPtr, GRIDDocument>();
 
         #region Rejillas
 
-        /// <summary>Rejilla con su descripción (dtGRID): id de sus avisos WM_COMMAND a hWndParent, archivo y una entrada por banda</summary>
+        /// <summary>Rejilla con su descripción (dtGRID): id de sus avisos WM_COMMAND a hWndParent (y de sus filtros guardados), archivo y una entrada por banda</summary>
         private GRIDDocument NuevoGrid(IntPtr hWndParent, int id, Util.cnnGest cnn, int Tipo, bool ConFiltro, bool del, bool insert)
         {
             GRIDDocument g = new GRIDDocument(hWndParent);
-            g.dtGRID = new Util.DTNET
-            {
-                id = id, cnn = cnn, Message = true, del = del, insert = insert, form_GRID = g,
-                SQL = new string[2], ConFiltro = new[] { ConFiltro, ConFiltro }, Style = new[] { Tipo, Tipo }, LabelIndex = new bool[2],
-                m_ListCol_0 = new List<Util.COLUMNCFG>(), m_ListCol_1 = new List<Util.COLUMNCFG>(), m_ListRow_0 = new List<Util.ROWCFG>(), m_ListRow_1 = new List<Util.ROWCFG>()
-            };
+            g.dtGRID = new Util.DTNET { id = id, cnn = cnn, m_NameTbl = "GRID" + id, Message = true, del = del, insert = insert, ConFiltro = new[] { ConFiltro, ConFiltro }, Style = new[] { Tipo, Tipo } };
+            g.dtGRID.form_GRID = g;
             g.RellenarConsulta();
             grids[g.hWndGrid] = g;
             return g;
@@ -73,32 +68,6 @@ namespace UtilNET
             Util.CopiarABuffer(archivo, NameFile, Util.MAX_BUFFER);
             return r;
         });
-
-        #endregion
-
-        #region Gestor de documentos
-
-        /// <summary>Gestor de documentos del archivo GEST ptr (de OpenFileNET)</summary>
-        public IntPtr ShowGestDoc(IntPtr ptr, int win_act, IntPtr hWndNewParent, int Width, int Height, IntPtr hModuleInstance, String Titulo)
-            => archivos[ptr] == null ? IntPtr.Zero : Mostrar(gestDocs, win_act, () => new GestDoc(Titulo) { cnn = archivos[ptr], hWndParent = hWndNewParent }, hWndNewParent, 0, 0, Width, Height);
-        public int MoveGestDoc(int win_act, int Width, int Height) => Con(gestDocs, win_act, (GestDoc f) => f.SetBounds(0, 0, Width, Height));
-        public int CloseGestDoc(int win_act) => Cerrar(gestDocs, win_act);
-        public int VisibleGestDoc(int win_act, Boolean Visible) => Con(gestDocs, win_act, (GestDoc f) => f.Visible = Visible);
-
-        #endregion
-
-        #region Centro on-line
-
-        /// <summary>Administración del Centro (servidor, empresas, licencias y usuarios) en un diálogo del anfitrión</summary>
-        private static int PantallaCentro(IntPtr hWndParent) => Com(() =>
-        {
-            Size s = Util.TamañoVentana(hWndParent);
-            using (PantCentro p = new PantCentro(s.IsEmpty ? new Size(1024, 768) : s)) p.ShowDialog(new PartidaClass.WindowWrapper(hWndParent));
-            return true;
-        });
-
-        public int ConfigurarBaseCentro(IntPtr hWndParent, String m_strDatabaseName) => PantallaCentro(hWndParent);
-        public int UsuariosBaseCentro(IntPtr Parent) => PantallaCentro(Parent);
 
         #endregion
     }

@@ -48,15 +48,8 @@ namespace UtilNET
         public bool SetWindowTextBC3_NET(IntPtr hDlg, int nID, string lpStringBC3) => Com(() => Util.SetWindowText_NET(hDlg, nID, Util.TextoBC3(lpStringBC3)), false);
         public bool EnableWindow_NET(IntPtr hDlg, int nID, bool Enable) => Com(() => Util.EnableWindow_NET(hDlg, nID, Enable), false);
         public void SetDockFill(long Parent, long Child) => Com(() => Util.SetDockFill(new IntPtr(Parent), new IntPtr(Child)));
-        /// <summary>Mensaje a la ventana de una rejilla: si es de este proceso va a su procedimiento de ventana</summary>
-        public IntPtr SendMessage_Grid(IntPtr WinGrid, int Msg, IntPtr wParam, IntPtr lParam) => Com(() =>
-        {
-            Control c = Control.FromHandle(WinGrid);
-            if (c == null) return new IntPtr(Util.SendMessage(WinGrid, Msg, wParam, lParam));
-            Message m = Message.Create(WinGrid, Msg, wParam, lParam);
-            c.WindowTarget.OnMessage(ref m);
-            return m.Result;
-        });
+        /// <summary>Mensaje a la ventana de una rejilla (a su procedimiento de ventana si es de este proceso)</summary>
+        public IntPtr SendMessage_Grid(IntPtr WinGrid, int Msg, IntPtr wParam, IntPtr lParam) => Com(() => new IntPtr(Util.SendMessage(WinGrid, Msg, wParam, lParam)));
 
         #endregion
 

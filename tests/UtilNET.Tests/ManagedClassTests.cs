@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using UtilNET;
 using Xunit;
 
@@ -13,6 +14,37 @@ namespace UtilNET.Tests
     public class ManagedClassTests
     {
         readonly IManagedInterface m = new ManagedClass();
+
+        /// <summary>The host's window: keeps the notifications (WM_COMMAND, WM_CONTEXTMENU) it receives.</summary>
+        class Anfitrion : Form
+        {
+            public readonly System.Collections.Generic.List<(int msg, int wParam, IntPtr lParam)> Avisos = new System.Collections.Generic.List<(int, int, IntPtr)>();
+            protected override void WndProc(ref Message msg)
+            {
+                if (msg.Msg == 273 || msg.Msg == 123) Avisos.Add((msg.Msg, (int)msg.WParam, msg.LParam));
+                base.WndProc(ref msg);
+            }
+        }
+
+        [Fact]
+        public void RejillaEnLaVentanaDelAnfitrionLeAvisa()
+        {
+            Util.Sesion.MostrarErrores = false;
+            using Anfitrion host = new Anfitrion();
+            host.Show();
+            IntPtr g = m.ShowGRID(host.Handle, 7, 0, 0, 400, 300, 0x100, "", "", false, false, true);
+            GRIDDocument grid = (GRIDDocument)Control.FromHandle(g).FindForm();
+            Assert.Same(host, grid.Parent);
+            Assert.True(m.IsDatatableNET(g));
+            Assert.Equal(host.Handle, m.GetParentGrid(g));
+            Assert.Equal(1, m.MoveGRID(g, 10, 20, 300, 200));
+            Assert.Equal(new System.Drawing.Rectangle(10, 20, 300, 200), grid.Bounds);
+            m.SendMessage_Grid(g, 123, g, new IntPtr(0x00320064));
+            Assert.Contains((123, g.ToInt32(), new IntPtr(0x00320064)), host.Avisos);
+            Assert.Equal(1, m.CloseGRID(g));
+            Assert.True(grid.IsDisposed);
+            Assert.False(m.IsDatatableNET(g));
+        }
 
         [Fact]
         public void IbanYAT02()
