@@ -115,9 +115,10 @@ namespace UtilNET
         public IntPtr Buffer(string campo)
         {
             if (Valor(campo) == null) return IntPtr.Zero;
-            byte[] b = Encoding.Default.GetBytes(Texto(campo));
-            IntPtr p = Marshal.AllocHGlobal(b.Length + 1);
-            Util.CopiarABuffer(Texto(campo), p, b.Length + 1);
+            string t = Texto(campo);
+            int n = Encoding.Default.GetByteCount(t) + 1;
+            IntPtr p = Marshal.AllocHGlobal(n);
+            Util.CopiarABuffer(t, p, n);
             buffers.Add(p);
             return p;
         }

@@ -69,7 +69,8 @@ namespace UtilNET
         [DllImport("user32.dll", CharSet = CharSet.Auto)] private static extern IntPtr CreateWindowEx(int exStyle, string clase, string nombre, int style, int x, int y, int w, int h, IntPtr parent, IntPtr menu, IntPtr inst, IntPtr param);
         [DllImport("user32.dll", CharSet = CharSet.Auto)] private static extern int GetWindowText(IntPtr hWnd, StringBuilder s, int max);
         [DllImport("user32.dll", CharSet = CharSet.Auto)] private static extern bool SetWindowText(IntPtr hWnd, string s);
-        [DllImport("user32.dll")] private static extern bool EnumChildWindows(IntPtr hWnd, Func<IntPtr, IntPtr, bool> f, IntPtr l);
+        [DllImport("user32.dll")] private static extern bool EnumChildWindows(IntPtr hWnd, EnumHijas f, IntPtr l);
+        private delegate bool EnumHijas(IntPtr hWnd, IntPtr l);
         [DllImport("shell32.dll", CharSet = CharSet.Unicode)] private static extern int SHCreateItemFromParsingName(string path, IntPtr pbc, ref Guid iid, out IntPtr item);
         [DllImport("shell32.dll")] private static extern void SHAddToRecentDocs(uint flags, ref SHARDAPPIDINFO info);
         [DllImport("shell32.dll", CharSet = CharSet.Unicode)] private static extern void SHAddToRecentDocs(uint flags, string path);
