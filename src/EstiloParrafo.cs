@@ -43,15 +43,15 @@ namespace UtilNET
             {
                 if (this.styleRunProperties1 != null)
                 {
-                    this.style1.Append(this.styleRunProperties1);
+                    this.style1.StyleRunProperties = this.styleRunProperties1;
                 }
                 if (this.styleParagraphProperties1 != null)
                 {
                     if (this.tabs1 != null)
                     {
-                        this.styleParagraphProperties1.Append(this.tabs1);
+                        this.styleParagraphProperties1.Tabs = this.tabs1;
                     }
-                    this.style1.Append(this.styleParagraphProperties1);
+                    this.style1.StyleParagraphProperties = this.styleParagraphProperties1;
                 }
             }
             catch
@@ -77,15 +77,15 @@ namespace UtilNET
                 // this one keeps the same style.
                 DocumentFormat.OpenXml.Wordprocessing.NextParagraphStyle nextParagraphStyle1 = new DocumentFormat.OpenXml.Wordprocessing.NextParagraphStyle() { Val = estiloId };
 
-                this.style1.Append(styleName1);
-                this.style1.Append(primaryStyle1);
-                this.style1.Append(nextParagraphStyle1);
+                this.style1.StyleName = styleName1;
+                this.style1.PrimaryStyle = primaryStyle1;
+                this.style1.NextParagraphStyle = nextParagraphStyle1;
 
                 // A null or empty basadoEn leaves the style with no parent.
                 if (basadoEn != "" && basadoEn != null)
                 {
                     DocumentFormat.OpenXml.Wordprocessing.BasedOn basedOn1 = new DocumentFormat.OpenXml.Wordprocessing.BasedOn() { Val = basadoEn };
-                    this.style1.Append(basedOn1);
+                    this.style1.BasedOn = basedOn1;
                 }
 
                 return true;
@@ -120,36 +120,36 @@ namespace UtilNET
                 FontSize fontSize1 = new FontSize() { Val = fSize.ToString() };
                 FontSizeComplexScript fontSizeComplexScript1 = new FontSizeComplexScript() { Val = fSize.ToString() };
 
-                this.styleRunProperties1.Append(runFonts1);
-                this.styleRunProperties1.Append(fontSize1);
-                this.styleRunProperties1.Append(fontSizeComplexScript1);
+                this.styleRunProperties1.RunFonts = runFonts1;
+                this.styleRunProperties1.FontSize = fontSize1;
+                this.styleRunProperties1.FontSizeComplexScript = fontSizeComplexScript1;
 
                 if (fBold) // 2013.05.08 Correción de errores, conforme a nueva clase wsFont
                 {
                     Bold bold1 = new Bold();
                     BoldComplexScript boldComplexScript1 = new BoldComplexScript();
-                    this.styleRunProperties1.Append(bold1);
-                    this.styleRunProperties1.Append(boldComplexScript1);
+                    this.styleRunProperties1.Bold = bold1;
+                    this.styleRunProperties1.BoldComplexScript = boldComplexScript1;
                 }
 
                 if (fItalic)
                 {
                     Italic italic1 = new Italic();
                     ItalicComplexScript italicComplexScript1 = new ItalicComplexScript();
-                    this.styleRunProperties1.Append(italic1);
-                    this.styleRunProperties1.Append(italicComplexScript1);
+                    this.styleRunProperties1.Italic = italic1;
+                    this.styleRunProperties1.ItalicComplexScript = italicComplexScript1;
                 }
 
                 if (fUnderline)
                 {
                     Underline underline1 = new Underline() { Val = UnderlineValues.Single };
-                    this.styleRunProperties1.Append(underline1);
+                    this.styleRunProperties1.Underline = underline1;
                 }
 
                 if (fStrike)
                 {
                     Strike strike1 = new Strike();
-                    this.styleRunProperties1.Append(strike1);
+                    this.styleRunProperties1.Strike = strike1;
                 }
 
                 // An empty colour leaves the colour to the base style; otherwise fColor becomes
@@ -157,7 +157,7 @@ namespace UtilNET
                 if (fColor != "")
                 {
                     Color color1 = new Color() { Val = fColor };
-                    this.styleRunProperties1.Append(color1);
+                    this.styleRunProperties1.Color = color1;
                 }
 
                 return true;
@@ -252,17 +252,17 @@ namespace UtilNET
                 if (SaltoPag)
                 {
                     PageBreakBefore pageBreakBefore1 = new PageBreakBefore();
-                    this.styleParagraphProperties1.Append(pageBreakBefore1);
+                    this.styleParagraphProperties1.PageBreakBefore = pageBreakBefore1;
                 }
 
                 // The borders element is appended even when Border is 0, and is then empty.
-                this.styleParagraphProperties1.Append(paragraphBorders1);
-                this.styleParagraphProperties1.Append(keepNext1);
-                this.styleParagraphProperties1.Append(keepLines1);
-                this.styleParagraphProperties1.Append(spacingBetweenLines1);
-                this.styleParagraphProperties1.Append(outlineLevel1);
-                this.styleParagraphProperties1.Append(indentation1);
-                this.styleParagraphProperties1.Append(justification1);
+                this.styleParagraphProperties1.ParagraphBorders = paragraphBorders1;
+                this.styleParagraphProperties1.KeepNext = keepNext1;
+                this.styleParagraphProperties1.KeepLines = keepLines1;
+                this.styleParagraphProperties1.SpacingBetweenLines = spacingBetweenLines1;
+                this.styleParagraphProperties1.OutlineLevel = outlineLevel1;
+                this.styleParagraphProperties1.Indentation = indentation1;
+                this.styleParagraphProperties1.Justification = justification1;
 
 
                 return true;

@@ -85,7 +85,7 @@ namespace UtilNET
 				if( estiloId != "" && estiloId != null )
 				{
 					TableStyle tableStyle = new TableStyle() { Val = estiloId };
-					tblProp1.Append(tableStyle);
+					tblProp1.TableStyle = tableStyle;
 				}
 
 				// Only the top, left and right default cell margins are set to zero. The bottom
@@ -99,7 +99,7 @@ namespace UtilNET
 					tableCellMax1.Append(t);
 					tableCellMax1.Append(l);
 					tableCellMax1.Append(r);
-					tblProp1.Append(tableCellMax1);
+					tblProp1.TableCellMarginDefault = tableCellMax1;
 				}
 
 				TableBorders tblBorders = new TableBorders();
@@ -168,10 +168,11 @@ namespace UtilNET
 					BorderExterior = true;
 				}
 
-				tblProp1.Append(tblBorders);
-				tblProp1.Append(tableWidth1);
-				tblProp1.Append(layout);
-				tblProp1.Append(tableLook);
+				// The typed setters keep the schema order of the table properties.
+				tblProp1.TableBorders = tblBorders;
+				tblProp1.TableWidth = tableWidth1;
+				tblProp1.TableLayout = layout;
+				tblProp1.TableLook = tableLook;
 				table1.Append(tblProp1);
 				return true;
 			}
@@ -303,21 +304,19 @@ namespace UtilNET
 				}
 				TableCellWidth tableCellWidth1 = new TableCellWidth() { Width = m_ancho.ToString(), Type = TableWidthUnitValues.Dxa };
 				tableCellProperties1.Append(tableCellWidth1);
+				// One cell-properties element, first in the cell; its typed setters below keep the schema order.
 				tableCells1[colAct].Append(tableCellProperties1);
 				
 				// background color
 				if( bColor.Length > 0 )
 				{
-					TableCellProperties tableCellProperties_bgColor = new TableCellProperties();
 					Shading tableShading = new Shading() { Val = ShadingPatternValues.Clear, Color = "auto", Fill = bColor };
-					tableCellProperties_bgColor.Append(tableShading);
-					tableCells1[colAct].Append(tableCellProperties_bgColor);
+					tableCellProperties1.Shading = tableShading;
 				}
 
 				// no hay borde exterior
 				if( ! BorderExterior )
 				{
-					TableCellProperties tableCellProperties_Border = new TableCellProperties();
 					TableCellBorders tblCellBorders = new TableCellBorders();
 					TopBorder tableCellBorderTop = new TopBorder()
 					{ Val = BorderValues.Single, Color = "auto", Size = 4U, Space = 0U };
@@ -337,8 +336,7 @@ namespace UtilNET
 					if (Convert.ToBoolean(borde & 8))    //right
 						tblCellBorders.Append(tableCellBorderRight);
 
-					tableCellProperties_Border.Append(tblCellBorders);
-					tableCells1[colAct].Append(tableCellProperties_Border);
+					tableCellProperties1.TableCellBorders = tblCellBorders;
 				}
 				if (Crear) {
 					parrafo1 = new Parrafo();
@@ -363,7 +361,6 @@ namespace UtilNET
 					default: par.ParagraphProperties.Justification.Val = JustificationValues.Both; break;
 				}
 				// Vertical aligment
-				TableCellProperties tableCellProperties_VA = new TableCellProperties();
 				TableCellVerticalAlignment VA= new TableCellVerticalAlignment();
 				// VerAlign codes are 1 or 5 center and 6 bottom. All other values, including 2 and
 				// 4, give top.
@@ -376,31 +373,26 @@ namespace UtilNET
 					case 6: VA.Val = TableVerticalAlignmentValues.Bottom; break;
 					default: VA.Val = TableVerticalAlignmentValues.Top; break;
 				}
-				tableCellProperties_VA.Append(VA);
-				tableCells1[colAct].Append(tableCellProperties_VA);
+				tableCellProperties1.TableCellVerticalAlignment = VA;
 				
 				// grid span
 				if (colSpan > 0)
 				{
-					TableCellProperties tableCellProperties_GS = new TableCellProperties();
 					// A GridSpan of colSpan+1 matches the columns summed for the width above. For
 					// colSpan=1 the cell covers 2 grid columns.
 					GridSpan gridSpan1 = new GridSpan() { Val = colSpan + 1 };
-					tableCellProperties_GS.Append(gridSpan1);
-					tableCells1[colAct].Append(tableCellProperties_GS);
+					tableCellProperties1.GridSpan = gridSpan1;
 				}
 
 				// vertical span
 				if (rowSpan > 0)
 				{
-					TableCellProperties tableCellProperties_VS = new TableCellProperties();
 					VerticalMerge verticalMerge1 = new VerticalMerge();
 					// Only rowSpan == 1 writes Continue explicitly. Any larger value appends a
 					// VerticalMerge with Val left unset.
 					if (rowSpan == 1)
 						verticalMerge1.Val = MergedCellValues.Continue;
-					tableCellProperties_VS.Append(verticalMerge1);
-					tableCells1[colAct].Append(tableCellProperties_VS);
+					tableCellProperties1.VerticalMerge = verticalMerge1;
 				}
 
 				Paragraph p = parrafo1.getParrafo();
