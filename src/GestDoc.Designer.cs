@@ -5,8 +5,7 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinExplorerBar;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTree;
-using eLibrary;
-using dbGest;
+using static UtilNET.dbGest;
 using Infragistics.Win;
 using MessageBox = System.Windows.Forms.MessageBox;
 using System.ComponentModel;
@@ -58,7 +57,7 @@ namespace UtilNET
                 band.Columns["Notas"].Width = Grid.Width - width_menos;
 
                 CM.InitializeGrid(e, true, Infragistics.Win.UltraWinGrid.SelectType.None, false, false);
-                e.Layout.Bands[0].Override.SelectTypeCell = SelectType.Single;
+                e.Layout.Bands[0].Override.SelectTypeCell = Infragistics.Win.UltraWinGrid.SelectType.Single;
                 e.Layout.Bands[0].Override.ActiveAppearancesEnabled = DefaultableBoolean.False;
                 e.Layout.Override.FilterUIType = FilterUIType.FilterRow;
                 e.Layout.Override.ActiveCellAppearance.FontData.Bold = DefaultableBoolean.False;
@@ -170,7 +169,7 @@ namespace UtilNET
             if (!ApliCambios) return;
             ModifDoc = true;
             UltraGrid Grid = (UltraGrid)(sender);
-            if (e.Cell.Column.Style == ColumnStyle.CheckBox || e.Cell.Column.Style == ColumnStyle.TriStateCheckBox)
+            if (e.Cell.Column.Style == Infragistics.Win.UltraWinGrid.ColumnStyle.CheckBox || e.Cell.Column.Style == Infragistics.Win.UltraWinGrid.ColumnStyle.TriStateCheckBox)
             {
                 if (e.Cell.Column.Key == "Incrustado")
                 {

@@ -62,7 +62,7 @@ namespace UtilNET
                     Grid.DataSource = DT_DOC[nCursor];
 
                     // Ajustamos el codigo
-                    Grid.DisplayLayout.Bands[0].Columns["Documento"].Style = ColumnStyle.EditButton;
+                    Grid.DisplayLayout.Bands[0].Columns["Documento"].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.EditButton;
 
                     // Activamos los Botones de la columna Documento
                     Grid.DisplayLayout.Override.ButtonStyle = Infragistics.Win.UIElementButtonStyle.Default;
@@ -135,7 +135,7 @@ namespace UtilNET
                         Grid.DisplayLayout.Bands[0].Columns["Notas"].Layout.Appearance.TextVAlign = VAlign.Top;
 
                     if (Util.ExisteCol(Grid, 0, "Documento"))
-                        Grid.DisplayLayout.Bands[0].Columns["Documento"].ButtonDisplayStyle = ButtonDisplayStyle.OnRowActivate;
+                        Grid.DisplayLayout.Bands[0].Columns["Documento"].ButtonDisplayStyle = Infragistics.Win.UltraWinGrid.ButtonDisplayStyle.OnRowActivate;
 
                     if (EsGridDoc)
                     {

@@ -4,7 +4,6 @@ using System.ComponentModel ;
 using System.Windows.Forms ;
 using System.Data.Sql;
 using System.Data.SqlClient ;
-using Recursos;
 using Outlook = Microsoft.Office.Interop.Outlook;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinExplorerBar;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Web.Services;
 using System.Xml.Schema;
 using System.Windows.Forms;
 using Infragistics.Shared;
@@ -499,7 +498,7 @@ namespace UtilNET
 				// columns that do not exist.
 				Util.HiddenCol(GridEmp, 0, "idEmpresaWeb", true);
 				Util.EnableColGrid(GridEmp, 0, "FechaFinWeb", false);
-				GridEmp.DisplayLayout.Bands[0].Columns["FechaFinWeb"].Style = ColumnStyle.Date;
+				GridEmp.DisplayLayout.Bands[0].Columns["FechaFinWeb"].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.Date;
 				Util.SetColumnLabel(GridEmp, "SelectCol");
 				Util.AutoResizeCols(GridEmp);
 			}
@@ -547,11 +546,11 @@ namespace UtilNET
 				Util.HiddenCol(GridLic, 0, "idLicenciaWeb", true);
 				Util.HiddenCol(GridLic, 0, "idEmpresaWeb", true);
 				Util.SetColumnLabel(GridLic, "SelectCol");
-				GridLic.DisplayLayout.Bands[0].Columns["Activo"].Style = ColumnStyle.CheckBox;
-				GridLic.DisplayLayout.Bands[0].Columns["FechaIniWeb"].Style = ColumnStyle.Date;
-				GridLic.DisplayLayout.Bands[0].Columns["FechaFinWeb"].Style = ColumnStyle.Date;
+				GridLic.DisplayLayout.Bands[0].Columns["Activo"].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.CheckBox;
+				GridLic.DisplayLayout.Bands[0].Columns["FechaIniWeb"].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.Date;
+				GridLic.DisplayLayout.Bands[0].Columns["FechaFinWeb"].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.Date;
 				// Seat counts can be entered only as non-negative integers.
-				GridLic.DisplayLayout.Bands[0].Columns["Puestos"].Style = ColumnStyle.IntegerNonNegative;
+				GridLic.DisplayLayout.Bands[0].Columns["Puestos"].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.IntegerNonNegative;
 				Util.AutoResizeCols(GridLic);
 			}
 			catch (Exception ex) { Util.MessageError(ex, true); }

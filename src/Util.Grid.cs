@@ -511,6 +511,7 @@ namespace UtilNET
         public static void SavePantFiltros(UltraGrid Grid, string pantalla)
         {
             FiltrosPant[pantalla] = Vista(Grid)?.RowFilter ?? "";
+            if (Grid.DisplayLayout.Bands.Count == 0) return;
             List<string> anchos = new List<string>();
             foreach (UltraGridColumn c in Grid.DisplayLayout.Bands[0].Columns)
             {
@@ -549,7 +550,7 @@ namespace UtilNET
 
         public static void SetToolText(UltraToolbarsManager tb, string key, string texto)
         {
-            if (string.IsNullOrEmpty(texto)) return;
+            if (string.IsNullOrEmpty(texto) || !tb.Tools.Exists(key)) return;
             tb.Tools[key].SharedProps.Caption = texto;
             tb.Tools[key].SharedProps.ToolTipText = texto;
         }
@@ -607,6 +608,33 @@ namespace UtilNET
             catch (Exception ex)
             {
                 MessageError(ex, true);
+            }
+        }
+
+        #endregion
+
+        #region Gestión documental (GestDoc)
+
+        /// <summary>Lista de valores de la columna con los nombres de una tabla de lista (TiposDocumentos, ArbolDoc); con vacio, también una entrada en blanco</summary>
+        public static void RellenarValueList(cnnGest cnn, UltraGrid Grid, string Tabla, string Columna, bool vacio, int band)
+        {
+            try
+            {
+                if (!ExisteCol(Grid, band, Columna)) return;
+                ValueList vl = new ValueList();
+                if (vacio) vl.ValueListItems.Add("");
+                foreach (DataRow r in new GetDataSetLista(cnn, Tabla, false).dr.Rows)
+                {
+                    string nombre = GetValdb(r, Tabla, "").Trim();
+                    if (nombre.Length > 0) vl.ValueListItems.Add(nombre);
+                }
+                UltraGridColumn c = Col(Grid, band, Columna);
+                c.ValueList = vl;
+                c.Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList;
+            }
+            catch (Exception ex)
+            {
+                MessageError(ex, false);
             }
         }
 

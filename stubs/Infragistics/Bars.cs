@@ -437,6 +437,7 @@ namespace Infragistics.Win.UltraWinTree
         public NodeImagesCollection LeftImages { get; } = new NodeImagesCollection();
         public Override Override { get => ov ??= new Override(); set => ov = value; }
         public UltraTree Control => Node.TreeView?.Parent as UltraTree;
+        public Rectangle Bounds => Node.Bounds;
         internal void UpdateImage()
         {
             var tv = Node.TreeView; if (tv == null || LeftImages.Count == 0) return;
@@ -502,6 +503,7 @@ namespace Infragistics.Win.UltraWinTree
             View.MouseDown += (s, e) => OnMouseDown(e); View.MouseMove += (s, e) => OnMouseMove(e); View.MouseUp += (s, e) => OnMouseUp(e);
             View.DragDrop += (s, e) => OnDragDrop(e); View.DragEnter += (s, e) => OnDragEnter(e); View.DragLeave += (s, e) => OnDragLeave(e);
             View.DragOver += (s, e) => OnDragOver(e); View.GiveFeedback += (s, e) => OnGiveFeedback(e); View.QueryContinueDrag += (s, e) => OnQueryContinueDrag(e);
+            View.DrawNode += (s, e) => DrawNode(e);
             View.KeyDown += (s, e) => OnKeyDown(e); View.KeyUp += (s, e) => OnKeyUp(e); View.DoubleClick += (s, e) => OnDoubleClick(e); View.Click += (s, e) => OnClick(e);
         }
         public override bool AllowDrop { get => View.AllowDrop; set { base.AllowDrop = value; View.AllowDrop = value; } }
@@ -510,7 +512,24 @@ namespace Infragistics.Win.UltraWinTree
         public UltraTreeNode GetNodeFromPoint(int x, int y) => View.GetNodeAt(x, y)?.Tag as UltraTreeNode;
         public UltraTreeNode GetNodeFromPoint(Point p) => GetNodeFromPoint(p.X, p.Y);
         public Override Override { get => ov; set { ov = value ?? new Override(); Refresh(); } }
-        public IUIElementDrawFilter DrawFilter { get; set; }
+        IUIElementDrawFilter drawFilter;
+        /// <summary>With a draw filter the nodes' text is drawn here, through the filter's phases.</summary>
+        public IUIElementDrawFilter DrawFilter
+        {
+            get => drawFilter;
+            set { drawFilter = value; View.DrawMode = value == null ? TreeViewDrawMode.Normal : TreeViewDrawMode.OwnerDrawText; }
+        }
+        void DrawNode(DrawTreeNodeEventArgs e)
+        {
+            if (drawFilter == null || !(e.Node?.Tag is UltraTreeNode n) || e.Bounds.IsEmpty) { e.DrawDefault = true; return; }
+            var p = new UIElementDrawParams(new UIElement(null, this, e.Bounds, n), e.Graphics, DrawPhase.None);
+            var phases = drawFilter.GetPhasesToFilter(ref p);
+            bool sel = (e.State & TreeNodeStates.Selected) != 0, back = (phases & DrawPhase.BeforeDrawBackColor) != 0 && drawFilter.DrawElement(DrawPhase.BeforeDrawBackColor, ref p);
+            if (!back) using (var b = new SolidBrush(sel ? SystemColors.Highlight : View.BackColor)) e.Graphics.FillRectangle(b, e.Bounds);
+            TextRenderer.DrawText(e.Graphics, e.Node.Text, e.Node.NodeFont ?? View.Font, e.Bounds, sel || back ? SystemColors.HighlightText : View.ForeColor, TextFormatFlags.VerticalCenter);
+            if ((phases & DrawPhase.AfterDrawElement) != 0) drawFilter.DrawElement(DrawPhase.AfterDrawElement, ref p);
+        }
+        protected override void OnInvalidated(InvalidateEventArgs e) { base.OnInvalidated(e); View.Invalidate(); }
         public bool FullRowSelect { get => View.FullRowSelect; set => View.FullRowSelect = value; }
         public bool HideSelection { get => View.HideSelection; set => View.HideSelection = value; }
         public ImageList ImageList { get => View.ImageList; set => View.ImageList = value; }

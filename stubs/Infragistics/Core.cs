@@ -214,6 +214,7 @@ namespace Infragistics.Win
     public partial class UltraControlBase : Control, ISupportInitialize
     {
         Appearance appearance = new Appearance();
+        public UltraControlBase() { SetStyle(ControlStyles.SupportsTransparentBackColor, true); }
         public Appearance Appearance { get => appearance; set { appearance = value ?? new Appearance(); ApplyAppearance(); } }
         public bool UseAppStyling { get; set; }
         public virtual void BeginInit() { }

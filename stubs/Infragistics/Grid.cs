@@ -448,7 +448,7 @@ namespace Infragistics.Win.UltraWinGrid
                 IEnumerable<DataRow> rows = band == null ? Enumerable.Empty<DataRow>()
                     : parent != null ? parent.DataRow.GetChildRows(band.Relation)
                     : band.Layout.Grid?.BoundView != null ? band.Layout.Grid.BoundView.Cast<DataRowView>().Select(v => v.Row) : band.Table.Rows.Cast<DataRow>();
-                return cache = rows.Where(r => r.RowState != DataRowState.Deleted && r.RowState != DataRowState.Detached).Select(band.Wrap).ToList();
+                return cache = rows.Where(r => r.RowState != DataRowState.Deleted && r.RowState != DataRowState.Detached).Select(r => band.Wrap(r)).ToList();
             }
         }
         public int Count => List.Count;
