@@ -17,7 +17,6 @@ using Infragistics.Win.Printing;
 using Infragistics.Win.UltraWinGrid.DocumentExport;
 using System.Security.Policy;
 using Infragistics.Win.UltraWinDock;
-using Microsoft.Win32;
 using System.Data.SqlClient;
 using Infragistics.Win.UltraWinTree;
 using Infragistics.Win.UltraWinTabControl;

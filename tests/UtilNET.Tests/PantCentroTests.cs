@@ -12,21 +12,24 @@ namespace UtilNET.Tests
     /// <summary>The Centro online administration window.</summary>
     public class PantCentroTests
     {
+        /// <summary>Through the host's call: with no server reachable the window still opens (after its message) and closes.</summary>
         [Fact]
-        public void PantCentroSeAbreSinServidor()
+        public void CentroSinServidorSeAbre()
         {
             ConfigBase.FileName = Path.Combine(Path.GetTempPath(), "centro_" + Guid.NewGuid().ToString("N") + ".xml");
             ConfigBase.Read();
             Util.dbSrc_CENTRO.Servidor = "127.0.0.1,1"; // nothing listens there
             Util.SaveBaseDatosActual_CENTRO();
             Util.Sesion.MostrarErrores = true;
-            using (PantCentro p = new PantCentro(new Size(1000, 700)))
+            IManagedInterface m = new ManagedClass();
+            using (Form host = new Form())
             {
-                var avisos = Dialogs.Closing(() => { p.Show(); Application.DoEvents(); });
+                host.Show();
+                int r = 0;
+                var avisos = Dialogs.Closing(() => r = m.ConfigurarBaseCentro(host.Handle, ""));
+                Assert.Equal(1, r);
                 Assert.Contains("UtilNET", avisos); // the server could not be reached
-                Assert.True(p.Visible);
-                Assert.Null(Grid(p, "GridEmp").DataSource);
-                p.Close();
+                Assert.Contains("Centro online", avisos);
             }
             Util.Sesion.MostrarErrores = false;
         }
