@@ -189,7 +189,7 @@ namespace UtilNET
             bool incrustado = Util.GetValueCelda(Row, "Incrustado", false);
             Doc.idGrupo = idGrupo;
             Doc.idTipoDoc = Util.GetIdListaByName(cnn, "TiposDocumentos", "idTipoDoc", Util.GetValueCelda(Row, "Tipo", ""));
-            if (Row.Cells["Fecha"].Value is DateTime fecha) Doc.Fecha = fecha;
+            if (Row.Cells.Exists("Fecha") && Row.Cells["Fecha"].Value is DateTime fecha) Doc.Fecha = fecha;
             Doc.Descripcion = Util.GetValueCelda(Row, "Descripcion", "");
             Doc.NomDocumento = fichero;
             Doc.Notas = Util.GetValueCelda(Row, "Notas", "");
