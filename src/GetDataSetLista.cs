@@ -149,9 +149,9 @@ namespace UtilNET
             string sql = "";
             switch (NameLista)
             {
-                case "Productos": sql = dbUtil.FiltraSQL("SELECT Productos.idProducto, Productos.Codigo FROM " + NameLista.ToString() + " WHERE Codigo=\"" + Nombre.ToString().Replace("\"", "\"\"") + "\""); break;
-                case "Licencias": sql = dbUtil.FiltraSQL("SELECT Licencias.idLicencia, Licencias.CodLicencia FROM " + NameLista.ToString() + " WHERE CodLicencia=\"" + Nombre.ToString().Replace("\"", "\"\"") + "\""); break;
-                default: sql = dbUtil.FiltraSQL("SELECT * FROM " + NameLista.ToString() + " WHERE Nombre=\"" + Nombre.ToString().Replace("\"", "\"\"") + "\""); break;
+                case "Productos": sql = dbUtil.FiltraSQL("SELECT Productos.idProducto, Productos.Codigo FROM " + NameLista.ToString() + " WHERE Codigo=\"" + Nombre.ToString().Replace("\"", "\"\"").Replace("'", "''") + "\""); break;
+                case "Licencias": sql = dbUtil.FiltraSQL("SELECT Licencias.idLicencia, Licencias.CodLicencia FROM " + NameLista.ToString() + " WHERE CodLicencia=\"" + Nombre.ToString().Replace("\"", "\"\"").Replace("'", "''") + "\""); break;
+                default: sql = dbUtil.FiltraSQL("SELECT * FROM " + NameLista.ToString() + " WHERE Nombre=\"" + Nombre.ToString().Replace("\"", "\"\"").Replace("'", "''") + "\""); break;
             }
             dr = dbUtil.GetDatosConsulta(db, sql, NameLista, null);
             try
@@ -184,7 +184,7 @@ namespace UtilNET
         public void GetDatosIdLista(int idProducto, string NameLista, string NameIDLista, string Nombre)
         {
             string sql = "SELECT * FROM ConfigProductos";
-            sql = sql + " WHERE ConfigProductos.idProducto=" + idProducto.ToString() + " And Codigo=\"" + Nombre.ToString().Replace("\"", "\"\"") + "\"";
+            sql = sql + " WHERE ConfigProductos.idProducto=" + idProducto.ToString() + " And Codigo=\"" + Nombre.ToString().Replace("\"", "\"\"").Replace("'", "''") + "\"";
             dr = dbUtil.GetDatosConsulta(db, sql, NameLista, null);
             try
             {

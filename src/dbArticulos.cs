@@ -154,6 +154,8 @@ namespace UtilNET {
                 SqlCommand cmd = new SqlCommand("SELECT @@IDENTITY AS idArticulo", cnn);
                 if ((int)e.Status == (int)System.Data.UpdateStatus.Continue && e.StatementType == StatementType.Insert) {
                     NewIde = Util.ToInt32(cmd.ExecuteScalar().ToString());
+                    dt.Columns["idArticulo"].ReadOnly = false;
+                    dr["idArticulo"] = NewIde;
                 }
             }
             public int idArticulo { get => Util.ToInt32(dr["idArticulo"].ToString()); }

@@ -202,6 +202,8 @@ namespace UtilNET
                 if (e.Status == UpdateStatus.Continue && e.StatementType == StatementType.Insert)
                 {
                     NewIde = Util.ToInt32(cmd.ExecuteScalar().ToString());
+                    dt.Columns["idFormMed"].ReadOnly = false;
+                    dr["idFormMed"] = NewIde;
                 }
 
 

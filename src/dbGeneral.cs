@@ -91,8 +91,8 @@ namespace UtilNET
                 if (dt.Rows.Count == 0)
                 {
                     dr = dt.NewRow();
-                    // Zero is a placeholder; after the insert the real key is read into NewIde,
-                    // while this column keeps zero in the row.
+                    // Zero is a placeholder; after the insert the real key is read into NewIde
+                    // and into this column.
                     dr["idGeneral"] = 0;
                     dr["Version"] = 1;
                     dr["VersionApp"] = "";
@@ -223,6 +223,8 @@ namespace UtilNET
                 if (e.Status == UpdateStatus.Continue && e.StatementType == StatementType.Insert)
                 {
                     NewIde = Util.ToInt32(tCmd.ExecuteScalar().ToString());
+                    dt.Columns["idGeneral"].ReadOnly = false;
+                    dr["idGeneral"] = NewIde;
                 }
             }
             public int idGeneral => Util.ToInt32(dr["idGeneral"].ToString());

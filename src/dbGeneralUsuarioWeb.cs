@@ -53,7 +53,7 @@ namespace UtilNET {
                 // RowUpdated handler is attached in this branch alone.
                 if (dt.Rows.Count == 0) {
                     dr = dt.NewRow();
-                    // The 0 is a placeholder. NewIde, not idGeneral, receives the
+                    // The 0 is a placeholder. NewIde and idGeneral receive the
                     // database-assigned key after Guardar.
                     dr["idGeneral"] = 0;
                     dr["Version"] = 1;
@@ -149,6 +149,8 @@ namespace UtilNET {
                 SqlCommand cmd = new SqlCommand("SELECT @@IDENTITY AS idGeneral", cnn);
                 if ((int)e.Status == (int)System.Data.UpdateStatus.Continue && e.StatementType == StatementType.Insert) {
                     NewIde = Util.ToInt32(cmd.ExecuteScalar().ToString());
+                    dt.Columns["idGeneral"].ReadOnly = false;
+                    dr["idGeneral"] = NewIde;
                 }
             }
             /// <summary>
@@ -337,13 +339,14 @@ namespace UtilNET {
                 } catch { }
             }
             /// <summary>
-            /// Reads the new idOpciones into NewIde after an insert. The in-memory row keeps 0
-            /// until the object is reloaded.
+            /// Reads the new idOpciones into NewIde and into the row after an insert.
             /// </summary>
             public void Actualizando(object sender, SqlRowUpdatedEventArgs e) {
                 SqlCommand cmd = new SqlCommand("SELECT @@IDENTITY AS idOpciones", cnn);
                 if ((int)e.Status == (int)System.Data.UpdateStatus.Continue && e.StatementType == StatementType.Insert) {
                     NewIde = Util.ToInt32(cmd.ExecuteScalar().ToString());
+                    dt.Columns["idOpciones"].ReadOnly = false;
+                    dr["idOpciones"] = NewIde;
                 }
             }
             public int idOpciones { get => Util.ToInt32(dr["idOpciones"].ToString()); }

@@ -338,6 +338,8 @@ namespace UtilNET
                     if (e.StatementType == System.Data.StatementType.Insert)
                     {
                         NewIde = Util.ToInt32(cmdNewID.ExecuteScalar().ToString());
+                        dt.Columns["idPrecio"].ReadOnly = false;
+                        dr["idPrecio"] = NewIde;
                     }
                 }
             }

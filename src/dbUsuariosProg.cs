@@ -157,6 +157,7 @@ namespace UtilNET
                 o = new Usuario(IdUsuario);
                 if (IdUsuario == 0 && Alm == true)
                 {
+                    o.Login = Login;
                     if (o.Guardar() == false)
                     {
                         return null;
@@ -342,6 +343,8 @@ namespace UtilNET
                 if (e.Status == UpdateStatus.Continue && e.StatementType == StatementType.Insert)
                 {
                     NewIde = Util.ToInt32(cmd.ExecuteScalar().ToString());
+                    dt.Columns["idGrupoUsuario"].ReadOnly = false;
+                    dr["idGrupoUsuario"] = NewIde;
                 }
 
 
@@ -602,6 +605,8 @@ namespace UtilNET
                 if (e.Status == UpdateStatus.Continue && e.StatementType == StatementType.Insert)
                 {
                     NewIde = Util.ToInt32(cmd.ExecuteScalar().ToString());
+                    dt.Columns["idUsuario"].ReadOnly = false;
+                    dr["idUsuario"] = NewIde;
                 }
 
 

@@ -233,6 +233,7 @@ namespace UtilNET
                     }
 
                     src.OPC = ope;
+                    src.OPC_USU_WEB = new dbGeneralUsuarioWeb.OpcUsuarioWeb(dbUsuariosProg.GetUsuarioIDPorLogin(Util.CENTRO.Login));
                 }
                 catch
                 {

@@ -293,6 +293,8 @@ namespace SqlServer
             }
             if ((m = Regex.Match(s, @"^SELECT\s+(DISTINCT\s+)?TOP\s+(\d+)\s+", I)).Success)
                 s = "SELECT " + m.Groups[1].Value + s[m.Length..] + " LIMIT " + m.Groups[2].Value;
+            if (Regex.IsMatch(s, @"^SELECT\b", I)) // select items alias = CASE ... END
+                s = Regex.Replace(s, @"(\bSELECT\s+|,\s*)(\w+)\s*=\s*(CASE\b(?:'[^']*'|[^'])*?\bEND\b)", "$1$3 AS $2", I);
             bool ddl = Regex.IsMatch(s, @"^(CREATE|ALTER)\s+TABLE\b", I);
             s = Regex.Replace(s, @"\[dbo\]\.", "", I);
             var sb = new StringBuilder();

@@ -16,17 +16,17 @@ namespace UtilNET.Tests
     /// </summary>
     public class SqlServerTests
     {
-        static readonly string Port = Environment.GetEnvironmentVariable("UTILNET_SQL_PORT");
-        static readonly string Usuario = Environment.GetEnvironmentVariable("UTILNET_SQL_USER");
-        static readonly string Clave = Environment.GetEnvironmentVariable("UTILNET_SQL_PWD");
-        static readonly string Id = Guid.NewGuid().ToString("N").Substring(0, 8);
+        internal static readonly string Port = Environment.GetEnvironmentVariable("UTILNET_SQL_PORT");
+        internal static readonly string Usuario = Environment.GetEnvironmentVariable("UTILNET_SQL_USER");
+        internal static readonly string Clave = Environment.GetEnvironmentVariable("UTILNET_SQL_PWD");
+        internal static readonly string Id = Guid.NewGuid().ToString("N").Substring(0, 8);
         static readonly string Cfg_ = Path.Combine(Path.GetTempPath(), "UtilNET_sql_" + Id + ".xml");
         static readonly string Db = "Centro_" + Id;
         static int PuertoSMTP;
         static bool abierto;
 
         /// <summary>Saves the Centro server settings as the program does (config file) and opens the Centro bases.</summary>
-        static void Abrir()
+        internal static void Abrir()
         {
             Assert.False(string.IsNullOrEmpty(Port), "UTILNET_SQL_PORT is not set: start MariaDB and stubs/SqlServer as the README says");
             Util.Sesion.MostrarErrores = false;
@@ -50,7 +50,7 @@ namespace UtilNET.Tests
             abierto = true;
         }
 
-        static string Obra()
+        internal static string Obra()
         {
             Abrir();
             if (Util.Sesion.GetdbSrcObra("1", null) == null) dbUtil.OpenArchivo("1", "OBRA_" + Id);
