@@ -40,7 +40,9 @@ namespace UtilNET
         public IntPtr OpenFileNET(String fpName, String fpPassword) => Com(() =>
         {
             Util.cnnGest cnn = dbUtil.Get_cnnGest(fpName, fpPassword);
-            return cnn == null ? IntPtr.Zero : archivos.Add(cnn);
+            if (cnn != null && (Util.dbSrc.SQLDatabase ? (System.Data.Common.DbConnection)cnn.cnn_sql : cnn.cnn_mdb)?.State == ConnectionState.Open) return archivos.Add(cnn);
+            Util.Sesion.m_ListGest.Remove(cnn);
+            return IntPtr.Zero;
         });
 
         /// <summary>Cierra el archivo (si fpName es el suyo), sus registros abiertos y su handle</summary>
@@ -283,7 +285,7 @@ namespace UtilNET
             {
                 c.Open();
                 int v = Util.ToInt32(c.ServerVersion.Split('.')[0]);
-                int[] años = { 2000, 2000, 2005, 2008, 2012, 2014, 2016, 2017, 2019, 2022, 2025 };
+                int[] años = { 2000, 2005, 2008, 2012, 2014, 2016, 2017, 2019, 2022, 2025 };
                 return v < 8 ? v : años[Math.Min(v - 8, años.Length - 1)];
             }
         });
@@ -411,16 +413,18 @@ namespace UtilNET
             e.Guardar();
         });
 
-        /// <summary>Pasa las estadísticas locales, columna a columna, a la base de estadísticas del Centro y borra las pasadas</summary>
+        /// <summary>Pasa las estadísticas locales, campo a campo por su nombre, a la base de estadísticas del Centro y borra las pasadas</summary>
         public void AddEstadisticasCentroServer() => Com(() =>
         {
             if (!dbUtil.OpenBaseEstadisticasWeb()) return;
             Estadisticas.DataHelper local = new Estadisticas.DataHelper(Estadisticas.GetNameBaseEstadisticas());
             foreach (DataRow fila in local.GetTable("Estadisticas", true)?.Rows.Cast<DataRow>() ?? Enumerable.Empty<DataRow>())
             {
+                Estadisticas.DataHelper.Estadisticas l = new Estadisticas.DataHelper.Estadisticas(local.cnn, Util.ToInt32(fila["ID"]));
                 dbGarratixWeb.Estadisticas e = new dbGarratixWeb.Estadisticas(0);
-                for (int i = 1; i < e.dr.Table.Columns.Count && i < fila.Table.Columns.Count; i++) e.dr[i] = fila[i];
-                if (e.Guardar()) new Estadisticas.DataHelper.Estadisticas(local.cnn, Util.ToInt32(fila["ID"])).Borrar();
+                e.Fechaconsulta = l.Fechaconsulta; e.Baseprecios = l.Baseprecios; e.Fabricante = l.Fabricante;
+                e.Codigoconcepto = l.Codigoconcepto; e.Codigousuario = l.Codigousuario; e.Modoacceso = l.Modoacceso;
+                if (e.Guardar()) l.Borrar();
             }
         });
 
@@ -432,7 +436,11 @@ namespace UtilNET
             Util.CopiarABuffer(dbUtil.GetValdb(g.dr, "NameApp", ""), FileNameApp, Util.MAX_BUFFER);
         });
 
-        public void OpenMasterGarratix() => Com(dbUtil.OpenBaseGarratix);
+        public void OpenMasterGarratix() => Com(() =>
+        {
+            dbUtil.OpenBaseGarratix();
+            if (Util.Sesion.GetBaseUsuarioWeb() == null) dbUtil.OpenBaseUsuarioWeb();
+        });
 
         /// <summary>Cierra y olvida las bases del Centro que abrió OpenMasterGarratix</summary>
         public void CloseMasterGarratix() => Com(() =>

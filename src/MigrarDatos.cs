@@ -48,7 +48,7 @@ namespace UtilNET
 					// The name is bracket-escaped and then quote-escaped because it sits inside
 					// brackets inside a string literal.
 					OleDbCommand Cm2 = new OleDbCommand("SELECT COLUMN_NAME,COLUMNPROPERTY( OBJECT_ID('dbo.[" + EscapeLiteral(EscapeIdentifier(strTableName)) + "]'),COLUMN_NAME,'IsComputed')AS 'IsComputed' "
-						+ "FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_SCHEMA = 'dbo' AND TABLE_NAME = '[" + EscapeLiteral(strTableName) + "]'", Cn2);
+						+ "FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_SCHEMA = 'dbo' AND TABLE_NAME = '" + EscapeLiteral(strTableName) + "'", Cn2);
 					OleDbDataReader dreader2 = Cm2.ExecuteReader();
 					while(dreader2.Read())
 					{

@@ -6,6 +6,7 @@ using System.Globalization;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace UtilNET
 {
@@ -18,6 +19,7 @@ namespace UtilNET
     {
         public readonly Util.cnnGest cnn;
         public readonly DataTable Tabla;
+        private readonly string nombreTabla;
         private DataView vista;
         private int pos;
         private readonly List<IntPtr> buffers = new List<IntPtr>();
@@ -26,6 +28,7 @@ namespace UtilNET
         {
             this.cnn = cnn;
             Tabla = dbUtil.GetDatosConsulta(cnn, consulta);
+            nombreTabla = Regex.Match(consulta ?? "", @"\bFROM[\s(]+(\[[^\]]+\]|[\w.]+)", RegexOptions.IgnoreCase).Groups[1].Value.Trim('[', ']');
             vista = new DataView(Tabla);
         }
 
@@ -45,7 +48,7 @@ namespace UtilNET
         }
 
         /// <summary>
-        /// Ordena por las columnas del índice: las del índice de ese nombre en el archivo o, si no lo hay,
+        /// Ordena por las columnas del índice: las del índice de ese nombre en la tabla de la consulta o, si no lo hay,
         /// las columnas que nombra (separadas por ; o ,)
         /// </summary>
         public bool SetCurrentIndex(string indice)
@@ -64,15 +67,16 @@ namespace UtilNET
             {
                 if (cnn.IsSQLDatabase && cnn.cnn_sql != null && cnn.cnn_sql.State == ConnectionState.Open)
                 {
-                    using (SqlCommand cmd = new SqlCommand("SELECT c.name FROM sys.indexes i JOIN sys.index_columns ic ON ic.object_id = i.object_id AND ic.index_id = i.index_id JOIN sys.columns c ON c.object_id = ic.object_id AND c.column_id = ic.column_id WHERE i.name = @indice ORDER BY ic.key_ordinal", cnn.cnn_sql))
+                    using (SqlCommand cmd = new SqlCommand("SELECT c.name FROM sys.indexes i JOIN sys.index_columns ic ON ic.object_id = i.object_id AND ic.index_id = i.index_id JOIN sys.columns c ON c.object_id = ic.object_id AND c.column_id = ic.column_id WHERE i.name = @indice AND i.object_id = OBJECT_ID(@tabla) ORDER BY ic.key_ordinal", cnn.cnn_sql))
                     {
                         cmd.Parameters.AddWithValue("@indice", indice ?? "");
+                        cmd.Parameters.AddWithValue("@tabla", nombreTabla);
                         using (SqlDataReader r = cmd.ExecuteReader()) while (r.Read()) cols.Add(r.GetString(0));
                     }
                 }
                 else if (cnn.cnn_mdb != null && cnn.cnn_mdb.State == ConnectionState.Open)
                 {
-                    DataTable dt = cnn.cnn_mdb.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Indexes, new object[] { null, null, indice, null, null });
+                    DataTable dt = cnn.cnn_mdb.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Indexes, new object[] { null, null, indice, null, nombreTabla });
                     foreach (DataRow r in dt.Select("", "ORDINAL_POSITION")) cols.Add(r["COLUMN_NAME"].ToString());
                 }
             }
@@ -86,7 +90,7 @@ namespace UtilNET
         /// <summary>Va al primer registro (o al siguiente al actual) que cumple el filtro; si no hay, no se mueve</summary>
         public bool Find(string filtro, bool siguiente)
         {
-            HashSet<DataRow> filas = new HashSet<DataRow>(Tabla.Select(filtro));
+            HashSet<DataRow> filas = new HashSet<DataRow>(Tabla.Select(dbUtil.FiltraSQL(filtro ?? "")));
             for (int n = siguiente ? pos + 1 : 0; n < vista.Count; n++)
             {
                 if (!filas.Contains(vista[n].Row)) continue;

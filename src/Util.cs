@@ -738,11 +738,14 @@ namespace UtilNET
                 cnn = NuevaOleDb(GetCadenaConexion(true, true, DatabaseName, Servidor, SSPI, Usuario, Contraseña, SQL));
             }
 
-            /// <summary>Conexión OLE DB sin finalizador (se cierra al cerrar el archivo; el de Mono termina el proceso)</summary>
+            /// <summary>Conexión OLE DB sin finalizador (se cierra al cerrar el archivo; el de Mono termina el proceso): se le quita antes
+            /// de construirla, porque el constructor de Mono falla y el objeto a medio construir también se finalizaría</summary>
             private static OleDbConnection NuevaOleDb(string cadena)
             {
-                OleDbConnection c = new OleDbConnection();
+                OleDbConnection c = (OleDbConnection)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(OleDbConnection));
                 GC.SuppressFinalize(c);
+                try { typeof(OleDbConnection).GetConstructor(Type.EmptyTypes).Invoke(c, null); }
+                catch (System.Reflection.TargetInvocationException ex) { throw ex.InnerException; }
                 if (cadena != null) c.ConnectionString = cadena;
                 return c;
             }

@@ -26,7 +26,7 @@ namespace UtilNET
                     }
                     if (SoloActivos)
                     {
-                        SQL += " WHERE  IsManager" + wh + " AND (Activo>0 OR Activo<0 OR Activo IS NULL) ";
+                        SQL += " WHERE  IsManager" + wh + " AND (IsActivo>0 OR IsActivo<0 OR IsActivo IS NULL) ";
                     }
                     else
                     {
@@ -35,7 +35,7 @@ namespace UtilNET
                 }
                 else if (SoloActivos)
                 {
-                    SQL += " WHERE Activo>0 OR Activo<0 OR Activo IS NULL ";
+                    SQL += " WHERE IsActivo>0 OR IsActivo<0 OR IsActivo IS NULL ";
                 }
 
 

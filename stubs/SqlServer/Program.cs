@@ -261,6 +261,12 @@ namespace SqlServer
         const string Dbs = "(SELECT 'master' AS name UNION ALL SELECT 'tempdb' UNION ALL SELECT 'model' UNION ALL SELECT 'msdb' UNION ALL SELECT SCHEMA_NAME FROM information_schema.SCHEMATA WHERE SCHEMA_NAME NOT IN ('mysql','information_schema','performance_schema','sys')) AS sysdatabases";
         const string Tables = "(SELECT TABLE_SCHEMA AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, TABLE_NAME, IF(TABLE_TYPE='VIEW','VIEW','BASE TABLE') AS TABLE_TYPE FROM information_schema.TABLES WHERE TABLE_SCHEMA=DATABASE()) AS [TABLES]";
         const string Columns_ = "(SELECT TABLE_SCHEMA AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, TABLE_NAME, COLUMN_NAME, ORDINAL_POSITION, COLUMN_DEFAULT, IS_NULLABLE, DATA_TYPE, CHARACTER_MAXIMUM_LENGTH, CHARACTER_OCTET_LENGTH, NUMERIC_PRECISION, 10 AS NUMERIC_PRECISION_RADIX, NUMERIC_SCALE, DATETIME_PRECISION, NULL AS CHARACTER_SET_CATALOG, NULL AS CHARACTER_SET_SCHEMA, CHARACTER_SET_NAME, NULL AS COLLATION_CATALOG FROM information_schema.COLUMNS WHERE TABLE_SCHEMA=DATABASE()) AS [COLUMNS]";
+        static readonly Dictionary<string, string> Sys = new(StringComparer.OrdinalIgnoreCase)
+        {   // the catalog views of the index query (object_id: the table's name, index_id and column_id: the names)
+            ["indexes"] = "SELECT DISTINCT TABLE_NAME AS object_id, INDEX_NAME AS index_id, INDEX_NAME AS name FROM information_schema.STATISTICS WHERE TABLE_SCHEMA=DATABASE()",
+            ["index_columns"] = "SELECT TABLE_NAME AS object_id, INDEX_NAME AS index_id, COLUMN_NAME AS column_id, SEQ_IN_INDEX AS key_ordinal FROM information_schema.STATISTICS WHERE TABLE_SCHEMA=DATABASE()",
+            ["columns"] = "SELECT TABLE_NAME AS object_id, COLUMN_NAME AS column_id, COLUMN_NAME AS name FROM information_schema.COLUMNS WHERE TABLE_SCHEMA=DATABASE()",
+        };
         const string SpaceUsed = "SELECT DATABASE() AS database_name, CONCAT(ROUND(IFNULL(SUM(DATA_LENGTH+INDEX_LENGTH),0)/1048576,2),' MB') AS database_size, CONCAT(ROUND(IFNULL(SUM(DATA_FREE),0)/1048576,2),' MB') AS [unallocated space] FROM information_schema.TABLES WHERE TABLE_SCHEMA=DATABASE()";
 
         /// <summary>T-SQL to MariaDB (MSSQL mode); null for a statement that has nothing to do here.</summary>
@@ -293,6 +299,11 @@ namespace SqlServer
             }
             if ((m = Regex.Match(s, @"^SELECT\s+(DISTINCT\s+)?TOP\s+(\d+)\s+", I)).Success)
                 s = "SELECT " + m.Groups[1].Value + s[m.Length..] + " LIMIT " + m.Groups[2].Value;
+            if ((m = Regex.Match(s, @"^(SELECT\s.+?\s)FULL\s+(OUTER\s+)?JOIN\s(.+?)(\sORDER\s+BY\s(.+))?$", I)).Success)
+            {   // MariaDB has no FULL JOIN: the rows of the LEFT JOIN and of the RIGHT JOIN; the ORDER BY of a UNION names result columns
+                string o = m.Groups[4].Success ? " ORDER BY " + Regex.Replace(m.Groups[5].Value, @"(\[[^\]]+\]|\w+)\.", "") : "";
+                s = m.Groups[1].Value + "LEFT JOIN " + m.Groups[3].Value + " UNION " + m.Groups[1].Value + "RIGHT JOIN " + m.Groups[3].Value + o;
+            }
             bool ddl = Regex.IsMatch(s, @"^(CREATE|ALTER)\s+TABLE\b", I);
             s = Regex.Replace(s, @"\[dbo\]\.", "", I);
             var sb = new StringBuilder();
@@ -300,6 +311,9 @@ namespace SqlServer
             {
                 c = Regex.Replace(c, @"(\bmaster\.(dbo)?\.)?\bsysdatabases\b", Dbs, I);
                 c = Regex.Replace(c, @"\bINFORMATION_SCHEMA\.(TABLES|COLUMNS)\b", x => x.Groups[1].Value.ToUpper() == "TABLES" ? Tables : Columns_, I);
+                c = Regex.Replace(c, @"\bsys\.(indexes|index_columns|columns)\b(\s+(AS\s+)?(?!(WHERE|JOIN|INNER|LEFT|ON|ORDER|GROUP)\b)(\w+))?",
+                    x => "(" + Sys[x.Groups[1].Value] + ") AS " + (x.Groups[5].Success ? x.Groups[5].Value : x.Groups[1].Value), I);
+                c = Regex.Replace(c, @"\bOBJECT_ID\s*\(", "(", I);
                 c = Regex.Replace(c, @"(?<![\w.])dbo\.", "", I);
                 c = Regex.Replace(c, @"\bGETDATE\s*\(\s*\)", "NOW(3)", I);
                 if (ddl)

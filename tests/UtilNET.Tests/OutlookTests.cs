@@ -17,7 +17,7 @@ namespace UtilNET.Tests
             Assert.True(outlook.IsOutlook);
             foreach (string texto in new[] { "Solado de gres", "Alicatado" })
                 outlook.EnviarPartida(@"C:\Obras\Obra 27.gnt", new Util.PartidaTask { m_Partida = "E08", m_Unidad = "m2", m_Texto = texto }, new DateTime(2024, 3, 5, 17, 30, 0));
-            outlook.EnviarPartida("Obra 28.gnt", new Util.PartidaTask { m_Texto = "Pintura" }, new DateTime(2024, 4, 1));
+            Assert.True(outlook.EnviarPartida("Obra 28.gnt", new Util.PartidaTask { m_Texto = "Pintura" }, new DateTime(2024, 4, 1)));
 
             NameSpace store = new Application().Session;
             AppointmentItem[] obra27 = store.GetDefaultFolder(OlDefaultFolders.olFolderCalendar).Items.Cast<AppointmentItem>()
