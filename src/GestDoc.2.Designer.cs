@@ -1394,7 +1394,6 @@ namespace UtilNET
 			// TabbedMdi
 			// 
 			this.TabbedMdi.AllowMaximize = true;
-			this.TabbedMdi.MdiParent = this;
 			// 
 			// DockFiltro
 			// 
@@ -1538,7 +1537,6 @@ namespace UtilNET
 			this.Controls.Add(this._Form1UnpinnedTabAreaBottom);
 			this.Controls.Add(this._Form1UnpinnedTabAreaRight);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
-			this.IsMdiContainer = true;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "GestDoc";

@@ -22,8 +22,8 @@ namespace UtilNET
         {
             Cerrar(tabla, win_act);
             T f = crear();
-            tabla[win_act] = f;
             Util.Incrustar(f, hWndNewParent, x, y, Width, Height);
+            tabla[win_act] = f;
             return f.Handle;
         });
 

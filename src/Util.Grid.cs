@@ -502,9 +502,16 @@ namespace UtilNET
             Cfg.SetValue("FiltrosGRID", tabla, Vista(Grid)?.RowFilter ?? "");
         }
 
+        /// <summary>Aplica el filtro guardado; sin sus columnas todavía no, lo aplica el RellenarConsulta que las trae</summary>
         public static void LoadFiltrosGRIG(UltraGrid Grid, string tabla)
         {
-            Filtrar(Grid, Cfg.GetValue("FiltrosGRID", tabla, ""));
+            try
+            {
+                Filtrar(Grid, Cfg.GetValue("FiltrosGRID", tabla, ""));
+            }
+            catch (EvaluateException)
+            {
+            }
         }
 
         /// <summary>Guarda el filtro y los anchos de columna de la pantalla</summary>

@@ -658,6 +658,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
         }
         protected override void OnResize(EventArgs e) { base.OnResize(e); foreach (Control b in buttons.Controls) b.Width = Math.Max(50, Width - 6); }
         public void BeginInit() { }
-        public void EndInit() { if (selected == null && Groups.Count > 0) SelectedGroup = Groups[0]; else Build(); }
+        public void EndInit() { if (selected == null && Groups.Count > 0) selected = Groups[0]; Build(); }
     }
 }

@@ -537,7 +537,7 @@ namespace Infragistics.Win.UltraWinGrid
                 default: return i > 0 ? l[i - 1] : null;
             }
         }
-        /// <summary>Deletes the row's DataRow, asking first when displayPrompt.</summary>
+        /// <summary>Deletes the row's DataRow, asking first when displayPrompt; an active row passes activation to the row taking its place (the previous one if last).</summary>
         public bool Delete(bool displayPrompt)
         {
             var g = Grid as UltraGrid;
@@ -546,7 +546,7 @@ namespace Infragistics.Win.UltraWinGrid
             if (e.Cancel) return false;
             if (e.DisplayPromptMsg && MessageBox.Show("¿Eliminar la fila seleccionada?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return false;
             if (Grid?.Selected.Rows.Contains(this) == true) Grid.Selected.Rows.Set(this, false);
-            if (Grid?.ActiveRow == this) Grid.ActiveRow = null;
+            if (Grid?.ActiveRow == this) Grid.ActiveRow = GetSibling(SiblingRow.Next) ?? GetSibling(SiblingRow.Previous);
             DataRow.Delete();
             g?.OnAfterRowsDeleted(EventArgs.Empty);
             return true;

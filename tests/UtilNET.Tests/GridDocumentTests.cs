@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
@@ -38,6 +40,18 @@ namespace UtilNET.Tests
             return grid;
         }
 
+        /// <summary>A grid shown through ShowGRID as the host calls it; then the host gives it its columns and fills it.</summary>
+        static GRIDDocument RejillaDelAnfitrion(IManagedInterface m, Anfitrion host, int id)
+        {
+            host.Show();
+            IntPtr h = m.ShowGRID(host.Handle, id, 0, 0, 400, 300, 0x100, "", "", false, true, true);
+            Assert.NotEqual(IntPtr.Zero, h);
+            GRIDDocument grid = (GRIDDocument)Control.FromHandle(h).FindForm();
+            foreach (string c in new[] { "Codigo", "Resumen", "Importe" }) grid.dtGRID.m_ListCol_0.Add(new Util.COLUMNCFG { lpName = c, lpHeading = c, ColType = 135, DataLen = 101 });
+            grid.RellenarConsulta();
+            return grid;
+        }
+
         static void Fila(GRIDDocument grid, string codigo, string resumen, double importe)
         {
             UltraGridRow row = grid.GridForm.Rows[grid.Grid_AddRow(0)];
@@ -72,6 +86,38 @@ namespace UtilNET.Tests
             Assert.Equal(2, grid.GridForm.Rows.Count);
             int[] codigos = host.Comandos.Where(c => c.wParam % 65536 == 7 && c.lParam == grid.hWndGrid).Select(c => Util.HiWord(c.wParam)).ToArray();
             Assert.Equal(new[] { 34, 32, 33, 31 }, codigos.Where(c => c >= 31 && c <= 34));
+        }
+
+        /// <summary>Deleting the active row tells the host (code 31, sent while a row is active).</summary>
+        [Fact]
+        public void BorrarLaFilaActivaAvisaAlAnfitrion()
+        {
+            using Anfitrion host = new Anfitrion();
+            GRIDDocument grid = RejillaDelAnfitrion(new ManagedClass(), host, 9);
+            Fila(grid, "01", "Movimiento de tierras", 1200);
+            Fila(grid, "02", "Cimentación", 3400);
+            grid.GridForm.Rows[0].Activate();
+            host.Comandos.Clear();
+            grid.Grid_DeleteRow(grid.GridForm.ActiveRow);
+            Assert.Contains((Util.MakeLong(9, 31), grid.hWndGrid), host.Comandos);
+        }
+
+        /// <summary>The filter the user saved on a grid is applied when the host opens that grid again.</summary>
+        [Fact]
+        public void RejillaConFiltroGuardadoSeVuelveAAbrir()
+        {
+            ConfigBase.FileName = Path.Combine(Path.GetTempPath(), "grid_" + Guid.NewGuid().ToString("N") + ".xml");
+            ConfigBase.Read();
+            IManagedInterface m = new ManagedClass();
+            using Anfitrion host = new Anfitrion();
+            GRIDDocument grid = RejillaDelAnfitrion(m, host, 10);
+            Fila(grid, "01", "Movimiento de tierras", 1200);
+            grid.GridForm.Rows[0].Activate();
+            Util.FiltrarPorValor(grid.GridForm, 0);
+            Util.SaveFiltrosGRIG(grid.GridForm, grid.dtGRID.m_NameTbl); // as Grid_AfterRowFilterChanged saves it
+            Assert.Equal(1, m.CloseGRID(grid.hWndGrid));
+            grid = RejillaDelAnfitrion(m, host, 10);
+            Assert.Equal("[Codigo] = '01'", ((DataSet)grid.GridForm.DataSource).Tables[0].DefaultView.RowFilter);
         }
 
         [Fact]
