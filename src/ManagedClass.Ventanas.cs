@@ -18,7 +18,7 @@ namespace UtilNET
 
         #region Tablas de ventanas
 
-        private static IntPtr Mostrar<T>(Dictionary<int, T> tabla, int win_act, Func<T> crear, IntPtr hWndNewParent, int x, int y, int Width, int Height) where T : Form => Com(() =>
+        private static IntPtr Mostrar<K, T>(Dictionary<K, T> tabla, K win_act, Func<T> crear, IntPtr hWndNewParent, int x, int y, int Width, int Height) where T : Form => Com(() =>
         {
             Cerrar(tabla, win_act);
             T f = crear();
@@ -130,30 +130,6 @@ namespace UtilNET
         public int VisibleGanttNET(int win_act, Boolean Visible) => 0;
         public int AddResourcesGantt(int win_act, string Partida, string Recurso, string Tipo, String Unidad, String Texto, double prelin, double numuds, double parlin) => 0;
         public int AddDatosPartida(int win_act, string Partida, string Recurso, String Unidad, String Texto, String Unitar, String Predes) => 0;
-        public IntPtr ShowPantCostes(int Tipo, int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height, String Obra) => IntPtr.Zero;
-        public int MovePantCostes(int Tipo, int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height) => 0;
-        public int ClosePantCostes(int Tipo, int win_act) => 0;
-        public IntPtr GetHWNDTabPantCostes(int Tipo, int win_act, int ntab) => IntPtr.Zero;
-        public void SetObrasPantCostes(int Tipo, int win_act, String Obras, bool SoloTodas) { }
-        public void AddObraPantCostes(int Tipo, int win_act, String Obra) { }
-        public int GetNumTabsVisiblesPantCostes(int Tipo, int win_act) => 0;
-        public void GetObraTabPantCostes(int Tipo, int win_act, int ntab, ref String Obra) { }
-        public int SelectTabObraPantCostes(int Tipo, int win_act, String Obra) => 0;
-        public void SetSizePantCostes(int Tipo, int win_act) { }
-        public IntPtr ShowDatosPrecio(int Tipo, int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height) => IntPtr.Zero;
-        public int MoveDatosPrecio(int Tipo, int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height) => 0;
-        public int CloseDatosPrecio(int Tipo, int win_act) => 0;
-        public IntPtr GetHWNDTabDatosPrecio(int Tipo, int win_act, int ntab) => IntPtr.Zero;
-        public void HiddenTabDatosPrecio(int Tipo, int win_act, int ntab, bool Hidden) { }
-        public IntPtr ShowPantCertif(int Tipo, int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height, String Obra) => IntPtr.Zero;
-        public int MovePantCertif(int Tipo, int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height) => 0;
-        public int ClosePantCertif(int Tipo, int win_act) => 0;
-        public IntPtr GetHWNDTabPantCertif(int Tipo, int win_act, int ntab) => IntPtr.Zero;
-        public IntPtr ShowPantConta(int Tipo, int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height, String Obra) => IntPtr.Zero;
-        public int MovePantConta(int Tipo, int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height) => 0;
-        public int ClosePantConta(int Tipo, int win_act) => 0;
-        public IntPtr GetHWNDTabPantConta(int Tipo, int win_act, int ntab) => IntPtr.Zero;
-        public int InfPrcPantConta(int Tipo, int win_act, String CodPrc, String UnidadPrc, String ResumenPrc, String TextoPrc, double UnitarPrc, double ECO2, double CE, IntPtr GridDscPrc) => 0;
         public int ShowDiagrama(IntPtr hWndNewParent, int Width, int Height, string TitleBottom, string TitleTop, string TitleLeft, string TitleRight, string Meses, string TitlePresup, string TitleHaber,
             string TitleDebe, string TitleGrafLin, string TitleGrafCol, string TitleGrafLinAcu, string TitleGrafColAcu) => 0;
         public int MoveDiagrama(IntPtr hWndNewParent, int Width, int Height) => 0;
