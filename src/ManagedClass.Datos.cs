@@ -132,7 +132,6 @@ namespace UtilNET
 
         public int IsSqlServer() => Com(() => Util.IsSqlServer(false));
         public void NOTSqlServer() => Util.dbSrc.SQLDatabase = false;
-        public int ConfigurarBase() => 0;
 
         public int GetConnection(String Base, ref String Connection)
         {
@@ -359,22 +358,10 @@ namespace UtilNET
         public int ExistePartida(String NameBase, String CodPartida) => Com(() => Convert.ToInt32(Escalar(NameBase, "SELECT COUNT(*) FROM Partidas WHERE Partida = @n", CodPartida)) > 0);
 
         public int ISRestoreBaseGest(String NameBase) => 0;
-        public int GetTipoArchivoGest(String NameBase) => 0;
-        public int SetTipoArchivoGest(String NameBase, int TipoBase) => 0;
-        public int SetFechaModArchivoGest(String NameBase) => 0;
-        public int SetSizeArchivoGest(String NameBase) => 0;
-        public int SetVinculoArchivoGest(String NameBase, String Vinculo) => 0;
-        public int SetDatosArchivoGest(String NameBase, String Nombre, String CP, String Contacto, String TlfContacto, String Municipio, String Provincia, String JefeObra, int Tipo, String Observaciones,
-            double Presupuesto, double Certificaciones, double CosteReal) => 0;
-        public int SetIsProtecArchivoGest(String NameBase, bool IsProtec) => 0;
-        public int SetIsFinalArchivoGest(String NameBase, bool IsFinal) => 0;
-        public int SetIsEjemploArchivoGest(String NameBase, bool IsEjemplo) => 0;
 
         #endregion
 
         #region Centro on-line
-
-        public int InicioSesionCentro(IntPtr Parent, IntPtr Base, ref Int32 Version) => 0;
 
         /// <summary>Abre la base de obra del Centro; Version, Texto y Descrip son la versión, el título y el resumen de su archivo</summary>
         public bool OpenBaseCentro(string Base, ref Int32 Version, IntPtr Texto, IntPtr Descrip)
@@ -395,12 +382,6 @@ namespace UtilNET
                 return false;
             }
         }
-
-        public bool ReloginBaseCentro(String Base) => false;
-        public int LoginSesionCentro() => 0;
-        public void CloseSesionCentro() { }
-        public bool ValidarSesionCentro() => false;
-        public bool DescargaFileCentro(String FileOutput) => false;
 
         /// <summary>Anota una consulta (código del concepto y fabricante) en las estadísticas locales</summary>
         public void AddEstadisticasCentro(String CodSel, String Resumen, String comerc) => Com(() =>

@@ -107,7 +107,7 @@ namespace SqlServer
             var cs = new MySqlConnectionStringBuilder(maria)
             {
                 UserID = user, Password = Encoding.Unicode.GetString(pw), AllowUserVariables = true,
-                GuidFormat = MySqlGuidFormat.None, Database = db.Equals("master", StringComparison.OrdinalIgnoreCase) ? "" : db,
+                GuidFormat = MySqlGuidFormat.None, NoBackslashEscapes = true, Database = db.Equals("master", StringComparison.OrdinalIgnoreCase) ? "" : db,
             };
             try
             {
