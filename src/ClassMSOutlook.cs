@@ -114,6 +114,7 @@ namespace UtilNET
                         }
                     }
                     oAppointment.Send();
+                    ret = true;
                 }
 
             }

@@ -124,12 +124,6 @@ namespace UtilNET
         public int MoveCuadroMando(int win_act, int Width, int Height) => 0;
         public int CloseCuadroMando(int win_act) => 0;
         public int VisibleCuadroMando(int win_act, Boolean Visible) => 0;
-        public IntPtr ShowGanttNET(int win_act, string fpGanttName, string fpGanttPassword, Boolean IsProtec, IntPtr hWndNewParent, int Width, int Height, IntPtr hModuleInstance, int idioma, String Titulo) => IntPtr.Zero;
-        public int MoveGanttNET(int win_act, int Width, int Height) => 0;
-        public int CloseGanttNET(int win_act) => 0;
-        public int VisibleGanttNET(int win_act, Boolean Visible) => 0;
-        public int AddResourcesGantt(int win_act, string Partida, string Recurso, string Tipo, String Unidad, String Texto, double prelin, double numuds, double parlin) => 0;
-        public int AddDatosPartida(int win_act, string Partida, string Recurso, String Unidad, String Texto, String Unitar, String Predes) => 0;
         public IntPtr ShowPantCostes(int Tipo, int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height, String Obra) => IntPtr.Zero;
         public int MovePantCostes(int Tipo, int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height) => 0;
         public int ClosePantCostes(int Tipo, int win_act) => 0;

@@ -680,7 +680,7 @@ namespace Infragistics.Win.UltraWinGrid
     sealed class GridUIElement : UIElement
     {
         readonly UltraGridBase grid;
-        internal GridUIElement(UltraGridBase g) : base(null, g, g.ClientRectangle) { grid = g; }
+        internal GridUIElement(UltraGridBase g) : base(null, g.ElementOwner ?? g, g.ClientRectangle) { grid = g; }
         public override UIElement ElementFromPoint(Point p)
         {
             var v = grid.View; var h = v.HitTest(p.X, p.Y);
@@ -721,6 +721,8 @@ namespace Infragistics.Win.UltraWinGrid
         readonly List<DataTable> watched = new List<DataTable>();
         internal UIElement RootElement => new GridUIElement(this) { LastElementEntered = Entered };
         internal UIElement Entered;
+        /// <summary>The control the grid's elements name as theirs: the grid, or the control it is a part of.</summary>
+        internal Control ElementOwner;
 
         public UltraGridBase()
         {
