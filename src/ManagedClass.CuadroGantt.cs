@@ -4,10 +4,22 @@ using System.Windows.Forms;
 
 namespace UtilNET
 {
-    /// <summary>Diagrama de Gantt de una obra (GanttNET) y sus opciones de vínculos</summary>
+    /// <summary>Cuadro de mando de un nivel (CuadroMandoNET), diagrama de Gantt de una obra (GanttNET) y sus opciones de vínculos</summary>
     public partial class ManagedClass
     {
+        private readonly Dictionary<int, CuadroMandoNET> cuadros = new Dictionary<int, CuadroMandoNET>();
         private readonly Dictionary<int, GanttNET> gantts = new Dictionary<int, GanttNET>();
+
+        #region Cuadro de mando
+
+        /// <summary>Cuadro de mando del nivel Nivel; al cerrarlo su CUADRO sale de CM.m_ListControl</summary>
+        public IntPtr ShowCuadroMando(int win_act, int Nivel, IntPtr hWndNewParent, int Width, int Height, IntPtr hModuleInstance, int idioma, String Titulo)
+            => Mostrar(cuadros, win_act, () => new CuadroMandoNET(Nivel, idioma, Titulo), hWndNewParent, 0, 0, Width, Height);
+        public int MoveCuadroMando(int win_act, int Width, int Height) => Con(cuadros, win_act, (CuadroMandoNET f) => f.SetBounds(0, 0, Width, Height));
+        public int CloseCuadroMando(int win_act) => Cerrar(cuadros, win_act);
+        public int VisibleCuadroMando(int win_act, Boolean Visible) => Con(cuadros, win_act, (CuadroMandoNET f) => f.Visible = Visible);
+
+        #endregion
 
         #region Diagrama de Gantt
 

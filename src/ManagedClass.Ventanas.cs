@@ -120,10 +120,6 @@ namespace UtilNET
 
         #region Ventanas que aún no tienen código
 
-        public IntPtr ShowCuadroMando(int win_act, int Nivel, IntPtr hWndNewParent, int Width, int Height, IntPtr hModuleInstance, int idioma, String Titulo) => IntPtr.Zero;
-        public int MoveCuadroMando(int win_act, int Width, int Height) => 0;
-        public int CloseCuadroMando(int win_act) => 0;
-        public int VisibleCuadroMando(int win_act, Boolean Visible) => 0;
         public IntPtr ShowPantCostes(int Tipo, int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height, String Obra) => IntPtr.Zero;
         public int MovePantCostes(int Tipo, int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height) => 0;
         public int ClosePantCostes(int Tipo, int win_act) => 0;

@@ -34,6 +34,32 @@ namespace UtilNET.Tests
             Util.SaveBaseDatosActual();
         }
 
+        /// <summary>Without a store (an Access file Mono can't open) the level's window opens with its one panel and one table.</summary>
+        [Fact]
+        public void CuadroDeMandoSeAbreYSeCierra()
+        {
+            Config(false);
+            CM.CarpetaBaseCM = Path.Combine(Path.GetTempPath(), "no_existe.pdg");
+            var antes = CM.m_ListControl.ToList();
+            using Form host = new Form();
+            host.Show();
+            IntPtr h = m.ShowCuadroMando(3, 2, host.Handle, 600, 400, IntPtr.Zero, 0, "Obras");
+            Form f = Control.FromHandle(h).FindForm();
+            Assert.Same(host, f.Parent);
+            CM.CUADRO c = Assert.Single(CM.m_ListControl.Except(antes));
+            Assert.Equal("Nivel2", c.Nivel);
+            CM.TBL tbl = Assert.Single(Assert.Single(c.m_ListConfig).m_TBL);
+            Assert.Same(f, c.m_ListConfig[0].form.Parent.FindForm());
+            Assert.True(tbl.Grid.Visible);
+            Assert.Equal(1, m.MoveCuadroMando(3, 300, 200));
+            Assert.Equal(1, m.VisibleCuadroMando(3, false));
+            Assert.False(f.Visible);
+            Assert.Equal(1, m.CloseCuadroMando(3));
+            Assert.True(f.IsDisposed);
+            Assert.Equal(antes, CM.m_ListControl);
+            Assert.Equal(0, m.CloseCuadroMando(3));
+        }
+
         /// <summary>A GEST base on the SQL Server stand-in with two lines: shown as tasks, a start date edit saved (not when protected), a line sent to Outlook.</summary>
         [Fact]
         public void GanttMuestraLasPartidasYGuardaSusCambios()
