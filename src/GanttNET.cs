@@ -51,9 +51,13 @@ namespace UtilNET
             Gantt.CalendarInfo = CargarPartidas();
             Gantt.DrawFilter = new FillCell(m_ListTask);
             Gantt.CellChange += (s, e) => GuardarTarea(e.TaskFieldInfo.Task);
-            Gantt.ActiveTaskChanged += (s, e) => MostrarRecursos(e.ActiveTask);
+            Gantt.ActiveTaskChanged += (s, e) =>
+            {
+                FillCell.ActiveTask = e.ActiveTask;
+                MostrarRecursos(e.ActiveTask);
+            };
             MostrarRecursos(Gantt.ActiveTask);
-            FormClosed += (s, e) => outlook?.Close();
+            Disposed += (s, e) => outlook?.Close();
         }
 
         private static string Codigo(Task t) => dbUtil.GetValdb((DataRow)t.Tag, "Código", "");
