@@ -120,16 +120,6 @@ namespace UtilNET
 
         #region Ventanas que aún no tienen código
 
-        public IntPtr ShowCuadroMando(int win_act, int Nivel, IntPtr hWndNewParent, int Width, int Height, IntPtr hModuleInstance, int idioma, String Titulo) => IntPtr.Zero;
-        public int MoveCuadroMando(int win_act, int Width, int Height) => 0;
-        public int CloseCuadroMando(int win_act) => 0;
-        public int VisibleCuadroMando(int win_act, Boolean Visible) => 0;
-        public IntPtr ShowGanttNET(int win_act, string fpGanttName, string fpGanttPassword, Boolean IsProtec, IntPtr hWndNewParent, int Width, int Height, IntPtr hModuleInstance, int idioma, String Titulo) => IntPtr.Zero;
-        public int MoveGanttNET(int win_act, int Width, int Height) => 0;
-        public int CloseGanttNET(int win_act) => 0;
-        public int VisibleGanttNET(int win_act, Boolean Visible) => 0;
-        public int AddResourcesGantt(int win_act, string Partida, string Recurso, string Tipo, String Unidad, String Texto, double prelin, double numuds, double parlin) => 0;
-        public int AddDatosPartida(int win_act, string Partida, string Recurso, String Unidad, String Texto, String Unitar, String Predes) => 0;
         public int ShowDiagrama(IntPtr hWndNewParent, int Width, int Height, string TitleBottom, string TitleTop, string TitleLeft, string TitleRight, string Meses, string TitlePresup, string TitleHaber,
             string TitleDebe, string TitleGrafLin, string TitleGrafCol, string TitleGrafLinAcu, string TitleGrafColAcu) => 0;
         public int MoveDiagrama(IntPtr hWndNewParent, int Width, int Height) => 0;
