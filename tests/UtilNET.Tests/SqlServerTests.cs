@@ -23,7 +23,6 @@ namespace UtilNET.Tests
         static readonly string Cfg_ = Path.Combine(Path.GetTempPath(), "UtilNET_sql_" + Id + ".xml");
         static readonly string Db = "Centro_" + Id;
         static int PuertoSMTP;
-        static bool abierto;
 
         /// <summary>Saves the Centro server settings as the program does (config file) and opens the Centro bases.</summary>
         internal static void Abrir()
@@ -43,11 +42,9 @@ namespace UtilNET.Tests
             Cfg.SetValue("CENTRO", "FromSMTP", "centro@example.com");
             ConfigBase.Save();
             Util.LoadBaseDatosActual_CENTRO();
-            if (abierto) return;
             dbUtil.OpenBaseGarratix();
             Assert.True(dbUtil.OpenBaseUsuarioWeb());
             Assert.True(dbUtil.OpenBaseActivacionesWeb());
-            abierto = true;
         }
 
         internal static string Obra()
