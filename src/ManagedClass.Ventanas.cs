@@ -164,20 +164,6 @@ namespace UtilNET
         public int SetDatosDiagramaVG(int win_act, string TitleBottom, string TitleTop, string TitleLeft, string TitleRight, string Meses, string TitlePV, string TitleEV, string TitleAC, string TitleEAC,
             string TitleIEAC, string StrPV, string StrEV, string StrAC, string StrEAC, string StrIEAC) => 0;
         public int CloseDiagramaVG(int win_act) => 0;
-        public IntPtr ShowRTF(IntPtr hWndNewParent, int Width, int Height) => IntPtr.Zero;
-        public int SetToolTipText(IntPtr hModuleInstance, string Key, int ids) => 0;
-        public int MoveRTF(IntPtr hWndNewParent, int Width, int Height) => 0;
-        public int SetDatosRTF(string TextRTF) => 0;
-        public long GetNumCarRTF() => 0;
-        public string GetDatosRTF(ref string TextRTF) => null;
-        public int CloseRTF() => 0;
-        public IntPtr ShowRTF_Mult(IntPtr hWndNewParent, int Width, int Height, int nvenrtf) => IntPtr.Zero;
-        public int SetToolTipText_Mult(int nvenrtf, IntPtr hModuleInstance, string Key, int ids) => 0;
-        public int MoveRTF_Mult(IntPtr hWndNewParent, int x, int y, int Width, int Height, int nvenrtf) => 0;
-        public int SetDatosRTF_Mult(string TextRTF, int nvenrtf) => 0;
-        public long GetNumCarRTF_Mult(int nvenrtf) => 0;
-        public string GetDatosRTF_Mult(ref string TextRTF, int nvenrtf) => null;
-        public int CloseRTF_Mult(int nvenrtf) => 0;
         public int ShowGraficoRPREC(int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height, string TitleBottom, string TitleTop, string Obra, string Fecha, string TitleLeft, string TitleRight,
             string Meses, string TitleBar, int TipoGrafico, int idioma) => 0;
         public int SetDatosGraficoRPREC(int win_act, string StrValBar) => 0;
