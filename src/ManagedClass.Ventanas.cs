@@ -172,10 +172,6 @@ namespace UtilNET
         public int PrintGraficoRPREC(int win_act) => 0;
         public int SaveAsGraficoRPREC(int win_act, string File) => 0;
         public int PreviewGraficoRPREC(int win_act) => 0;
-        public int CreateHTML(int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height, string FileHTML) => 0;
-        public int ShowHTML(int win_act, string FileHTML) => 0;
-        public int MoveHTML(int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height) => 0;
-        public int CloseHTML(int win_act) => 0;
         public IntPtr ShowRelPresup(int win_act, IntPtr hWndNewParent, int Width, int Height, IntPtr hModuleInstance, int idioma, String Titulo, String TitSolapa1, String TitSolapa2, String TitSolapa3,
             bool MostrarInicio, bool MostrarBarPresup, bool MostrarBarCost, bool MostrarBarProd, bool MostrarBarCert, bool MostrarBarGast, bool MostrarBarSaldo) => IntPtr.Zero;
         public int MoveRelPresup(int win_act, int Width, int Height) => 0;

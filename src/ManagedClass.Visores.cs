@@ -12,6 +12,7 @@ namespace UtilNET
         private const int UNICA = 0;
         private readonly Dictionary<int, RTFDocument> rtf = new Dictionary<int, RTFDocument>();
         private readonly Dictionary<int, RTFDocument> rtfMult = new Dictionary<int, RTFDocument>();
+        private readonly Dictionary<int, HTMLDocument> html = new Dictionary<int, HTMLDocument>();
 
         #region Editores RTF
 
@@ -47,6 +48,16 @@ namespace UtilNET
             if (texto != null) TextRTF = texto;
             return texto;
         }
+
+        #endregion
+
+        #region Visor HTML
+
+        public int CreateHTML(int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height, string FileHTML)
+            => Mostrar(html, win_act, () => new HTMLDocument(), hWndNewParent, x, y, Width, Height) != IntPtr.Zero ? ShowHTML(win_act, FileHTML) : 0;
+        public int ShowHTML(int win_act, string FileHTML) => Con(html, win_act, (HTMLDocument f) => f.Mostrar(FileHTML));
+        public int MoveHTML(int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height) => Con(html, win_act, (HTMLDocument f) => Util.Incrustar(f, hWndNewParent, x, y, Width, Height));
+        public int CloseHTML(int win_act) => Cerrar(html, win_act);
 
         #endregion
     }

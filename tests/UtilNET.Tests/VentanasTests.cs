@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using UtilNET;
 using Xunit;
@@ -42,6 +43,24 @@ namespace UtilNET.Tests
             Assert.True(uno.IsDisposed);
             Assert.Null(m.GetDatosRTF(ref texto));
             Assert.Equal(1, m.CloseRTF_Mult(2));
+        }
+
+        [Fact]
+        public void HTMLCreadoSobreUnArchivoYCerrado()
+        {
+            Util.Sesion.MostrarErrores = false;
+            string file = Path.Combine(Path.GetTempPath(), "informe_html_" + Guid.NewGuid().ToString("N") + ".htm");
+            File.WriteAllText(file, "<html><body><h1>Informe</h1><p>Presupuesto 1.250,00</p></body></html>");
+            using Form host = new Form();
+            host.Show();
+            Assert.Equal(1, m.CreateHTML(3, host.Handle, 5, 5, 300, 200, file));
+            HTMLDocument visor = Assert.IsType<HTMLDocument>(Assert.Single(host.Controls.Cast<Control>()));
+            Assert.Equal(file, visor.FileHTML);
+            Assert.Equal(1, m.MoveHTML(3, host.Handle, 0, 0, 320, 240));
+            Assert.Equal(new System.Drawing.Rectangle(0, 0, 320, 240), visor.Bounds);
+            Assert.Equal(1, m.CloseHTML(3));
+            Assert.True(visor.IsDisposed);
+            Assert.Equal(0, m.ShowHTML(3, file));
         }
     }
 }
