@@ -154,24 +154,6 @@ namespace UtilNET
         public int ClosePantConta(int Tipo, int win_act) => 0;
         public IntPtr GetHWNDTabPantConta(int Tipo, int win_act, int ntab) => IntPtr.Zero;
         public int InfPrcPantConta(int Tipo, int win_act, String CodPrc, String UnidadPrc, String ResumenPrc, String TextoPrc, double UnitarPrc, double ECO2, double CE, IntPtr GridDscPrc) => 0;
-        public int ShowDiagrama(IntPtr hWndNewParent, int Width, int Height, string TitleBottom, string TitleTop, string TitleLeft, string TitleRight, string Meses, string TitlePresup, string TitleHaber,
-            string TitleDebe, string TitleGrafLin, string TitleGrafCol, string TitleGrafLinAcu, string TitleGrafColAcu) => 0;
-        public int MoveDiagrama(IntPtr hWndNewParent, int Width, int Height) => 0;
-        public int SetDatosDiagrama(string StrPresup, string StrHaber, string StrDebe, string StrAcu) => 0;
-        public int CloseDiagrama() => 0;
-        public int ShowDiagramaVG(int win_act, IntPtr hWndNewParent, int Width, int Height) => 0;
-        public int MoveDiagramaVG(int win_act, IntPtr hWndNewParent, int Width, int Height) => 0;
-        public int SetDatosDiagramaVG(int win_act, string TitleBottom, string TitleTop, string TitleLeft, string TitleRight, string Meses, string TitlePV, string TitleEV, string TitleAC, string TitleEAC,
-            string TitleIEAC, string StrPV, string StrEV, string StrAC, string StrEAC, string StrIEAC) => 0;
-        public int CloseDiagramaVG(int win_act) => 0;
-        public int ShowGraficoRPREC(int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height, string TitleBottom, string TitleTop, string Obra, string Fecha, string TitleLeft, string TitleRight,
-            string Meses, string TitleBar, int TipoGrafico, int idioma) => 0;
-        public int SetDatosGraficoRPREC(int win_act, string StrValBar) => 0;
-        public int MoveGraficoRPREC(int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height) => 0;
-        public int CloseGraficoRPREC(int win_act) => 0;
-        public int PrintGraficoRPREC(int win_act) => 0;
-        public int SaveAsGraficoRPREC(int win_act, string File) => 0;
-        public int PreviewGraficoRPREC(int win_act) => 0;
         public IntPtr ShowRelPresup(int win_act, IntPtr hWndNewParent, int Width, int Height, IntPtr hModuleInstance, int idioma, String Titulo, String TitSolapa1, String TitSolapa2, String TitSolapa3,
             bool MostrarInicio, bool MostrarBarPresup, bool MostrarBarCost, bool MostrarBarProd, bool MostrarBarCert, bool MostrarBarGast, bool MostrarBarSaldo) => IntPtr.Zero;
         public int MoveRelPresup(int win_act, int Width, int Height) => 0;

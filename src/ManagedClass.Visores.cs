@@ -13,6 +13,9 @@ namespace UtilNET
         private readonly Dictionary<int, RTFDocument> rtf = new Dictionary<int, RTFDocument>();
         private readonly Dictionary<int, RTFDocument> rtfMult = new Dictionary<int, RTFDocument>();
         private readonly Dictionary<int, HTMLDocument> html = new Dictionary<int, HTMLDocument>();
+        private readonly Dictionary<int, Diagrama> diagrama = new Dictionary<int, Diagrama>();
+        private readonly Dictionary<int, DiagramaVG> diagramasVG = new Dictionary<int, DiagramaVG>();
+        private readonly Dictionary<int, GraficoRPREC> graficosRPREC = new Dictionary<int, GraficoRPREC>();
 
         #region Editores RTF
 
@@ -58,6 +61,35 @@ namespace UtilNET
         public int ShowHTML(int win_act, string FileHTML) => Con(html, win_act, (HTMLDocument f) => f.Mostrar(FileHTML));
         public int MoveHTML(int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height) => Con(html, win_act, (HTMLDocument f) => Util.Incrustar(f, hWndNewParent, x, y, Width, Height));
         public int CloseHTML(int win_act) => Cerrar(html, win_act);
+
+        #endregion
+
+        #region Gráficos
+
+        public int ShowDiagrama(IntPtr hWndNewParent, int Width, int Height, string TitleBottom, string TitleTop, string TitleLeft, string TitleRight, string Meses, string TitlePresup, string TitleHaber,
+            string TitleDebe, string TitleGrafLin, string TitleGrafCol, string TitleGrafLinAcu, string TitleGrafColAcu)
+            => Mostrar(diagrama, UNICA, () => new Diagrama(TitleBottom, TitleTop, TitleLeft, TitleRight, Meses, TitlePresup, TitleHaber, TitleDebe, TitleGrafLin, TitleGrafCol, TitleGrafLinAcu, TitleGrafColAcu),
+                hWndNewParent, 0, 0, Width, Height) != IntPtr.Zero ? 1 : 0;
+        public int MoveDiagrama(IntPtr hWndNewParent, int Width, int Height) => Con(diagrama, UNICA, (Diagrama f) => Util.Incrustar(f, hWndNewParent, 0, 0, Width, Height));
+        public int SetDatosDiagrama(string StrPresup, string StrHaber, string StrDebe, string StrAcu) => Con(diagrama, UNICA, (Diagrama f) => f.SetDatos(StrPresup, StrHaber, StrDebe, StrAcu));
+        public int CloseDiagrama() => Cerrar(diagrama, UNICA);
+
+        public int ShowDiagramaVG(int win_act, IntPtr hWndNewParent, int Width, int Height) => Mostrar(diagramasVG, win_act, () => new DiagramaVG(), hWndNewParent, 0, 0, Width, Height) != IntPtr.Zero ? 1 : 0;
+        public int MoveDiagramaVG(int win_act, IntPtr hWndNewParent, int Width, int Height) => Con(diagramasVG, win_act, (DiagramaVG f) => Util.Incrustar(f, hWndNewParent, 0, 0, Width, Height));
+        public int SetDatosDiagramaVG(int win_act, string TitleBottom, string TitleTop, string TitleLeft, string TitleRight, string Meses, string TitlePV, string TitleEV, string TitleAC, string TitleEAC,
+            string TitleIEAC, string StrPV, string StrEV, string StrAC, string StrEAC, string StrIEAC)
+            => Con(diagramasVG, win_act, (DiagramaVG f) => f.SetDatos(TitleBottom, TitleTop, TitleLeft, TitleRight, Meses, TitlePV, TitleEV, TitleAC, TitleEAC, TitleIEAC, StrPV, StrEV, StrAC, StrEAC, StrIEAC));
+        public int CloseDiagramaVG(int win_act) => Cerrar(diagramasVG, win_act);
+
+        public int ShowGraficoRPREC(int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height, string TitleBottom, string TitleTop, string Obra, string Fecha, string TitleLeft, string TitleRight,
+            string Meses, string TitleBar, int TipoGrafico, int idioma)
+            => Mostrar(graficosRPREC, win_act, () => new GraficoRPREC(TitleBottom, TitleTop, Obra, Fecha, TitleLeft, TitleRight, Meses, TitleBar, TipoGrafico, idioma), hWndNewParent, x, y, Width, Height) != IntPtr.Zero ? 1 : 0;
+        public int SetDatosGraficoRPREC(int win_act, string StrValBar) => Con(graficosRPREC, win_act, (GraficoRPREC f) => f.SetDatos(StrValBar));
+        public int MoveGraficoRPREC(int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height) => Con(graficosRPREC, win_act, (GraficoRPREC f) => Util.Incrustar(f, hWndNewParent, x, y, Width, Height));
+        public int CloseGraficoRPREC(int win_act) => Cerrar(graficosRPREC, win_act);
+        public int PrintGraficoRPREC(int win_act) => Con(graficosRPREC, win_act, (GraficoRPREC f) => f.Imprimir());
+        public int SaveAsGraficoRPREC(int win_act, string File) => Con(graficosRPREC, win_act, (GraficoRPREC f) => f.Guardar(File));
+        public int PreviewGraficoRPREC(int win_act) => Con(graficosRPREC, win_act, (GraficoRPREC f) => f.Previsualizar());
 
         #endregion
     }

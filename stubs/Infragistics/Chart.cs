@@ -1,5 +1,5 @@
 // Stand-in for the Infragistics UltraChart library: the chart keeps its settings and data and draws
-// them plainly (columns, bars or lines from the bound DataTable, titles, and the scene-graph lines).
+// them plainly (columns, bars or lines from the bound DataTable, titles, legend, and the scene-graph lines).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -263,6 +263,32 @@ namespace Infragistics.Win.UltraWinChart
             var series = t?.Columns.Cast<DataColumn>().Where(c => Numeric(c.DataType)).ToList() ?? new List<DataColumn>();
             if (t == null || t.Rows.Count == 0 || series.Count == 0) { g.DrawString(EmptyChartText ?? "", font, Brushes.Gray, plot); return; }
             var label = t.Columns.Cast<DataColumn>().FirstOrDefault(c => !Numeric(c.DataType));
+            Color[] pal = { Color.SteelBlue, Color.IndianRed, Color.SeaGreen, Color.Goldenrod, Color.MediumPurple, Color.Chocolate, Color.CadetBlue };
+            if (Legend.Visible)
+            {
+                // The legend takes SpanPercentage of the side it is on: a colour box and the caption of each series.
+                bool side = Legend.Location == LegendLocation.Left || Legend.Location == LegendLocation.Right;
+                int span = (side ? plot.Width : plot.Height) * Legend.SpanPercentage / 100;
+                var box = Legend.Location switch
+                {
+                    LegendLocation.Left => new Rectangle(plot.X, plot.Y, span, plot.Height),
+                    LegendLocation.Right => new Rectangle(plot.Right - span, plot.Y, span, plot.Height),
+                    LegendLocation.Top => new Rectangle(plot.X, plot.Y, plot.Width, span),
+                    _ => new Rectangle(plot.X, plot.Bottom - span, plot.Width, span)
+                };
+                plot = Legend.Location == LegendLocation.Left ? new Rectangle(box.Right, plot.Y, plot.Width - span, plot.Height)
+                    : Legend.Location == LegendLocation.Top ? new Rectangle(plot.X, box.Bottom, plot.Width, plot.Height - span)
+                    : side ? new Rectangle(plot.X, plot.Y, plot.Width - span, plot.Height) : new Rectangle(plot.X, plot.Y, plot.Width, plot.Height - span);
+                float lx = box.X + 4, ly = box.Y + 4;
+                for (int s = 0; s < series.Count; s++)
+                {
+                    float w = 16 + g.MeasureString(series[s].Caption, font).Width + 8;
+                    if (lx + w > box.Right && lx > box.X + 4) { lx = box.X + 4; ly += font.Height + 2; }
+                    using (var b = new SolidBrush(pal[s % pal.Length])) g.FillRectangle(b, lx, ly + 2, 10, 10);
+                    g.DrawString(series[s].Caption, font, Brushes.Black, lx + 14, ly);
+                    lx += w;
+                }
+            }
             var rows = t.Rows.Cast<DataRow>().Where(x => x.RowState != DataRowState.Deleted).ToList();
             double V(DataRow row, DataColumn c) => row[c] is DBNull ? 0 : Convert.ToDouble(row[c]);
             double max = Math.Max(0, rows.SelectMany(x => series.Select(c => V(x, c))).DefaultIfEmpty(0).Max());
@@ -273,7 +299,6 @@ namespace Infragistics.Win.UltraWinChart
             var valueAxis = horizontal ? new MapAxis { Min = min, Max = max, From = plot.Left, To = plot.Right } : new MapAxis { Min = min, Max = max, From = plot.Bottom, To = plot.Top };
             var itemAxis = horizontal ? new MapAxis { Min = 0, Max = rows.Count, From = plot.Top, To = plot.Bottom } : new MapAxis { Min = 0, Max = rows.Count, From = plot.Left, To = plot.Right };
             g.DrawRectangle(Pens.Gray, plot);
-            Color[] pal = { Color.SteelBlue, Color.IndianRed, Color.SeaGreen, Color.Goldenrod, Color.MediumPurple, Color.Chocolate, Color.CadetBlue };
             float slot = (float)((itemAxis.To - itemAxis.From) / rows.Count), bw = slot * 0.8f / series.Count;
             for (int s = 0; s < series.Count; s++)
             {

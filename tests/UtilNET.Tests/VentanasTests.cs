@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Infragistics.Win.UltraWinChart;
 using UtilNET;
 using Xunit;
 
@@ -61,6 +62,67 @@ namespace UtilNET.Tests
             Assert.Equal(1, m.CloseHTML(3));
             Assert.True(visor.IsDisposed);
             Assert.Equal(0, m.ShowHTML(3, file));
+        }
+
+        /// <summary>Píxeles de cada serie (los colores del gráfico del sustituto) en la imagen; la leyenda pone 100 de cada una</summary>
+        static int[] PixelesDeSeries(System.Drawing.Bitmap b, int series)
+        {
+            System.Drawing.Color[] pal = { System.Drawing.Color.SteelBlue, System.Drawing.Color.IndianRed, System.Drawing.Color.SeaGreen, System.Drawing.Color.Goldenrod, System.Drawing.Color.MediumPurple };
+            int[] n = new int[series];
+            for (int x = 0; x < b.Width; x++)
+                for (int y = 0; y < b.Height; y++)
+                    for (int s = 0; s < series; s++)
+                        if (b.GetPixel(x, y).ToArgb() == pal[s].ToArgb()) n[s]++;
+            return n;
+        }
+
+        /// <summary>Los gráficos de la ventana, en el orden de sus controles</summary>
+        static UltraChart[] Graficos(Control c) => c.Controls.Cast<Control>().SelectMany(h => h is UltraChart g ? new[] { g } : Graficos(h)).ToArray();
+
+        static System.Drawing.Bitmap Imagen(Control c)
+        {
+            var b = new System.Drawing.Bitmap(c.Width, c.Height);
+            c.DrawToBitmap(b, new System.Drawing.Rectangle(0, 0, c.Width, c.Height));
+            return b;
+        }
+
+        [Fact]
+        public void GraficosConVariosMesesGuardadosComoImagen()
+        {
+            Util.Sesion.MostrarErrores = false;
+            using Form host = new Form { ClientSize = new System.Drawing.Size(500, 400) };
+            host.Show();
+            Assert.Equal(1, m.ShowDiagrama(host.Handle, 400, 300, "Meses", "Flujo de caja", "Importe", "", "Ene|Feb|Mar", "Presupuesto", "Haber", "Debe",
+                "Líneas", "Columnas", "Líneas acumuladas", "Columnas acumuladas"));
+            Assert.Equal(1, m.SetDatosDiagrama("100|200|300", "50|150|250", "80|90|100", "-30|30|180"));
+            Diagrama d = Assert.IsType<Diagrama>(Assert.Single(host.Controls.Cast<Control>()));
+            UltraChart[] graficos = Graficos(d);
+            Assert.Equal(4, graficos.Length);
+            Assert.Equal(new object[] { "Mar", 600.0, 450.0, 270.0, 180.0 }, ((System.Data.DataTable)graficos[3].DataSource).Rows[2].ItemArray);
+            using (var b = Imagen(graficos[0])) Assert.All(PixelesDeSeries(b, 3), n => Assert.True(n > 100));
+            Assert.Equal(1, m.MoveDiagrama(host.Handle, 300, 200));
+            Assert.Equal(1, m.CloseDiagrama());
+            Assert.True(d.IsDisposed);
+
+            Assert.Equal(1, m.ShowDiagramaVG(4, host.Handle, 400, 300));
+            Assert.Equal(1, m.SetDatosDiagramaVG(4, "Meses", "Valor ganado", "Importe", "", "Ene|Feb", "PV", "EV", "AC", "EAC", "IEAC", "10|20", "8|18", "9|21", "30|31", "32|33"));
+            DiagramaVG vg = Assert.IsType<DiagramaVG>(Assert.Single(host.Controls.Cast<Control>()));
+            using (var b = Imagen(Assert.Single(Graficos(vg)))) Assert.All(PixelesDeSeries(b, 5), n => Assert.True(n > 100));
+            Assert.Equal(1, m.CloseDiagramaVG(4));
+
+            string png = Path.Combine(Path.GetTempPath(), "rprec_" + Guid.NewGuid().ToString("N") + ".png");
+            Assert.Equal(1, m.ShowGraficoRPREC(5, host.Handle, 10, 10, 400, 300, "Meses", "Certificado", "Obra 1", "01/03/2026", "", "", "Ene|Feb|Mar", "Certificado", 0, 0));
+            Assert.Equal(1, m.SetDatosGraficoRPREC(5, "1000|2500.5|1800"));
+            Assert.Equal(1, m.MoveGraficoRPREC(5, host.Handle, 0, 0, 420, 320));
+            Assert.Equal(1, m.SaveAsGraficoRPREC(5, png));
+            using (var b = new System.Drawing.Bitmap(png))
+            {
+                Assert.Equal(new System.Drawing.Size(420, 320), b.Size);
+                Assert.True(PixelesDeSeries(b, 1)[0] > 1000);
+            }
+            Assert.Equal(1, m.CloseGraficoRPREC(5));
+            Assert.Equal(0, m.SaveAsGraficoRPREC(5, png));
+            File.Delete(png);
         }
     }
 }
