@@ -154,27 +154,6 @@ namespace UtilNET
         public int ClosePantConta(int Tipo, int win_act) => 0;
         public IntPtr GetHWNDTabPantConta(int Tipo, int win_act, int ntab) => IntPtr.Zero;
         public int InfPrcPantConta(int Tipo, int win_act, String CodPrc, String UnidadPrc, String ResumenPrc, String TextoPrc, double UnitarPrc, double ECO2, double CE, IntPtr GridDscPrc) => 0;
-        public IntPtr ShowRelPresup(int win_act, IntPtr hWndNewParent, int Width, int Height, IntPtr hModuleInstance, int idioma, String Titulo, String TitSolapa1, String TitSolapa2, String TitSolapa3,
-            bool MostrarInicio, bool MostrarBarPresup, bool MostrarBarCost, bool MostrarBarProd, bool MostrarBarCert, bool MostrarBarGast, bool MostrarBarSaldo) => IntPtr.Zero;
-        public int MoveRelPresup(int win_act, int Width, int Height) => 0;
-        public int CloseRelPresup(int win_act) => 0;
-        public int VisibleRelPresup(int win_act, bool Visible) => 0;
-        public int SetTitDatosGenerales(int win_act, String Col01, String Col02, String Col03, String Col04, String Col05, String Col06, String Col07, String Col08, String Col09, String Col10,
-            String Col11, String Col12, String Col13, String Col14, String Col15, String Col16, String Col17, String Col18, String Col19, String Col20,
-            String Col21, String Col22, String Col23, String Col24, String Col25, String Col26, String Col27, String Col28, String Col29, String Col30,
-            String Col31, String Col32, String Col33, String Col34) => 0;
-        public int SetDatosGenerales(int win_act, String Col01, String Col02, String Col03, String Col04, String Col05, String Col06, Boolean Col07, String Col08, String Col09, String Col10, double Col11, Int64 Col12,
-            String Col13, String Col14, String Col15, String Col16, String Col17, String Col18, String Col19, String Col20, String Col21, String Col22, String Col23, String Col24, String Col25, String Col26,
-            String Col27, String Col28, String Col29, String Col30, String Col31, String Col32, String Col33, Boolean Col34) => 0;
-        public int MuestraDatosGenerales(int win_act) => 0;
-        public int SetTitDatosEmpresa(int win_act, String Col01, String Col02, String Col03, String Col04, String Col05, String Col06, String Col07, String Col08, String Col09, String Col10, String Col11, String Col12,
-            String Col13, String Col14, String Col15, String Col16, String Col17, String Col18, String Col19, String Col20, String Col21, String Col22, String Col23, String Col24, String Col25, String Col26, String Col27, String Col28) => 0;
-        public int SetDatosEmpresa(int win_act, String Col01, String Col02, String Col03, String Col04, String Col05, String Col06, String Col07, String Col08, String Col09, String Col10, String Col11, String Col12,
-            String Col13, String Col14, String Col15, String Col16, String Col17, String Col18, String Col19, String Col20, String Col21, String Col22, String Col23, String Col24, String Col25, String Col26, String Col27, String Col28) => 0;
-        public int MuestraDatosEmpresa(int win_act) => 0;
-        public int SetTitDatosImp(int win_act, String Col01, String Col02, String Col03, String Col04, String Col05, String Col06, String Col07, String Col08, String Col09) => 0;
-        public int SetDatosImp(int win_act, String Col01, double Col02, double Col03, double Col04, double Col05, double Col06, double Col07, String Col08, String Col09) => 0;
-        public int MuestraDatosImp(int win_act) => 0;
 
         #endregion
     }

@@ -16,6 +16,7 @@ namespace UtilNET
         private readonly Dictionary<int, Diagrama> diagrama = new Dictionary<int, Diagrama>();
         private readonly Dictionary<int, DiagramaVG> diagramasVG = new Dictionary<int, DiagramaVG>();
         private readonly Dictionary<int, GraficoRPREC> graficosRPREC = new Dictionary<int, GraficoRPREC>();
+        private readonly Dictionary<int, RelPresup> relPresup = new Dictionary<int, RelPresup>();
 
         #region Editores RTF
 
@@ -90,6 +91,45 @@ namespace UtilNET
         public int PrintGraficoRPREC(int win_act) => Con(graficosRPREC, win_act, (GraficoRPREC f) => f.Imprimir());
         public int SaveAsGraficoRPREC(int win_act, string File) => Con(graficosRPREC, win_act, (GraficoRPREC f) => f.Guardar(File));
         public int PreviewGraficoRPREC(int win_act) => Con(graficosRPREC, win_act, (GraficoRPREC f) => f.Previsualizar());
+
+        #endregion
+
+        #region Relación de presupuestos
+
+        /// <summary>La ventana queda visible si MostrarInicio; VisibleRelPresup la muestra o la oculta</summary>
+        public IntPtr ShowRelPresup(int win_act, IntPtr hWndNewParent, int Width, int Height, IntPtr hModuleInstance, int idioma, String Titulo, String TitSolapa1, String TitSolapa2, String TitSolapa3,
+            bool MostrarInicio, bool MostrarBarPresup, bool MostrarBarCost, bool MostrarBarProd, bool MostrarBarCert, bool MostrarBarGast, bool MostrarBarSaldo) => Com(() =>
+        {
+            IntPtr h = Mostrar(relPresup, win_act, () => new RelPresup(hModuleInstance, idioma, Titulo, TitSolapa1, TitSolapa2, TitSolapa3, MostrarBarPresup, MostrarBarCost, MostrarBarProd, MostrarBarCert,
+                MostrarBarGast, MostrarBarSaldo), hWndNewParent, 0, 0, Width, Height);
+            if (h != IntPtr.Zero) relPresup[win_act].Visible = MostrarInicio;
+            return h;
+        });
+        public int MoveRelPresup(int win_act, int Width, int Height) => Con(relPresup, win_act, (RelPresup f) => f.SetBounds(0, 0, Width, Height));
+        public int CloseRelPresup(int win_act) => Cerrar(relPresup, win_act);
+        public int VisibleRelPresup(int win_act, bool Visible) => Con(relPresup, win_act, (RelPresup f) => f.Visible = Visible);
+        public int SetTitDatosGenerales(int win_act, String Col01, String Col02, String Col03, String Col04, String Col05, String Col06, String Col07, String Col08, String Col09, String Col10,
+            String Col11, String Col12, String Col13, String Col14, String Col15, String Col16, String Col17, String Col18, String Col19, String Col20,
+            String Col21, String Col22, String Col23, String Col24, String Col25, String Col26, String Col27, String Col28, String Col29, String Col30,
+            String Col31, String Col32, String Col33, String Col34)
+            => Con(relPresup, win_act, (RelPresup f) => f.SetTitDatosGenerales(new[] { Col01, Col02, Col03, Col04, Col05, Col06, Col07, Col08, Col09, Col10, Col11, Col12, Col13, Col14, Col15, Col16, Col17, Col18, Col19, Col20, Col21, Col22, Col23, Col24, Col25, Col26, Col27, Col28, Col29, Col30, Col31, Col32, Col33, Col34 }));
+        public int SetDatosGenerales(int win_act, String Col01, String Col02, String Col03, String Col04, String Col05, String Col06, Boolean Col07, String Col08, String Col09, String Col10, double Col11, Int64 Col12,
+            String Col13, String Col14, String Col15, String Col16, String Col17, String Col18, String Col19, String Col20, String Col21, String Col22, String Col23, String Col24, String Col25, String Col26,
+            String Col27, String Col28, String Col29, String Col30, String Col31, String Col32, String Col33, Boolean Col34)
+            => Con(relPresup, win_act, (RelPresup f) => f.SetDatosGenerales(new object[] { Col01, Col02, Col03, Col04, Col05, Col06, Col07, Col08, Col09, Col10, Col11, Col12, Col13, Col14, Col15, Col16, Col17, Col18, Col19, Col20, Col21, Col22, Col23, Col24, Col25, Col26, Col27, Col28, Col29, Col30, Col31, Col32, Col33, Col34 }));
+        public int MuestraDatosGenerales(int win_act) => Con(relPresup, win_act, (RelPresup f) => f.MuestraDatosGenerales());
+        public int SetTitDatosEmpresa(int win_act, String Col01, String Col02, String Col03, String Col04, String Col05, String Col06, String Col07, String Col08, String Col09, String Col10, String Col11, String Col12,
+            String Col13, String Col14, String Col15, String Col16, String Col17, String Col18, String Col19, String Col20, String Col21, String Col22, String Col23, String Col24, String Col25, String Col26, String Col27, String Col28)
+            => Con(relPresup, win_act, (RelPresup f) => f.SetTitDatosEmpresa(new[] { Col01, Col02, Col03, Col04, Col05, Col06, Col07, Col08, Col09, Col10, Col11, Col12, Col13, Col14, Col15, Col16, Col17, Col18, Col19, Col20, Col21, Col22, Col23, Col24, Col25, Col26, Col27, Col28 }));
+        public int SetDatosEmpresa(int win_act, String Col01, String Col02, String Col03, String Col04, String Col05, String Col06, String Col07, String Col08, String Col09, String Col10, String Col11, String Col12,
+            String Col13, String Col14, String Col15, String Col16, String Col17, String Col18, String Col19, String Col20, String Col21, String Col22, String Col23, String Col24, String Col25, String Col26, String Col27, String Col28)
+            => Con(relPresup, win_act, (RelPresup f) => f.SetDatosEmpresa(new object[] { Col01, Col02, Col03, Col04, Col05, Col06, Col07, Col08, Col09, Col10, Col11, Col12, Col13, Col14, Col15, Col16, Col17, Col18, Col19, Col20, Col21, Col22, Col23, Col24, Col25, Col26, Col27, Col28 }));
+        public int MuestraDatosEmpresa(int win_act) => Con(relPresup, win_act, (RelPresup f) => f.MuestraDatosEmpresa());
+        public int SetTitDatosImp(int win_act, String Col01, String Col02, String Col03, String Col04, String Col05, String Col06, String Col07, String Col08, String Col09)
+            => Con(relPresup, win_act, (RelPresup f) => f.SetTitDatosImp(new[] { Col01, Col02, Col03, Col04, Col05, Col06, Col07, Col08, Col09 }));
+        public int SetDatosImp(int win_act, String Col01, double Col02, double Col03, double Col04, double Col05, double Col06, double Col07, String Col08, String Col09)
+            => Con(relPresup, win_act, (RelPresup f) => f.SetDatosImp(new object[] { Col01, Col02, Col03, Col04, Col05, Col06, Col07, Col08, Col09 }));
+        public int MuestraDatosImp(int win_act) => Con(relPresup, win_act, (RelPresup f) => f.MuestraDatosImp());
 
         #endregion
     }

@@ -726,6 +726,8 @@ namespace Infragistics.Win.UltraWinGrid
         {
             DisplayLayout = new UltraGridLayout(this);
             Host(View);
+            // A view that is not shown yet (on a hidden tab) makes its columns only when it binds later.
+            View.DataBindingComplete += (s, e) => SyncView();
             Selected.Rows.Synced = () => SyncSelection(true);
             Selected.Cells.Synced = () => SyncSelection(false);
         }

@@ -76,8 +76,10 @@ namespace UtilNET.Tests
             return n;
         }
 
-        /// <summary>Los gráficos de la ventana, en el orden de sus controles</summary>
-        static UltraChart[] Graficos(Control c) => c.Controls.Cast<Control>().SelectMany(h => h is UltraChart g ? new[] { g } : Graficos(h)).ToArray();
+        /// <summary>Los controles de tipo T de la ventana, en el orden de sus controles</summary>
+        static T[] Descendientes<T>(Control c) where T : Control => c.Controls.Cast<Control>().SelectMany(h => h is T g ? new[] { g } : Descendientes<T>(h)).ToArray();
+
+        static UltraChart[] Graficos(Control c) => Descendientes<UltraChart>(c);
 
         static System.Drawing.Bitmap Imagen(Control c)
         {
@@ -123,6 +125,47 @@ namespace UtilNET.Tests
             Assert.Equal(1, m.CloseGraficoRPREC(5));
             Assert.Equal(0, m.SaveAsGraficoRPREC(5, png));
             File.Delete(png);
+        }
+
+        [Fact]
+        public void RelacionDePresupuestosConTitulosYFilas()
+        {
+            Util.Sesion.MostrarErrores = false;
+            using Form host = new Form { ClientSize = new System.Drawing.Size(800, 500) };
+            host.Show();
+            string[] t = Enumerable.Range(1, 34).Select(i => "T" + i).ToArray();
+            IntPtr h = m.ShowRelPresup(2, host.Handle, 780, 480, IntPtr.Zero, 0, "Relación", "Generales", "Empresa", "Importes", false, true, false, true, false, false, true);
+            RelPresup r = (RelPresup)Control.FromHandle(h);
+            Assert.False(r.Visible);
+            Assert.Equal(1, m.VisibleRelPresup(2, true));
+            Assert.True(r.Visible);
+            Assert.Equal(1, m.SetTitDatosGenerales(2, t[0], t[1], t[2], t[3], t[4], t[5], t[6], t[7], t[8], t[9], t[10], t[11], t[12], t[13], t[14], t[15], t[16], t[17], t[18], t[19],
+                t[20], t[21], t[22], t[23], t[24], t[25], t[26], t[27], t[28], t[29], t[30], t[31], t[32], t[33]));
+            Assert.Equal(1, m.SetDatosGenerales(2, "P1", "Obra nueva", "", "", "", "", true, "", "", "", 21.5, 1234567890123, "", "", "", "", "", "", "", "",
+                "", "", "", "", "", "", "", "", "", "", "", "", "Madrid", false));
+            Assert.Equal(1, m.MuestraDatosGenerales(2));
+            Assert.Equal(1, m.SetTitDatosEmpresa(2, t[0], t[1], t[2], t[3], t[4], t[5], t[6], t[7], t[8], t[9], t[10], t[11], t[12], t[13], t[14], t[15], t[16], t[17], t[18], t[19],
+                t[20], t[21], t[22], t[23], t[24], t[25], t[26], "Web"));
+            Assert.Equal(1, m.SetDatosEmpresa(2, "Construcciones SA", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "example.com"));
+            Assert.Equal(1, m.MuestraDatosEmpresa(2));
+            Assert.Equal(1, m.SetTitDatosImp(2, "Código", "Presupuesto", "Coste", "Producción", "Certificación", "Gasto", "Saldo", "Notas", "Estado"));
+            Assert.Equal(1, m.SetDatosImp(2, "P1", 1000, 800, 900, 700, 600, 100, "", "Abierto"));
+            Assert.Equal(1, m.SetDatosImp(2, "P2", 2000, 1500, 1800, 1600, 1400, 200, "", "Cerrado"));
+            Assert.Equal(1, m.MuestraDatosImp(2));
+            Infragistics.Win.UltraWinGrid.UltraGrid[] grids = Descendientes<Infragistics.Win.UltraWinGrid.UltraGrid>(r);
+            Assert.Equal(new[] { 34, 28, 9 }, grids.Select(g => g.DisplayLayout.Bands[0].Columns.Count));
+            Assert.Equal(new[] { 1, 1, 2 }, grids.Select(g => g.Rows.Count));
+            Assert.Equal(("T12", 1234567890123L), (grids[0].DisplayLayout.Bands[0].Columns[11].Header.Caption, grids[0].Rows[0].Cells[11].Value));
+            Assert.Equal(("Web", "example.com"), (grids[1].DisplayLayout.Bands[0].Columns[27].Header.Caption, grids[1].Rows[0].Cells[27].Value));
+            Assert.Equal(("Saldo", 200.0), (grids[2].DisplayLayout.Bands[0].Columns[6].Header.Caption, grids[2].Rows[1].Cells[6].Value));
+            var barras = (System.Data.DataTable)Assert.Single(Graficos(r)).DataSource;
+            Assert.Equal(new object[] { "P2", 2000.0, 1800.0, 200.0 }, barras.Rows[1].ItemArray);
+            Assert.Equal("Producción", barras.Columns[2].ColumnName);
+            Assert.Equal(1, m.MoveRelPresup(2, 600, 400));
+            Assert.Equal(new System.Drawing.Size(600, 400), r.Size);
+            Assert.Equal(1, m.CloseRelPresup(2));
+            Assert.True(r.IsDisposed);
+            Assert.Equal(0, m.MuestraDatosImp(2));
         }
     }
 }
