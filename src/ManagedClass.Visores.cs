@@ -20,33 +20,29 @@ namespace UtilNET
 
         #region Editores RTF
 
-        public IntPtr ShowRTF(IntPtr hWndNewParent, int Width, int Height) => ShowRTF_Mult(rtf, hWndNewParent, 0, 0, Width, Height, UNICA);
-        public int SetToolTipText(IntPtr hModuleInstance, string Key, int ids) => SetToolTipText_Mult(rtf, UNICA, hModuleInstance, Key, ids);
-        public int MoveRTF(IntPtr hWndNewParent, int Width, int Height) => MoveRTF_Mult(rtf, hWndNewParent, 0, 0, Width, Height, UNICA);
+        public IntPtr ShowRTF(IntPtr hWndNewParent, int Width, int Height) => Mostrar(rtf, UNICA, () => new RTFDocument(), hWndNewParent, 0, 0, Width, Height);
+        public int SetToolTipText(IntPtr hModuleInstance, string Key, int ids) => ToolTipRTF(rtf, UNICA, hModuleInstance, Key, ids);
+        public int MoveRTF(IntPtr hWndNewParent, int Width, int Height) => Con(rtf, UNICA, (RTFDocument f) => Util.Incrustar(f, hWndNewParent, 0, 0, Width, Height));
         public int SetDatosRTF(string TextRTF) => Con(rtf, UNICA, (RTFDocument f) => f.SetDatos(TextRTF));
-        public long GetNumCarRTF() => GetNumCarRTF_Mult(rtf, UNICA);
-        public string GetDatosRTF(ref string TextRTF) => GetDatosRTF_Mult(rtf, ref TextRTF, UNICA);
+        public long GetNumCarRTF() => NumCarRTF(rtf, UNICA);
+        public string GetDatosRTF(ref string TextRTF) => DatosRTF(rtf, ref TextRTF, UNICA);
         public int CloseRTF() => Cerrar(rtf, UNICA);
 
-        public IntPtr ShowRTF_Mult(IntPtr hWndNewParent, int Width, int Height, int nvenrtf) => ShowRTF_Mult(rtfMult, hWndNewParent, 0, 0, Width, Height, nvenrtf);
-        public int SetToolTipText_Mult(int nvenrtf, IntPtr hModuleInstance, string Key, int ids) => SetToolTipText_Mult(rtfMult, nvenrtf, hModuleInstance, Key, ids);
-        public int MoveRTF_Mult(IntPtr hWndNewParent, int x, int y, int Width, int Height, int nvenrtf) => MoveRTF_Mult(rtfMult, hWndNewParent, x, y, Width, Height, nvenrtf);
+        public IntPtr ShowRTF_Mult(IntPtr hWndNewParent, int Width, int Height, int nvenrtf) => Mostrar(rtfMult, nvenrtf, () => new RTFDocument(), hWndNewParent, 0, 0, Width, Height);
+        public int SetToolTipText_Mult(int nvenrtf, IntPtr hModuleInstance, string Key, int ids) => ToolTipRTF(rtfMult, nvenrtf, hModuleInstance, Key, ids);
+        public int MoveRTF_Mult(IntPtr hWndNewParent, int x, int y, int Width, int Height, int nvenrtf) => Con(rtfMult, nvenrtf, (RTFDocument f) => Util.Incrustar(f, hWndNewParent, x, y, Width, Height));
         public int SetDatosRTF_Mult(string TextRTF, int nvenrtf) => Con(rtfMult, nvenrtf, (RTFDocument f) => f.SetDatos(TextRTF));
-        public long GetNumCarRTF_Mult(int nvenrtf) => GetNumCarRTF_Mult(rtfMult, nvenrtf);
-        public string GetDatosRTF_Mult(ref string TextRTF, int nvenrtf) => GetDatosRTF_Mult(rtfMult, ref TextRTF, nvenrtf);
+        public long GetNumCarRTF_Mult(int nvenrtf) => NumCarRTF(rtfMult, nvenrtf);
+        public string GetDatosRTF_Mult(ref string TextRTF, int nvenrtf) => DatosRTF(rtfMult, ref TextRTF, nvenrtf);
         public int CloseRTF_Mult(int nvenrtf) => Cerrar(rtfMult, nvenrtf);
 
-        private static IntPtr ShowRTF_Mult(Dictionary<int, RTFDocument> tabla, IntPtr hWndNewParent, int x, int y, int Width, int Height, int nvenrtf)
-            => Mostrar(tabla, nvenrtf, () => new RTFDocument(), hWndNewParent, x, y, Width, Height);
-        private static int SetToolTipText_Mult(Dictionary<int, RTFDocument> tabla, int nvenrtf, IntPtr hModuleInstance, string Key, int ids)
+        private static int ToolTipRTF(Dictionary<int, RTFDocument> tabla, int nvenrtf, IntPtr hModuleInstance, string Key, int ids)
             => Con(tabla, nvenrtf, (RTFDocument f) => f.SetToolTipText(hModuleInstance, Key, ids) ? 1 : 0);
-        private static int MoveRTF_Mult(Dictionary<int, RTFDocument> tabla, IntPtr hWndNewParent, int x, int y, int Width, int Height, int nvenrtf)
-            => Con(tabla, nvenrtf, (RTFDocument f) => Util.Incrustar(f, hWndNewParent, x, y, Width, Height));
-        private static long GetNumCarRTF_Mult(Dictionary<int, RTFDocument> tabla, int nvenrtf)
+        private static long NumCarRTF(Dictionary<int, RTFDocument> tabla, int nvenrtf)
             => Com(() => tabla.TryGetValue(nvenrtf, out RTFDocument f) ? f.GetNumCar() : 0);
 
         /// <summary>El texto RTF, en TextRTF y como valor devuelto (null si no hay ventana)</summary>
-        private static string GetDatosRTF_Mult(Dictionary<int, RTFDocument> tabla, ref string TextRTF, int nvenrtf)
+        private static string DatosRTF(Dictionary<int, RTFDocument> tabla, ref string TextRTF, int nvenrtf)
         {
             string texto = Com(() => tabla.TryGetValue(nvenrtf, out RTFDocument f) ? f.GetDatos() : null);
             if (texto != null) TextRTF = texto;
