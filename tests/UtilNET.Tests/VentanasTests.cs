@@ -62,6 +62,7 @@ namespace UtilNET.Tests
             Assert.Equal(1, m.CloseHTML(3));
             Assert.True(visor.IsDisposed);
             Assert.Equal(0, m.ShowHTML(3, file));
+            File.Delete(file);
         }
 
         /// <summary>Píxeles de cada serie (los colores del gráfico del sustituto) en la imagen; la leyenda pone 100 de cada una</summary>
