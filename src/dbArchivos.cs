@@ -92,8 +92,7 @@ namespace UtilNET
                     NewIde = 0;
                     CrearComandoUpdate();
                     // The handler is attached only for a new row. After the insert runs, it
-                    // records the identity the server generated in NewIde. The row's own idArchivo
-                    // stays 0 until the entry is loaded again.
+                    // records the server's new identity in NewIde and in the row's idArchivo.
                     da.RowUpdated += new SqlRowUpdatedEventHandler(Actualizando);
                 }
                 else
@@ -195,6 +194,8 @@ namespace UtilNET
                 if (e.Status == UpdateStatus.Continue && e.StatementType == StatementType.Insert)
                 {
                     NewIde = Util.ToInt32(cmd.ExecuteScalar().ToString());
+                    dt.Columns["idArchivo"].ReadOnly = false;
+                    dr["idArchivo"] = NewIde;
                 }
             }
             #region Propiedades

@@ -382,8 +382,8 @@ namespace UtilNET
 
             /// <summary>
             /// Runs for every row the adapter sends. The identity is read only after a successful
-            /// insert, on the same connection, and stored in NewIde, because the row's own id stays
-            /// 0.
+            /// insert, on the same connection, and stored in NewIde and in the row, so that the next
+            /// update finds it.
             /// </summary>
             public void Actualizando(object sender, SqlRowUpdatedEventArgs e)
             {
@@ -391,6 +391,8 @@ namespace UtilNET
                 if (e.Status == UpdateStatus.Continue && e.StatementType == StatementType.Insert)
                 {
                     NewIde = Util.ToInt32(cmdGetIdentity.ExecuteScalar().ToString());
+                    dt.Columns["idConfigWeb"].ReadOnly = false;
+                    dr["idConfigWeb"] = NewIde;
                 }
             }
 
@@ -577,6 +579,8 @@ namespace UtilNET
                 if (e.Status == UpdateStatus.Continue && e.StatementType == StatementType.Insert)
                 {
                     NewIde = Util.ToInt32(cmdGetIdentity.ExecuteScalar().ToString());
+                    dt.Columns["idEmpresaWeb"].ReadOnly = false;
+                    dr["idEmpresaWeb"] = NewIde;
                 }
             }
 
@@ -805,6 +809,8 @@ namespace UtilNET
                 if (e.Status == UpdateStatus.Continue && e.StatementType == StatementType.Insert)
                 {
                     NewIde = Util.ToInt32(cmdGetIdentity.ExecuteScalar().ToString());
+                    dt.Columns["idLicenciaWeb"].ReadOnly = false;
+                    dr["idLicenciaWeb"] = NewIde;
                 }
             }
 
@@ -1085,6 +1091,8 @@ namespace UtilNET
                 if (e.Status == UpdateStatus.Continue && e.StatementType == StatementType.Insert)
                 {
                     NewIde = Util.ToInt32(cmdGetIdentity.ExecuteScalar().ToString());
+                    dt.Columns["idPuestoWeb"].ReadOnly = false;
+                    dr["idPuestoWeb"] = NewIde;
                 }
             }
 
@@ -1307,6 +1315,8 @@ namespace UtilNET
                 if (e.Status == UpdateStatus.Continue && e.StatementType == StatementType.Insert)
                 {
                     NewIde = Util.ToInt32(cmdGetIdentity.ExecuteScalar().ToString());
+                    dt.Columns["idServerWeb"].ReadOnly = false;
+                    dr["idServerWeb"] = NewIde;
                 }
             }
 
@@ -1505,6 +1515,8 @@ namespace UtilNET
                 if (e.Status == UpdateStatus.Continue && e.StatementType == StatementType.Insert)
                 {
                     NewIde = Util.ToInt32(cmdGetIdentity.ExecuteScalar().ToString());
+                    dt.Columns["idCarpetaWeb"].ReadOnly = false;
+                    dr["idCarpetaWeb"] = NewIde;
                 }
             }
 
@@ -1992,6 +2004,8 @@ namespace UtilNET
                 if (e.Status == UpdateStatus.Continue && e.StatementType == StatementType.Insert)
                 {
                     NewIde = Util.ToInt32(cmdGetIdentity.ExecuteScalar().ToString());
+                    dt.Columns["ID"].ReadOnly = false;
+                    dr["ID"] = NewIde;
                 }
             }
 
@@ -2185,6 +2199,8 @@ namespace UtilNET
                 if (e.Status == UpdateStatus.Continue && e.StatementType == StatementType.Insert)
                 {
                     NewIde = Util.ToInt32(cmdGetIdentity.ExecuteScalar().ToString());
+                    dt.Columns["idIntercambio"].ReadOnly = false;
+                    dr["idIntercambio"] = NewIde;
                 }
             }
 

@@ -2732,6 +2732,10 @@ namespace UtilNET
                 EW.PWD = inter.Clave;
                 EW.Email = inter.Email;
                 EW.Login = inter.Usuario;
+                if (EW.idEmpresaWeb == 0)
+                {
+                    AddNewUsu = true;
+                }
 
                 if (!EW.Guardar())
                 {
@@ -2740,11 +2744,6 @@ namespace UtilNET
                 }
 
                 int idEmpresaWeb = EW.idEmpresaWeb == 0 ? EW.NewIde : EW.idEmpresaWeb;
-
-                if (EW.idEmpresaWeb == 0)
-                {
-                    AddNewUsu = true;
-                }
                 int idLicencia = 0;
                 foreach (dbGarratixWeb.LicenciasWeb LW in dbGarratixWeb.GetLicenciasEmpresasWeb(idEmpresaWeb))
                 {

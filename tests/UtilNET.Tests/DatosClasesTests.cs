@@ -41,13 +41,19 @@ namespace UtilNET.Tests
             var u = new dbUsuariosProg.Usuario(0) { Login = "t17" };
             var f = new dbFormMed.FormMed(0) { NombreForm = "Área" };
             var gen = new dbGeneralUsuarioWeb.GenUsuarioWeb();
-            Assert.True(g.Guardar() && u.Guardar() && f.Guardar() && gen.Guardar());
+            var e = new dbGarratixWeb.EmpresaWeb(0) { Login = "t17" };
+            var l = new dbGarratixWeb.LicenciasWeb(0) { IDBASE = "T17" };
+            var a = new dbArchivos.Archivo(0, "T17_" + SqlServerTests.Id);
+            Assert.True(g.Guardar() && u.Guardar() && f.Guardar() && gen.Guardar() && e.Guardar() && l.Guardar() && a.Guardar());
             var o = new dbGeneralUsuarioWeb.OpcUsuarioWeb(u.NewIde);
             Assert.True(o.Guardar());
             g.Nombre = "Obra civil"; u.Nombre = "Luis"; f.NombreForm = "Superficie"; gen.VersionApp = "2.0"; o.FontName = "Arial";
             Assert.Equal(new[] { true, true, true, true, true }, new[] { g.Guardar(), u.Guardar(), f.Guardar(), gen.Guardar(), o.Guardar() });
             Assert.Equal(("Obra civil", "Luis", "Superficie", "2.0", "Arial"), (new dbUsuariosProg.GrupoUsuario(g.NewIde).Nombre, new dbUsuariosProg.Usuario(u.NewIde).Nombre,
                 new dbFormMed.FormMed(f.NewIde).NombreForm, new dbGeneralUsuarioWeb.GenUsuarioWeb().VersionApp, new dbGeneralUsuarioWeb.OpcUsuarioWeb(u.NewIde).FontName));
+            e.Nombre = "Ruiz"; l.Puestos = 3; a.Titulo = "Obras";
+            Assert.True(e.Guardar() && l.Guardar() && a.Guardar());
+            Assert.Equal(("Ruiz", 3, "Obras"), (new dbGarratixWeb.EmpresaWeb(e.NewIde).Nombre, new dbGarratixWeb.LicenciasWeb(l.NewIde).Puestos, new dbArchivos.Archivo(a.NewIde, "").Titulo));
         }
 
         [Fact]
