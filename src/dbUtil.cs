@@ -2935,9 +2935,9 @@ namespace UtilNET
                 sqlC += "ORDER BY LicenciasWeb.idEmpresaWeb, LicenciasWeb.IDBASE DESC ";
                 DataTable dt = dbUtil.GetDataTable(Util.Sesion.GetBaseGarratix(false), sqlC, "Usuarios");
 
-                for (int n = 0; n < dt.Rows.Count; n++)
+                for (int n = 0; n <= dt.Rows.Count; n++) // una fila vacía al final guarda la última empresa
                 {
-                    DataRow dr = dt.Rows[n];
+                    DataRow dr = n < dt.Rows.Count ? dt.Rows[n] : dt.NewRow();
                     string BASE = dbUtil.GetValdb(dr, "IDBASE", "");
                     int idLicenciaWeb = dbUtil.GetValdb(dr, "idLicenciaWeb", 0);
                     int idEW = dbUtil.GetValdb(dr, "idEmpresaWeb", 0);

@@ -95,7 +95,7 @@ namespace UtilNET.Tests
             Assert.Contains("alta" + Id, activos);
             Assert.DoesNotContain("baja" + Id, activos);
 
-            // a company with users of Centro 2021_v1 and a 2021_v2 licence gets them copied there (AddUsuariosCentro)
+            // a company with users of Centro 2021_v1 and a 2021_v2 licence, here the only (last) one, gets them copied there (AddUsuariosCentro)
             int Licencia(int emp, string idbase)
             {
                 var l = new dbGarratixWeb.LicenciasWeb(0) { idEmpresaWeb = emp, IDBASE = idbase };
@@ -103,11 +103,9 @@ namespace UtilNET.Tests
                 return l.NewIde;
             }
             var a = new dbGarratixWeb.EmpresaWeb(0) { Login = "a" + Id };
-            var b = new dbGarratixWeb.EmpresaWeb(0) { Login = "b" + Id };
-            Assert.True(a.Guardar() && b.Guardar());
+            Assert.True(a.Guardar());
             Assert.True(new dbUsuariosProg.Usuario(0) { Login = "ana", idLicenciaWeb = Licencia(a.NewIde, "Centro2021_v1") }.Guardar());
             int v2 = Licencia(a.NewIde, "Centro2021_v2");
-            Licencia(b.NewIde, "Centro2021_v1");
             Assert.True(dbUtil.AddUsuariosCentro());
             Assert.Equal(new[] { "ana" }, dbUsuariosProg.GetUsuariosLicencia(v2).Select(u => u.Login));
         }
