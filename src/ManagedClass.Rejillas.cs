@@ -18,7 +18,6 @@ namespace UtilNET
             g.dtGRID = new Util.DTNET { id = id, cnn = cnn, m_NameTbl = "GRID" + id, Message = true, del = del, insert = insert, ConFiltro = new[] { ConFiltro, ConFiltro }, Style = new[] { Tipo, Tipo } };
             g.dtGRID.form_GRID = g;
             g.RellenarConsulta();
-            grids[g.hWndGrid] = g;
             return g;
         }
 
@@ -30,6 +29,7 @@ namespace UtilNET
         {
             GRIDDocument g = NuevoGrid(hWndNewParent, id, dbUtil.Get_cnnGest(fpName, fpPassword), Tipo, ConFiltro, del, insert);
             Util.Incrustar(g, hWndNewParent, posx, posy, Width, Height);
+            grids[g.hWndGrid] = g;
             return g.hWndGrid;
         });
 
@@ -44,6 +44,7 @@ namespace UtilNET
             }
             GRIDDocument g = NuevoGrid(hDlg, nIDB, null, 0, false, false, false);
             Util.SetDockFill(h, g.Handle);
+            grids[g.hWndGrid] = g;
             return g.hWndGrid;
         }, IntPtr.Zero);
 
