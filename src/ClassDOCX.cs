@@ -68,6 +68,7 @@ namespace UtilNET
         private bool IsBeginFrase = true;
 
         public string NameDOCX = "";
+        private const string PAGE_NUMBER_TEMPLATE = "Página [Page #] de [TotalPages]";
         private string ReportFileName = ""; 
         /// <summary>
         /// Heading counters for "1.", "1.2.", "1.2.3." and "1.2.3.4." prefixes. A higher level
@@ -79,8 +80,8 @@ namespace UtilNET
         private int NumberSubSeccion = 0;
 
         /// <summary>
-        /// Set by AddIndiceDOCX and passed to Cerrar by CloseDOCX, so the table of contents is only
-        /// handled on close when one was inserted.
+        /// Set by AddIndiceDOCX, cleared by ConfigurarDOCX and passed to Cerrar by CloseDOCX, so the
+        /// table of contents is only handled on close when this report inserted one.
         /// </summary>
         private bool AddTblContenido = false;
 
@@ -246,6 +247,7 @@ namespace UtilNET
                 
                 docxI = new Docx();
                 NameDOCX = m_File;
+                AddTblContenido = false;
                 
                 float urxFill=0;
                 float uryFill=0;
@@ -340,9 +342,10 @@ namespace UtilNET
 
             try
             {
-                // A custom header style, when one was created, replaces the default.
+                // A custom header style, when one was created, replaces the default. With numbered,
+                // a last line gives the page number and count.
                 string styleId = (EstiloCabecera.Length > 0 ? EstiloCabecera : EstiloCabeceraDefecto);
-                docxI.AddHeader("", "", Texto, styleId, Alignment, Border, "", 0);
+                docxI.AddHeader("", "", Texto + (numbered ? "\n" + PAGE_NUMBER_TEMPLATE : ""), styleId, Alignment, Border, "", 0);
                 OK = 1;
             }
             catch (Exception exp)
@@ -407,9 +410,9 @@ namespace UtilNET
 
                 // Border 15 = 1+2+4+8, all four sides.
                 docxI.AddHeader(Titulo, styleIdBold, TextoInf, styleId, 0, 15, "", 0);
-                // The page template is passed as the text before the page number; alignment -1 is
-                // passed as given.
-                docxI.AddFooter(TemplatePag, numbered, "", styleId, -1, 0, "", 0, "");
+                // With numbered, the page template is passed as the text before the page number,
+                // which writes its fields; alignment -1 is passed as given.
+                docxI.AddFooter(numbered ? TemplatePag : "", numbered, "", styleId, -1, 0, "", 0, "");
 
                 OK = 1;
             }
@@ -489,7 +492,7 @@ namespace UtilNET
                 
                 // The footer is right-aligned (2). LinHorzPie becomes border value 1, the top-edge
                 // bit.
-                docxI.AddFooter(TemplatePag, numbered, "", styleId, 2, (LinHorzPie == true ? 1 : 0), LogotipoPie, PosLogoPie, texpie);
+                docxI.AddFooter(numbered ? TemplatePag : "", numbered, "", styleId, 2, (LinHorzPie == true ? 1 : 0), LogotipoPie, PosLogoPie, texpie);
 
                 OK = 1;
             }
@@ -512,8 +515,8 @@ namespace UtilNET
             try
             {
                 string styleId = (normalStyle.Length > 0 ? normalStyle : normalStyleDefecto);
-                // The cover title uses the header style, upper-cased, after ten blank lines.
-                // Texto_1..Texto_5 are joined but not written to the cover.
+                // The cover title uses the header style, upper-cased, after the logo and ten blank
+                // lines. Texto_1..Texto_5 follow it, one paragraph per line.
                 string styleIdBold = (EstiloCabecera.Length > 0 ? EstiloCabecera : EstiloCabeceraDefecto);
 
                 string TextoInf = Texto_1;
@@ -538,11 +541,17 @@ namespace UtilNET
                 }
                 TextoInf += Texto_5;
 
+                AddImagenDOCX(Logotipo, 0, 0, 0, 0, 0, 0, PosLogo);
                 if (Titulo.Length > 0)
                 {
                     AddLineaBlanco(10);
                     docxI.Paragraph_Begin(Titulo.ToUpper(), styleIdBold, 3, true);
                     docxI.Paragraph_EndBodyAdd(0F, 1, false);
+                }
+                foreach (string linea in TextoInf.Split('\n'))
+                {
+                    docxI.Paragraph_Begin(linea.Trim(), styleId, 0, false);
+                    docxI.Paragraph_EndBodyAdd(0F, 0, false);
                 }
 
                 SaltoPaginaDOCX();
@@ -2091,6 +2100,7 @@ namespace UtilNET
                     docxI.Tabla_EndFilaAdd();
                     ColActTbl = 0;
                 }
+                OK = 1;
             }
             catch (Exception exp)
             {

@@ -49,6 +49,7 @@ namespace UtilNET
         private static IGridCell Gridcell = null;
         private static IGridCell GridcellHeader = null;
         private static IText GridText = null;
+        private static System.Collections.Generic.List<(string, Text.Style)> PiezasCelda = new System.Collections.Generic.List<(string, Text.Style)>();
         private static ITree Tree = null;
         private static INode Node = null;
         private static Report report = new Report();
@@ -1259,13 +1260,8 @@ namespace UtilNET
         {
             return AddParrafo(Texto, Alignment, Indentation, TextoFont);
         }
-        /// <summary>
-        /// This text is added to the group and then discarded, because AddParrafo creates its own
-        /// paragraph. It also throws when no chapter group exists yet.
-        /// </summary>
         public int AddParrafoFontPDF(string Texto, int Alignment, int Indentation, string fontname, float size, int style, int red, int green, int blue)
         {
-            Parrafo = group.AddText();
             return AddParrafo(Texto, Alignment, Indentation, new Text.Style(new Infragistics.Documents.Reports.Graphics.Font(fontname, size,
                 GetFontStyle(style)), GetBrush(red, green, blue)));
         }
@@ -1364,8 +1360,8 @@ namespace UtilNET
         }
         /// <summary>
         /// Appends a run of text to an open paragraph, creating it on first use. The paragraph
-        /// stays open until EndFrasePDF. When the default TextoFont is passed, the Symbol,
-        /// subscript and superscript flags change that shared style for all later text.
+        /// stays open until EndFrasePDF. The piece gets its own copy of the style, so the Symbol,
+        /// subscript and superscript flags change only this piece.
         /// </summary>
         public int AddFrase(string Texto, bool IsSubindice, bool IsSuperindice, bool IsCarGriego, Text.Style font)
         {
@@ -1387,6 +1383,7 @@ namespace UtilNET
                         ParrafoSel = document.AddText();
                     }
                 }
+                font = new Text.Style(new Infragistics.Documents.Reports.Graphics.Font(font.Font.Name, font.Font.Size, font.Font.Style), font.Brush);
                 if (IsCarGriego)
                 {
                     font.Font.Name = "Symbol";
@@ -1694,8 +1691,7 @@ namespace UtilNET
         /// Appends one cell to the current row. While a table header is open (GridHeader not null)
         /// cells go into the nested header grid Cabecera; otherwise they go into the body grid. A
         /// new row is started only when GridRow is null, so AddRowPDF must be called before the
-        /// first cell of each row. The method returns 0 even when the cell was added, so callers
-        /// cannot use the result to detect success.
+        /// first cell of each row.
         /// </summary>
         public int AddCell(string Texto, int Colspan, int Rowspan, Text.Style font, Color Color, int HorizontalAlignment, int VerticalAlignment, int row,
             int column, int Border, float Vertical)
@@ -1752,6 +1748,7 @@ namespace UtilNET
                 // MarginLeftCell applies to every cell added after SetMarginLeftCellPDF is called.
                 // SetupStyles resets it to 0 whenever a new PDF is configured.
                 GridText.Margins.Left = MarginLeftCell;
+                intReturn = 1;
             }
             catch (Exception e)
             {
@@ -1760,9 +1757,8 @@ namespace UtilNET
             return intReturn;
         }
         /// <summary>
-        /// Appends text to the last cell. The font object is the shared TextoCabTBLFont, so setting
-        /// Symbol or a subscript or superscript here changes that style for every later use of it
-        /// as well.
+        /// Collects a piece of the text cell that EndTextCellPDF makes, in a copy of the table font
+        /// (the header one before EndCabeceraTablaPDF), so the flags change only this piece.
         /// </summary>
         public int AddTextCellPDF(string Texto, bool IsSubindice, bool IsSuperindice,
             bool IsCarGriego)
@@ -1774,11 +1770,8 @@ namespace UtilNET
             }
             try
             {
-                if (GridText == null)
-                {
-                    GridText = Gridcell.AddText();
-                }
-                Text.Style font = TextoCabTBLFont;
+                Text.Style font = IsEndCabTblSel ? TextoTBLFont : TextoCabTBLFont;
+                font = new Text.Style(new Infragistics.Documents.Reports.Graphics.Font(font.Font.Name, font.Font.Size, font.Font.Style), font.Brush);
                 if (IsCarGriego)
                 {
                     font.Font.Name = "Symbol";
@@ -1791,7 +1784,7 @@ namespace UtilNET
                 {
                     font.FontVariant = Infragistics.Documents.Reports.Report.FontVariant.Superscript;
                 }
-                GridText.AddContent(Texto, font);
+                PiezasCelda.Add((Texto, font));
                 intReturn = 1;
             }
             catch (Exception e)
@@ -1812,10 +1805,6 @@ namespace UtilNET
             {
                 Text.Style font = new Text.Style(new Infragistics.Documents.Reports.Graphics.Font((IsCarGriego ? "Symbol" : fontname), size,
                     GetFontStyle(style)), GetBrush(red, green, blue));
-                if (GridText == null)
-                {
-                    GridText = Gridcell.AddText();
-                }
                 if (IsCarGriego)
                 {
                     font.Font.Name = "Symbol";
@@ -1828,7 +1817,7 @@ namespace UtilNET
                 {
                     font.FontVariant = Infragistics.Documents.Reports.Report.FontVariant.Superscript;
                 }
-                GridText.AddContent(Texto, font);
+                PiezasCelda.Add((Texto, font));
                 intReturn = 1;
             }
             catch (Exception e)
@@ -1837,9 +1826,22 @@ namespace UtilNET
             }
             return intReturn;
         }
+        /// <summary>
+        /// Makes the cell of the pieces collected by AddTextCellPDF and AddTextCellFontPDF, as
+        /// AddCellPDF makes it, and starts a new collection.
+        /// </summary>
         public int EndTextCellPDF(int Colspan, int Rowspan, int HorizontalAlignment, int VerticalAlignment, int row, int column)
         {
-            return 0;
+            int intReturn = AddCellPDF("", Colspan, Rowspan, HorizontalAlignment, VerticalAlignment, row, column, 0);
+            if (intReturn == 1)
+            {
+                foreach ((string Texto, Text.Style font) in PiezasCelda)
+                {
+                    GridText.AddContent(Texto, font);
+                }
+            }
+            PiezasCelda.Clear();
+            return intReturn;
         }
         public int EndTablaPDF()
         {

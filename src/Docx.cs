@@ -167,7 +167,7 @@ namespace UtilNET
                     XDocument xmlDoc = XDocument.Parse(mainPart.Document.InnerXml);
                     // Takes the first content control in the body as the table of contents. If the
                     // body has none, First() throws, and the error is reported through the catch
-                    // below.
+                    // below, which closes the document too.
                     var currentNode = xmlDoc.Descendants(ns + "sdt").First();
                     GenerateTOC(xmlDoc, currentNode);
                     mainPart.Document.InnerXml = xmlDoc.ToString();
@@ -189,6 +189,9 @@ namespace UtilNET
             {
                 MessageError(e.Message, true);
                 respuesta = false;
+                // Closed here too, so the file is written and released; when Close itself failed
+                // a second failure is not thrown on.
+                try { wordDocument?.Close(); } catch { }
             }
             // The handle and name are cleared even when closing failed, so a later Crear or Abrir
             // never reuses a document left in an unknown state.
@@ -283,7 +286,8 @@ namespace UtilNET
                     if (cadena.Length < 2)
                     {
                         parrafo1 = new Parrafo();
-                        parrafo1.Crea(leerFichero[i], estilolId, Border,false,-1);
+                        parrafo1.Crea("", estilolId, Border,false,-1);
+                        parrafo1.AddPlantillaPag(leerFichero[i]);
                         parrafo1.AlineaParrafo(Alignment);
                         headerPart.Header.Append(parrafo1.getParrafo()); 
                     }
@@ -360,10 +364,11 @@ namespace UtilNET
 
                 parrafo1 = new Parrafo();
                 parrafo1.Crea("", estiloId, Border);
-                if (Texto_antes.Length > 0) parrafo1.AddFrase(Texto_antes, "", 0, false, false, false, false,0,"");
                 // The PAGE field is rendered by the word processor, so the number shows per page
-                // between the optional text before and after it.
-                if (numbered) parrafo1.AddField(" PAGE   \\* MERGEFORMAT ");
+                // between the optional text before and after it. A page template as the text before
+                // gets PAGE and NUMPAGES fields in place of [Page #] and [TotalPages].
+                if (Texto_antes.Length > 0) parrafo1.AddPlantillaPag(Texto_antes);
+                if (numbered && !Texto_antes.Contains("[Page #]")) parrafo1.AddField(" PAGE   \\* MERGEFORMAT ");
                 if (Texto_despues.Length > 0) parrafo1.AddFrase(Texto_despues, "", 0, false, false, false, false,0,"");
                 parrafo1.AlineaParrafo(Alignment);
                 footerPart.Footer.Append(parrafo1.getParrafo());

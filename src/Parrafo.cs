@@ -128,6 +128,21 @@ namespace UtilNET
         }
 
         /// <summary>
+        /// Adds the text of a page template, e.g. "Page [Page #] of [TotalPages]": [Page #] becomes a
+        /// PAGE field and [TotalPages] a NUMPAGES field.
+        /// </summary>
+        public bool AddPlantillaPag(string plantilla)
+        {
+            foreach (string trozo in System.Text.RegularExpressions.Regex.Split(plantilla, @"(\[Page #\]|\[TotalPages\])"))
+            {
+                if (trozo == "[Page #]") AddField(" PAGE   \\* MERGEFORMAT ");
+                else if (trozo == "[TotalPages]") AddField(" NUMPAGES   \\* MERGEFORMAT ");
+                else if (trozo.Length > 0) AddFrase(trozo, "", 0, false, false, false, false, 0, "");
+            }
+            return true;
+        }
+
+        /// <summary>
         /// Tab stop at pos_mm, as in EstiloParrafo.AddTab: val below 0 left, 0 centre, above 0
         /// right; relleno 1 dots, 2 underscore, otherwise none.
         /// </summary>

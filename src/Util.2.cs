@@ -96,6 +96,7 @@ namespace UtilNET
             {
                 f.TopLevel = false;
                 f.FormBorderStyle = FormBorderStyle.None;
+                f.StartPosition = FormStartPosition.Manual;
             }
             Control padre = Control.FromHandle(hWndParent);
             if (padre != null)

@@ -69,13 +69,13 @@ namespace UtilNET
 
 		public static float pt_a_mm(float pt)
 		{
-			return (float)((double)pt * 0.37594);
+			return (float)((double)pt * 25.4 / 72.0);
 		}
 
 		public static int mm_a_pt(float mm)
 		{
 			// Truncates toward zero, so 1 mm gives 2 rather than rounding to 3.
-			return (int)((double)mm / 0.37594);
+			return (int)((double)mm * 72.0 / 25.4);
 		}
 
 		public static int mm_a_pt20(float mm)

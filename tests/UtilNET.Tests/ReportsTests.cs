@@ -1,8 +1,10 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using UtilNET;
 using Xunit;
@@ -40,6 +42,62 @@ namespace UtilNET.Tests
             string[] textos = System.Text.RegularExpressions.Regex.Matches(pdfTexto, @"\((.*?)\) Tj").Cast<System.Text.RegularExpressions.Match>()
                 .Select(m => System.Text.RegularExpressions.Regex.Replace(m.Groups[1].Value, @"\\([0-7]{3})", o => ((char)Convert.ToInt32(o.Groups[1].Value, 8)).ToString())).ToArray();
             Assert.Equal(new[] { "1.Mediciones", "Excavación en zanja", "Código", "Importe", "E02ZA", "1.250,00" }, textos);
+        }
+
+        [Fact]
+        public void InformePDFConCeldasTextoEnCeldaYSuperindice()
+        {
+            Util.Sesion.MostrarErrores = false;
+            string f = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            IManagedInterface pdf = new ManagedClass();
+            Assert.Equal(1, pdf.CrearPDF(ManagedClass.FORMATO_PDF, "", f, 595, 842, 40, 40, 40, 40, 0));
+            Assert.Equal(1, pdf.AddParrafoFontPDF("Resumen", 0, 0, "Arial", 10, 0, 0, 0, 0));
+            Assert.Equal(1, pdf.OpenCapituloPDF("Mediciones", 1));
+            pdf.AddFrasePDF("Superficie 20 m", false, false, false);
+            pdf.AddFrasePDF("2", false, true, false);
+            pdf.AddFrasePDF(" útil", false, false, false);
+            Assert.Equal(1, pdf.EndFrasePDF(0, 0));
+            Assert.Equal(1, pdf.AddTablaPDF(3, "20,20,60", true, 0, 1, 2, 0, true, 1, false, false));
+            Assert.All(new[] {
+                pdf.AddCellPDF_CAB("Código", 1, 1, 0, 0, 0, 0), pdf.AddCellPDF_CAB("Ud", 1, 1, 0, 0, 0, 1), pdf.AddCellPDF_CAB("Texto", 1, 1, 0, 0, 0, 2), pdf.EndCabeceraTablaPDF(false),
+                pdf.AddRowPDF(), pdf.AddCellPDF("E02", 1, 1, 0, 0, 1, 0), pdf.AddCellPDF_BOLD("m3", 1, 1, 0, 0, 1, 1), pdf.AddCellPDF_GRAY("Excavación", 1, 1, 0, 0, 1, 2),
+                pdf.AddRowPDF(), pdf.AddCellPDFConBorde("E03", 1, 1, 0, 0, 2, 0, 15), pdf.AddCellFontPDF("m2", 1, 1, 0, 0, 2, 1, "Arial", 9, 0, 0, 0, 0, 255, 255, 255), pdf.AddValorCell("Solera", 1, 1, 0, 0, 2, 2, 15, 0),
+                pdf.AddRowPDF(), pdf.AddCellImagePDF("", 1, 1, 0, 0, 3, 0, 0), pdf.AddTextCellPDF("m", false, false, false), pdf.AddTextCellPDF("3", false, true, false), pdf.EndTextCellPDF(2, 1, 0, 0, 3, 1) },
+                r => Assert.Equal(1, r));
+            Assert.Equal(1, pdf.EndTablaPDF());
+            Assert.Equal(1, pdf.CloseCapituloPDF());
+            Assert.Equal(1, pdf.ClosePDF(true));
+
+            var t = TextosPDF(f).ToDictionary(x => x.Texto);
+            File.Delete(f);
+            Assert.Contains("Resumen", t.Keys);
+            // The text after the superscript is back on the line; the text cell is in the column after the image cell, one row down.
+            Assert.Equal(t["Superficie 20 m"].Y, t[" útil"].Y);
+            Assert.True(t["2"].Y > t[" útil"].Y);
+            Assert.Equal(t["m2"].X, t["m"].X);
+            Assert.True(t["m"].Y < t["m2"].Y && t["3"].Y > t["m"].Y);
+        }
+
+        /// <summary>Texts of a PDF in the order they are drawn, with their place, the PDF string escapes undone.</summary>
+        static (float X, float Y, string Texto)[] TextosPDF(string f) =>
+            Regex.Matches(Encoding.GetEncoding(1252).GetString(File.ReadAllBytes(f)), @"([\d.]+) ([\d.]+) Td \((.*?)\) Tj").Cast<Match>()
+                .Select(m => (float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture),
+                    Regex.Replace(m.Groups[3].Value, @"\\([0-7]{3})", o => ((char)Convert.ToInt32(o.Groups[1].Value, 8)).ToString()))).ToArray();
+
+        [Fact]
+        public void VisorDeInformeQuedaEnSuPanel()
+        {
+            Util.Sesion.MostrarErrores = false;
+            string f = Path.GetTempFileName();
+            using (Form anfitrion = new Form { ClientSize = new System.Drawing.Size(900, 700) })
+            {
+                anfitrion.Show();
+                IManagedInterface m = new ManagedClass();
+                Assert.Equal(1, m.ShowInforme(3, anfitrion.Handle, 400, 300, f));
+                Assert.Equal(new System.Drawing.Rectangle(0, 0, 400, 300), anfitrion.Controls.OfType<PrevisPDF>().Single().Bounds);
+                Assert.Equal(1, m.CloseInforme(3));
+            }
+            File.Delete(f);
         }
 
         [Fact]
