@@ -166,6 +166,7 @@ namespace UtilNET
                 Gridcell = null;
                 GridcellHeader = null;
                 GridText = null;
+                PiezasCelda.Clear();
                 Tree = null;
                 Node = null;
                 if (report == null)
