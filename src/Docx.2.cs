@@ -230,6 +230,7 @@ namespace UtilNET
             // 1800000. Zero or negative means 100 mm (3600000 EMU) for that side only, so passing
             // just one size can distort the picture.
             Int64Value cy = alto_mm <= 0 ? (Int64Value)3600000 : (Int64Value)(((double)alto_mm) * 36000.0);
+            idImagen++;
 
             var element =
                  new Drawing(
@@ -244,8 +245,8 @@ namespace UtilNET
                          },
                          new DW.DocProperties()
                          {
-                             Id = (UInt32Value)1U,
-                             Name = "Picture 1"
+                             Id = (UInt32Value)idImagen,
+                             Name = "Picture " + idImagen
                          },
                          new DW.NonVisualGraphicFrameDrawingProperties(
                              new A.GraphicFrameLocks() { NoChangeAspect = true }),

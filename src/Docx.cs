@@ -29,6 +29,7 @@ namespace UtilNET
         public float WidthPapel = 0;
         public float HeightPapel = 0;
         private int idTOC = 0;
+        private uint idImagen = 0; // una por imagen del documento (wp:docPr Id debe ser única)
 
         public Docx()
         {
@@ -60,6 +61,7 @@ namespace UtilNET
                 // saved and its file handle is released.
                 if (!(wordDocument is null)) wordDocument.Close();
                 nameDoc = filepath;
+                idImagen = 0;
                 LanguagePDF = Language;
                 wordDocument = WordprocessingDocument.Create(filepath, WordprocessingDocumentType.Document);
                 MainDocumentPart mainPart = wordDocument.AddMainDocumentPart();

@@ -43,6 +43,13 @@ namespace UtilNET
             GridRecursos.DataSource = dtRecursos.DefaultView;
 
             cnn = dbUtil.Get_cnnGest(fpGanttName, fpGanttPassword);
+            if ((Util.dbSrc.SQLDatabase ? (System.Data.Common.DbConnection)cnn?.cnn_sql : cnn?.cnn_mdb)?.State != ConnectionState.Open)
+            {
+                // sin archivo abierto no hay ventana: ShowGanttNET da IntPtr.Zero y no guarda nada en su tabla
+                Util.Sesion.m_ListGest.Remove(cnn);
+                Dispose();
+                throw new InvalidOperationException(Util.LS("No se puede abrir el archivo") + " " + fpGanttName);
+            }
             Gantt.GridSettings.ColumnSettings[TaskField.Name].Text = Util.LS("Partida");
             Gantt.GridSettings.ColumnSettings[TaskField.Start].Text = Util.LS("Inicio");
             Gantt.GridSettings.ColumnSettings[TaskField.Duration].Text = Util.LS("Duración");

@@ -53,8 +53,14 @@ namespace UtilNET
 
         #region Visor HTML
 
+        /// <summary>Visor del archivo FileHTML; si no se puede mostrar, el visor se cierra y no queda en la tabla</summary>
         public int CreateHTML(int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height, string FileHTML)
-            => Mostrar(html, win_act, () => new HTMLDocument(), hWndNewParent, x, y, Width, Height) != IntPtr.Zero ? ShowHTML(win_act, FileHTML) : 0;
+        {
+            if (Mostrar(html, win_act, () => new HTMLDocument(), hWndNewParent, x, y, Width, Height) == IntPtr.Zero) return 0;
+            if (ShowHTML(win_act, FileHTML) == 1) return 1;
+            CloseHTML(win_act);
+            return 0;
+        }
         public int ShowHTML(int win_act, string FileHTML) => Con(html, win_act, (HTMLDocument f) => f.Mostrar(FileHTML));
         public int MoveHTML(int win_act, IntPtr hWndNewParent, int x, int y, int Width, int Height) => Con(html, win_act, (HTMLDocument f) => Util.Incrustar(f, hWndNewParent, x, y, Width, Height));
         public int CloseHTML(int win_act) => Cerrar(html, win_act);

@@ -60,7 +60,7 @@ namespace UtilNET.Tests
             Assert.Equal(0, m.CloseCuadroMando(3));
         }
 
-        /// <summary>A GEST base on the SQL Server stand-in with two lines: shown as tasks, a start date edit saved (not when protected), a line sent to Outlook.</summary>
+        /// <summary>A GEST base on the SQL Server stand-in with two lines: shown as tasks, a start date edit saved (not when protected), a line sent to Outlook; a missing base gives no window.</summary>
         [Fact]
         public void GanttMuestraLasPartidasYGuardaSusCambios()
         {
@@ -99,6 +99,10 @@ namespace UtilNET.Tests
             Assert.Equal(new DateTime(2025, 5, 5), gantt.CalendarInfo.Tasks[0].StartDateTime);
             Assert.Equal(new DateTime(2025, 4, 7), Inicio("01.01"));
             Assert.Equal(1, m.CloseGanttNET(6));
+
+            Assert.Equal(IntPtr.Zero, m.ShowGanttNET(7, b + "_no_existe", "", false, host.Handle, 900, 500, IntPtr.Zero, 0, "Obra"));
+            Assert.Equal(0, m.MoveGanttNET(7, 300, 200));
+            Assert.Empty(host.Controls);
         }
     }
 }

@@ -49,7 +49,7 @@ namespace UtilNET.Tests
         }
 
         [Fact]
-        public void InformeConPortadaCeldasYCamposDePagina()
+        public void InformeConPortadaImagenesCeldasYCamposDePagina()
         {
             Util.Sesion.MostrarErrores = false;
             string f = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".docx"), logo = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
@@ -65,14 +65,18 @@ namespace UtilNET.Tests
                 d.AddTextCellPDF("m", false, false, false), d.AddTextCellPDF("2", false, true, false), d.EndTextCellPDF(2, 1, 0, 0, 4, 0) },
                 r => Assert.Equal(1, r));
             Assert.Equal(1, d.EndTablaPDF());
+            Assert.Equal(1, d.AddImagenPDF(logo, 0, 0, 0, 0));
+            Assert.Equal(1, d.AddImagenPDF(logo, 0, 0, 0, 0));
             Assert.Equal(1, d.ClosePDF(true));
 
             using (WordprocessingDocument doc = WordprocessingDocument.Open(f, false))
             {
+                Assert.Empty(new DocumentFormat.OpenXml.Validation.OpenXmlValidator(DocumentFormat.OpenXml.FileFormatVersions.Office2010).Validate(doc));
                 Body body = doc.MainDocumentPart.Document.Body;
+                Assert.Equal(3, body.Descendants<DocumentFormat.OpenXml.Drawing.Wordprocessing.DocProperties>().Select(p => p.Id.Value).Distinct().Count());
                 PageSize tamaño = body.Elements<SectionProperties>().Single().GetFirstChild<PageSize>();
                 Assert.Equal((11900U, 16840U), (tamaño.Width.Value, tamaño.Height.Value));
-                Assert.Single(doc.MainDocumentPart.ImageParts);
+                Assert.Equal(3, doc.MainDocumentPart.ImageParts.Count());
                 Assert.Equal(new[] { "INFORME", "Obra: Nave", "Promotor: Ayuntamiento" }, body.Elements<Paragraph>().Select(p => p.InnerText).Where(t => t.Trim().Length > 0).Take(3));
                 Assert.Equal("m2", body.Elements<Table>().Single().Elements<TableRow>().Last().InnerText);
                 Footer pie = doc.MainDocumentPart.FooterParts.Single().Footer;

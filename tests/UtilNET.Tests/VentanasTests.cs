@@ -47,7 +47,7 @@ namespace UtilNET.Tests
         }
 
         [Fact]
-        public void HTMLCreadoSobreUnArchivoYCerrado()
+        public void HTMLCreadoSobreUnArchivoYCerradoYSinArchivoNoQueda()
         {
             Util.Sesion.MostrarErrores = false;
             string file = Path.Combine(Path.GetTempPath(), "informe_html_" + Guid.NewGuid().ToString("N") + ".htm");
@@ -62,6 +62,9 @@ namespace UtilNET.Tests
             Assert.Equal(1, m.CloseHTML(3));
             Assert.True(visor.IsDisposed);
             Assert.Equal(0, m.ShowHTML(3, file));
+            Assert.Equal(0, m.CreateHTML(4, host.Handle, 0, 0, 300, 200, ""));
+            Assert.Equal(0, m.MoveHTML(4, host.Handle, 0, 0, 320, 240));
+            Assert.Empty(host.Controls);
             File.Delete(file);
         }
 
