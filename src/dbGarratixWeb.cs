@@ -1556,9 +1556,32 @@ namespace UtilNET
             }
         }
 
+        /// <summary>
+        /// Id of the licence with this Nombre and PWD; 0 when there is none or the query fails.
+        /// </summary>
         public static int GetLicenciaWeb(string Nombre, string password, dbSrc_C src = null)
         {
             int Ret = 0;
+            try
+            {
+                if (src == null) src = Util.Sesion.GetBaseGarratix();
+                SqlCommand cmd = new SqlCommand("SELECT idLicenciaWeb FROM LicenciasWeb WHERE Nombre=@Nombre And PWD=@PWD", src.cnn);
+                cmd.Parameters.AddWithValue("@Nombre", Nombre ?? "");
+                cmd.Parameters.AddWithValue("@PWD", password ?? "");
+                DataTable Tb = new DataTable("LicenciasWeb");
+                using (SqlDataAdapter da = new SqlDataAdapter(cmd))
+                {
+                    da.Fill(Tb);
+                }
+                if (Tb.Rows.Count > 0)
+                {
+                    Ret = dbUtil.GetValdb(Tb.Rows[0], "idLicenciaWeb", 0);
+                }
+            }
+            catch (Exception ex)
+            {
+                Util.MessageError(ex);
+            }
             return Ret;
         }
 

@@ -1565,25 +1565,68 @@ namespace UtilNET
         /// <returns></returns>
         public static int LoginLicenciaWeb(string idName, string password)
         {
-            return 0;
+            int Ret = 0;
+            try
+            {
+                int idLicenciaWeb = dbGarratixWeb.GetLicenciaWeb(idName, password);
+                if (idLicenciaWeb > 0 && dbGarratixWeb.GetNumPuestosWeb(idLicenciaWeb) < new dbGarratixWeb.LicenciasWeb(idLicenciaWeb).Puestos) Ret = 1;
+            }
+            catch (Exception ex)
+            {
+                Util.MessageError(ex);
+            }
+            return Ret;
         }
 
         /// <summary>
         /// Comprueba si existe un puesto libre para hacer login
         /// </summary>
-        /// <returns></returns>
+        /// <returns>1 si el usuario de la sesión (Util.CENTRO.Login) ya ocupa un puesto de su licencia o se le da uno libre; 0 si no</returns>
         public static int LoginConstructoWeb()
         {
-            return 0;
+            int Ret = 0;
+            try
+            {
+                dbUsuariosProg.Usuario usuario = dbUsuariosProg.GetUsuarioPorLogin(Util.CENTRO.Login);
+                if (usuario == null || usuario.idLicenciaWeb <= 0) return 0;
+                if (dbGarratixWeb.GetNumPuestoOcupadosUsuario(usuario.idLicenciaWeb, Util.CENTRO.Login) > 0) return 1;
+                dbGarratixWeb.LicenciasWeb licencia = new dbGarratixWeb.LicenciasWeb(usuario.idLicenciaWeb);
+                if (licencia.idLicenciaWeb == 0 || dbGarratixWeb.GetNumPuestosWeb(usuario.idLicenciaWeb) >= licencia.Puestos) return 0;
+                dbGarratixWeb.PuestosWeb puesto = new dbGarratixWeb.PuestosWeb(licencia.idEmpresaWeb, licencia.idLicenciaWeb, 0, Util.CENTRO.Login);
+                puesto.HostName = Environment.MachineName;
+                if (puesto.Guardar()) Ret = 1;
+            }
+            catch (Exception ex)
+            {
+                Util.MessageError(ex);
+            }
+            return Ret;
         }
 
         /// <summary>
         /// Salir del site
         /// </summary>
-        /// <returns></returns>
+        /// <returns>true si se liberan los puestos de su licencia que ocupa el usuario de la sesión</returns>
         public static bool LogoutConstructoWeb(dbSrc_C src = null)
         {
-            return false;
+            bool Ret = false;
+            try
+            {
+                dbUsuariosProg.Usuario usuario = dbUsuariosProg.GetUsuarioPorLogin(Util.CENTRO.Login);
+                if (usuario == null) return false;
+                DataTable TBPuestos = dbGarratixWeb.GetPuestos(usuario.idLicenciaWeb, src);
+                if (TBPuestos == null) return false;
+                Ret = true;
+                foreach (DataRow Row in TBPuestos.Rows)
+                {
+                    if (GetValdb(Row, "Usuario", "") == Util.CENTRO.Login) Ret &= dbGarratixWeb.EliminaPuesto(GetValdb(Row, "idPuestoWeb", 0));
+                }
+            }
+            catch (Exception ex)
+            {
+                Util.MessageError(ex);
+            }
+            return Ret;
         }
 
         /// <summary>

@@ -119,7 +119,7 @@ namespace UtilNET.Tests
             Assert.Equal(("servidor\\OBRAS", 1, false, "gest", "clave"), (srv, m.IsSqlServer(), Util.dbSrc.SSPI, Util.dbSrc.Usuario, Util.dbSrc.Contraseña));
         }
 
-        /// <summary>On the SQL Server stand-in (see SqlServerTests): log in, open and reopen the base, take no seat, download the base.</summary>
+        /// <summary>On the SQL Server stand-in (see SqlServerTests): log in, open and reopen the base, take seats of a 2-seat licence until it is full, free one, download the base.</summary>
         [Fact]
         public void SesionDelCentro()
         {
@@ -132,7 +132,11 @@ namespace UtilNET.Tests
             Util.SaveBaseDatosActual_CENTRO();
             Cfg.SetValue("CENTRO", "DatabaseName", "Sesion_" + Id);
             Assert.True(dbUtil.OpenBaseUsuarioWeb());
-            Assert.True(new dbUsuariosProg.Usuario(0) { Login = "luis", PWD = "clave1" }.Guardar());
+            var lic = new dbGarratixWeb.LicenciasWeb(0) { Nombre = "Lic_" + Id, PWD = "l'1", Puestos = 2, Activo = true };
+            Assert.True(lic.Guardar());
+            foreach (string login in new[] { "luis", "ana", "pepe" })
+                Assert.True(new dbUsuariosProg.Usuario(0) { Login = login, PWD = "clave1", idLicenciaWeb = lic.NewIde }.Guardar());
+            string[] Puestos() => dbGarratixWeb.GetPuestos(lic.NewIde).Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Usuario"]).OrderBy(u => u).ToArray();
             string obra = "OBRA_" + Id;
             Assert.True(new dbArchivos.Archivo(0, obra) { Vers_V = 4 }.Guardar());
 
@@ -140,10 +144,10 @@ namespace UtilNET.Tests
             try
             {
                 int version = 0;
-                void Login(string clave) => Contestando(f =>
+                void Login(string clave, string usuario = "luis") => Contestando(f =>
                 {
                     TextBox[] t = Controles<TextBox>(f);
-                    t[0].Text = "luis";
+                    t[0].Text = usuario;
                     t[1].Text = clave;
                     Controles<ComboBox>(f)[0].Text = obra;
                     Aceptar(f);
@@ -153,9 +157,23 @@ namespace UtilNET.Tests
                 Assert.Equal((obra, 4), (Leer(b), version));
                 Assert.True(new dbPrecios.Precio(obra, "E02AM010") { Ud = "m3", Resumen = "Excavación" }.Guardar());
                 Assert.True(m.ReloginBaseCentro(obra));
-                Assert.Equal(0, m.LoginSesionCentro()); // dbUtil.LoginConstructoWeb as written: no seat
                 Assert.False(m.ValidarSesionCentro());
+                Assert.Equal(1, m.LoginSesionCentro());
+                Assert.Equal(1, m.LoginSesionCentro()); // the seat held already
+                Assert.True(m.ValidarSesionCentro());
+                Login("clave1", "ana");
+                Assert.Equal(1, m.LoginSesionCentro());
+                Assert.Equal(new[] { "ana", "luis" }, Puestos());
+                Login("clave1", "pepe");
+                Assert.Equal(0, m.LoginSesionCentro()); // both seats taken
+                Assert.False(m.ValidarSesionCentro());
+                Assert.Equal(0, dbUtil.LoginLicenciaWeb("Lic_" + Id, "l'1"));
+                Login("clave1");
                 m.CloseSesionCentro();
+                Assert.False(m.ValidarSesionCentro());
+                Assert.Equal(new[] { "ana" }, Puestos());
+                Assert.Equal((1, 0), (dbUtil.LoginLicenciaWeb("Lic_" + Id, "l'1"), dbUtil.LoginLicenciaWeb("Lic_" + Id, "otra")));
+                Assert.Equal(new[] { "ana" }, Puestos()); // asking takes no seat
                 string xml = Path.Combine(Path.GetTempPath(), obra + ".xml");
                 Assert.True(m.DescargaFileCentro(xml));
                 Assert.Contains("<Precio>E02AM010</Precio>", File.ReadAllText(xml));
