@@ -42,11 +42,10 @@ namespace UtilNET
             Controls.Add(Barra);
             GridRecursos.DataSource = dtRecursos.DefaultView;
 
-            cnn = dbUtil.Get_cnnGest(fpGanttName, fpGanttPassword);
-            if ((Util.dbSrc.SQLDatabase ? (System.Data.Common.DbConnection)cnn?.cnn_sql : cnn?.cnn_mdb)?.State != ConnectionState.Open)
+            cnn = dbUtil.Get_cnnGestAbierto(fpGanttName, fpGanttPassword);
+            if (cnn == null)
             {
                 // sin archivo abierto no hay ventana: ShowGanttNET da IntPtr.Zero y no guarda nada en su tabla
-                Util.Sesion.m_ListGest.Remove(cnn);
                 Dispose();
                 throw new InvalidOperationException(Util.LS("No se puede abrir el archivo") + " " + fpGanttName);
             }

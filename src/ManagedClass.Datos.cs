@@ -39,10 +39,8 @@ namespace UtilNET
 
         public IntPtr OpenFileNET(String fpName, String fpPassword) => Com(() =>
         {
-            Util.cnnGest cnn = dbUtil.Get_cnnGest(fpName, fpPassword);
-            if (cnn != null && (Util.dbSrc.SQLDatabase ? (System.Data.Common.DbConnection)cnn.cnn_sql : cnn.cnn_mdb)?.State == ConnectionState.Open) return archivos.Add(cnn);
-            Util.Sesion.m_ListGest.Remove(cnn);
-            return IntPtr.Zero;
+            Util.cnnGest cnn = dbUtil.Get_cnnGestAbierto(fpName, fpPassword);
+            return cnn == null ? IntPtr.Zero : archivos.Add(cnn);
         });
 
         /// <summary>Cierra el archivo (si fpName es el suyo), sus registros abiertos y su handle</summary>

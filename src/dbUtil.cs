@@ -1569,13 +1569,21 @@ namespace UtilNET
             try
             {
                 int idLicenciaWeb = dbGarratixWeb.GetLicenciaWeb(idName, password);
-                if (idLicenciaWeb > 0 && dbGarratixWeb.GetNumPuestosWeb(idLicenciaWeb) < new dbGarratixWeb.LicenciasWeb(idLicenciaWeb).Puestos) Ret = 1;
+                if (idLicenciaWeb > 0 && PuestoLibre(new dbGarratixWeb.LicenciasWeb(idLicenciaWeb))) Ret = 1;
             }
             catch (Exception ex)
             {
                 Util.MessageError(ex);
             }
             return Ret;
+        }
+
+        /// <summary>
+        /// La licencia tiene un puesto libre: ocupa menos puestos (PuestosWeb) que sus Puestos; una licencia que no existe no tiene ninguno
+        /// </summary>
+        private static bool PuestoLibre(dbGarratixWeb.LicenciasWeb licencia)
+        {
+            return dbGarratixWeb.GetNumPuestosWeb(licencia.idLicenciaWeb) < licencia.Puestos;
         }
 
         /// <summary>
@@ -1591,7 +1599,7 @@ namespace UtilNET
                 if (usuario == null || usuario.idLicenciaWeb <= 0) return 0;
                 if (dbGarratixWeb.GetNumPuestoOcupadosUsuario(usuario.idLicenciaWeb, Util.CENTRO.Login) > 0) return 1;
                 dbGarratixWeb.LicenciasWeb licencia = new dbGarratixWeb.LicenciasWeb(usuario.idLicenciaWeb);
-                if (licencia.idLicenciaWeb == 0 || dbGarratixWeb.GetNumPuestosWeb(usuario.idLicenciaWeb) >= licencia.Puestos) return 0;
+                if (!PuestoLibre(licencia)) return 0;
                 dbGarratixWeb.PuestosWeb puesto = new dbGarratixWeb.PuestosWeb(licencia.idEmpresaWeb, licencia.idLicenciaWeb, 0, Util.CENTRO.Login);
                 puesto.HostName = Environment.MachineName;
                 if (puesto.Guardar()) Ret = 1;
@@ -1800,6 +1808,17 @@ namespace UtilNET
                 Util.MessageError(ex, false);
             }
             return cnngest;
+        }
+
+        /// <summary>
+        /// Como Get_cnnGest, pero solo si la conexión del modo actual queda abierta; si no, se quita de la sesión y da null
+        /// </summary>
+        public static Util.cnnGest Get_cnnGestAbierto(string FileGest, string DbPassword)
+        {
+            Util.cnnGest cnngest = Get_cnnGest(FileGest, DbPassword);
+            if ((Util.dbSrc.SQLDatabase ? (System.Data.Common.DbConnection)cnngest?.cnn_sql : cnngest?.cnn_mdb)?.State == ConnectionState.Open) return cnngest;
+            Util.Sesion.m_ListGest.Remove(cnngest);
+            return null;
         }
 
         /// <summary>
