@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Data.OleDb;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Globalization;
 
 using Infragistics.Win;
 using Infragistics.Win.Misc;
@@ -171,7 +172,7 @@ namespace UtilNET
         //
         public static string GetNameOpcCM()
         {
-            if (!Directory.Exists(Path.GetDirectoryName(CarpetaOpcCM)))
+            if (Directory.Exists(CarpetaOpcCM) || !Directory.Exists(Path.GetDirectoryName(CarpetaOpcCM)))
                 CarpetaOpcCM = GetAppPath() + "\\PanelControl.pcg";
 
             return CarpetaOpcCM;
@@ -943,9 +944,9 @@ namespace UtilNET
                     bool conCarpeta = Carpeta.Length > 0 && Obra.Length > 0;
 
                     if (conCarpeta)
-                        sqlString = "SELECT * FROM " + tableName + " WHERE Carpeta like ? And Obra like ?";
+                        sqlString = "SELECT * FROM " + tableName + " WHERE Carpeta = ? And Obra = ?";
                     else
-                        sqlString = "SELECT * FROM " + tableName + " WHERE Obra like ?";
+                        sqlString = "SELECT * FROM " + tableName + " WHERE Obra = ?";
 
                     da = new OleDbDataAdapter(sqlString, cnn);
 
@@ -1940,10 +1941,16 @@ namespace UtilNET
                         DataColumn column = Datos.Columns[Campo];
                         DataRow row = Datos.Rows[index];
 
-                        if (column.DataType == typeof(string))
+                        object valor = row[Campo];
+
+                        if (valor == null || valor == DBNull.Value)
+                            Filter += Campo + " IS NULL";
+                        else if (column.DataType == typeof(string))
                             Filter += Campo + " = '" + row[Campo].ToString().Replace("'", "''") + "'";
+                        else if (valor is DateTime)
+                            Filter += Campo + " = #" + ((DateTime)valor).ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "#";
                         else
-                            Filter += Campo + " = " + row[Campo].ToString();
+                            Filter += Campo + " = " + Convert.ToString(valor, CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -2309,7 +2316,7 @@ namespace UtilNET
                     chartTextAppearance.ItemFormatString = "<DATA_VALUE:#,##0>";
 
                 chartTextAppearance.Row = -2;
-                chartTextAppearance.Visible = false;
+                chartTextAppearance.Visible = Valores;
                 chartTextAppearance.PositionFromRadius = 50;
 
                 columnAppearace.ChartText.Add(chartTextAppearance);
