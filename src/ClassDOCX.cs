@@ -299,6 +299,10 @@ namespace UtilNET
                     CreaEstilosDefecto();
                     OK = 1;
                 }
+                else
+                {
+                    return OK;
+                }
 
                 // The cover goes first and ends with a page break. The table of contents then
                 // starts on the following page.
