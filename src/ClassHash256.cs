@@ -143,8 +143,8 @@ namespace UtilNET
                         int max_len = (int)stream.Length;
                         byte[] all_bytes = new byte[stream.Length];
                         stream.Read(all_bytes, 0, max_len);
-                        pos = 0;
-                        for (; pos < max_len - findBytes.Length - 40; pos++)
+                        pos = max_len - findBytes.Length - 40;
+                        for (; pos >= 0; pos--)
                         {
                             int i = 0;
                             for (i = 0; i < findBytes.Length; i++)

@@ -85,6 +85,10 @@ namespace UtilNET.Tests
             File.WriteAllBytes(f, b);
             Assert.False(m.ChackFileHash256(f, "HASH:"));
             Assert.False(m.StoreFileHash256(f, "NOESTA:"));
+            // The marker also in the text before: the stamp goes where the check looks for it, after the last one.
+            File.WriteAllText(f, "Referencia HASH: del sello, que va al final tras estas líneas\r\nHASH:" + new string(' ', 32) + "\r\nfin del archivo con relleno suficiente para el sello");
+            Assert.True(m.StoreFileHash256(f, "HASH:"));
+            Assert.True(m.ChackFileHash256(f, "HASH:"));
         }
     }
 }
