@@ -36,8 +36,9 @@ namespace UtilNET
         }
 
         /// <summary>
-        /// Returns 1 even if table creation or row inserts failed, because SaveDataSetMDB swallows
-        /// its own errors. Any exception thrown by ReadXml returns 0.
+        /// Returns 1 even if table creation failed, because SaveDataSetMDB swallows those errors.
+        /// Any exception thrown by ReadXml, or a failure to open the database or insert the rows,
+        /// returns 0.
         /// </summary>
         public int ConvetXMLtoMDB(string m_XmlFile, string m_MDBFile)
         {
@@ -83,7 +84,10 @@ namespace UtilNET
                 connection.Open();
                 foreach (DataTable table2 in myDataSet.Tables)
                 {
-                    CopyTablaSQL(table2, table2.TableName, connection);
+                    if (!CopyTablaSQL(table2, table2.TableName, connection))
+                    {
+                        throw new Exception("Error copying table " + table2.TableName);
+                    }
                 }
                 connection.Close();
                 connection = null;
@@ -91,10 +95,12 @@ namespace UtilNET
             catch (OleDbException exception)
             {
                 string.Concat("Error: ", exception.ErrorCode, "\r\n\t\t\t\t", exception.Message);
+                throw;
             }
             catch (Exception exception3)
             {
                 exception3.Message.ToString();
+                throw;
             }
             finally
             {
@@ -124,9 +130,8 @@ namespace UtilNET
         /// <summary>
         /// Inserts every row of TableSource, one command per row, with one positional "?" parameter
         /// per column. OLE DB binds these by order, not by the "p" + k names, so the column list
-        /// and the parameters must be added in the same column order. Failures inside
-        /// EjecutaComandoParametros are swallowed, so the method returns true even when individual
-        /// inserts fail.
+        /// and the parameters must be added in the same column order. The method returns false as
+        /// soon as EjecutaComandoParametros reports a failed insert.
         /// </summary>
         public bool CopyTablaSQL(DataTable TableSource, string nombreTabla, OleDbConnection connection)
         {
@@ -210,7 +215,10 @@ namespace UtilNET
                     }
                     cmdText = cmdText + ")";
                     command.CommandText = cmdText;
-                    this.EjecutaComandoParametros(command);
+                    if (this.EjecutaComandoParametros(command) != 1)
+                    {
+                        return flag;
+                    }
                 }
                 return true;
             }
@@ -907,8 +915,7 @@ namespace UtilNET
 
         /// <summary>
         /// Fills one DataTable per user table, each under its database name, into a data set
-        /// renamed to NameDataset. Errors stop the loop, leaving the tables already filled in
-        /// place, and are not reported to the caller.
+        /// renamed to NameDataset. Errors stop the loop and are passed on to the caller.
         /// </summary>
         private void LoadDataSetXML(DataSet myDataSet, string m_MDBFile, string Password, string NameDataset)
         {
@@ -936,10 +943,12 @@ namespace UtilNET
             catch (OleDbException exception)
             {
                 string.Concat("Error: ", exception.ErrorCode, "\r\n\t\t\t\t", exception.Message);
+                throw;
             }
             catch (Exception exception3)
             {
                 exception3.Message.ToString();
+                throw;
             }
             finally
             {
