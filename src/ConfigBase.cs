@@ -174,10 +174,11 @@ namespace UtilNET
 			System.Text.StringBuilder s = new System.Text.StringBuilder();
 			for (int i = 0; i < Length; i++)
 			{
-				// Every item is followed by '|', so { "a", "b" } becomes "a|b|". Split on read
-				// then yields an extra trailing empty element.
+				// Items are separated by '|', so { "a", "b" } becomes "a|b", the same form the
+				// string[] overload writes.
+				if (i > 0)
+					s.Append("|");
 				s.Append(lista[i].ToString());
-				s.Append("|");
 			}
 			cfgSetValue(seccion, clave, s.ToString());
 		}
@@ -215,6 +216,7 @@ namespace UtilNET
 
 		public static void RemoveSection(string seccion)
 		{
+			seccion = seccion.Replace(" ", "_");
 			XmlNode xNode = configXml.SelectSingleNode(configuration + seccion);
 			if (xNode != null)
 			{
@@ -254,10 +256,8 @@ namespace UtilNET
 
 				if (attr != null)
 				{
-					// RemoveAll on an attribute only clears its value; the attribute itself stays
-					// on the section with empty text. A later read therefore returns "" instead of
-					// the default.
-					attr.RemoveAll();
+					// The attribute is removed from the section element entirely.
+					xNode.Attributes.Remove(attr);
 					if (mGuardarAlAsignar)
 						Save();
 				}
@@ -376,14 +376,21 @@ namespace UtilNET
 		}
 
 		/// <summary>
-		/// This always writes the child-element form. If the key already exists as an &lt;add&gt;
-		/// entry or an attribute, that entry still shadows this value on read, because cfgGetValue
+		/// This writes the child-element form. If the key already exists as an &lt;add&gt;
+		/// entry or an attribute, that entry is updated instead, because cfgGetValue
 		/// checks those forms first.
 		/// </summary>
 		public static void cfgSetValue(string seccion, string clave, string valor)
 		{
 			seccion = seccion.Replace(" ", "_");
 			clave = clave.Replace(" ", "_");
+
+			XmlNode xSec = configXml.SelectSingleNode(configuration + seccion);
+			if (configXml.SelectSingleNode(configuration + seccion + "/add[@key=\"" + clave + "\"]") != null || (xSec != null && xSec.Attributes[clave] != null))
+			{
+				cfgSetKeyValue(seccion, clave, valor);
+				return;
+			}
 
 			XmlNode xNode = configXml.SelectSingleNode(configuration + seccion + "/" + clave);
 			if (xNode != null)
