@@ -188,7 +188,7 @@ namespace UtilNET
 
       /// <summary>
       /// Rebuilds empty tables only for the flagged breakdowns. Each grid is unbound before its
-      /// table is replaced. Resetting TotalImporte starts a new share base for the next rows.
+      /// table is replaced. Resetting TotalImporte restarts the running sum of amounts.
       /// </summary>
       public void CreateCol(int idsCod,
                             int idsUd,
@@ -342,8 +342,7 @@ namespace UtilNET
           fila[8] = Clase;
 
           // The total grows before the row is added, and it is one sum for all four tables. Shares
-          // are therefore relative to every row sent since the last CreateCol, whichever table
-          // received it.
+          // are computed in MuestraDatosImp against the total of the table being shown.
           TotalImporte += Imp;
 
           if (PorTotal) dtDatImp.Rows.Add(fila);
@@ -407,12 +406,14 @@ namespace UtilNET
         {
           //Calcular Columnas Parciales y Acumuladas, y para Clases
           Acu = 0;
+          double TotalTabla = 0;
+          foreach (DataRow r in dtDat.Rows) TotalTabla += Convert.ToDouble(r[COL_IMP]);
           // Counted from 1 so that i == Rows.Count marks the last row.
           int i = 1;
           foreach (UltraGridRow row in gr.Rows)
           {
             //Parcial
-            Parc = Util.PARCIAL(Util.GetValueCelda(row, COL_IMP, 0.0), TotalImporte);
+            Parc = Util.PARCIAL(Util.GetValueCelda(row, COL_IMP, 0.0), TotalTabla);
             Parc = Util.REDONDEAR(Parc, ndecParc);
             Acu += Parc;
             Acu = Util.REDONDEAR(Acu, ndecParc);

@@ -108,11 +108,13 @@ namespace UtilNET.Tests
                 IManagedInterface m = new ManagedClass();
                 CurvasABC abc = (CurvasABC)Control.FromHandle(m.ShowCurvasABC(7, anfitrion.Handle, 600, 400, IntPtr.Zero, 0));
                 Assert.Same(anfitrion, abc.Parent);
-                Assert.Equal(1, m.CreateColCurvasABC(7, 1, 2, 3, 4, 2, 5, 2, 6, 2, 7, 2, 8, 2, 9, true, false, false, false));
+                Assert.Equal(1, m.CreateColCurvasABC(7, 1, 2, 3, 4, 2, 5, 2, 6, 2, 7, 2, 8, 2, 9, true, true, false, false));
                 m.SetClasesCurvasABC(7, "A|B|C", "70|20|10");
                 m.SetDatosImpCurvasABC(7, "P1", "m2", "Solera", 10, 3, 30, 0, 0, "", true, false, false, false);
                 m.SetDatosImpCurvasABC(7, "P2", "m3", "Hormigón", 60, 1, 60, 0, 0, "", true, false, false, false);
                 m.SetDatosImpCurvasABC(7, "P3", "ud", "Puerta", 10, 1, 10, 0, 0, "", true, false, false, false);
+                // A row of the labour breakdown does not count in the shares of the total one.
+                m.SetDatosImpCurvasABC(7, "MO1", "h", "Oficial", 20, 5, 100, 0, 0, "", false, true, false, false);
                 Assert.Equal(1, m.MuestraDatosImpCurvasABC(7, true, false, false, false));
                 Assert.Equal(1, m.MoveCurvasABC(7, 300, 200));
                 Assert.Equal(new System.Drawing.Size(300, 200), abc.Size);
