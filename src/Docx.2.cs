@@ -323,12 +323,12 @@ namespace UtilNET
                     break;
             }
 
-            // An open table row takes priority over header and body, so a picture added while a
-            // row is in progress goes into that row. The target is chosen from headerPart only; a
-            // footerPart-only call falls through to the body, even though the image part and its
-            // id were created on the footer.
-            if (tabla1 != null && tabla1.tableRow1 != null) { tabla1.tableRow1.AppendChild(pr1); }
-            else if (headerPart != null) { headerPart.Header.AppendChild(pr1); }
+            // A header or footer takes priority, so the picture goes into the same part that owns
+            // the image and its id. Otherwise an open table row takes priority over the body, so a
+            // picture added while a row is in progress goes into that row.
+            if (headerPart != null) { headerPart.Header.AppendChild(pr1); }
+            else if (footerPart != null) { footerPart.Footer.AppendChild(pr1); }
+            else if (tabla1 != null && tabla1.tableRow1 != null) { tabla1.tableRow1.AppendChild(pr1); }
             else { wordDocument.MainDocumentPart.Document.Body.AppendChild(pr1); }
         }
 
@@ -341,7 +341,7 @@ namespace UtilNET
         {
             try
             {
-                // Content can only be embedded into an open paragraph; without one, nothing is
+                // Content can only be embedded after an open paragraph; without one, nothing is
                 // added and the method returns false.
                 if (this.parrafo1 == null) { return false; }
 
@@ -358,9 +358,11 @@ namespace UtilNET
                 AltChunk FormatChunk = new AltChunk();
                 FormatChunk.Id = altChunkId;
 
-                // The import part always lives on the main document part, whatever paragraph
-                // receives the AltChunk.
-                this.parrafo1.getParrafo().AppendChild(FormatChunk);
+                // The import part always lives on the main document part, wherever the AltChunk
+                // is placed.
+                var pRTF = this.parrafo1.getParrafo();
+                if (pRTF.Parent != null) { pRTF.InsertAfterSelf(FormatChunk); }
+                else { this.wordDocument.MainDocumentPart.Document.Body.AppendChild(FormatChunk); }
 
                 return true;
             }
@@ -407,7 +409,9 @@ namespace UtilNET
                 AltChunk aItemfc = new AltChunk();
                 aItemfc.Id = altChunkId;
 
-                this.parrafo1.getParrafo().AppendChild(aItemfc);
+                var pFile = this.parrafo1.getParrafo();
+                if (pFile.Parent != null) { pFile.InsertAfterSelf(aItemfc); }
+                else { this.wordDocument.MainDocumentPart.Document.Body.AppendChild(aItemfc); }
 
                 return true;
             }

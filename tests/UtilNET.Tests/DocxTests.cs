@@ -88,6 +88,28 @@ namespace UtilNET.Tests
         }
 
         [Fact]
+        public void LogotipoDelPieYParrafoRTF()
+        {
+            Util.Sesion.MostrarErrores = false;
+            string f = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".docx"), logo = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+            using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(40, 20)) b.Save(logo, System.Drawing.Imaging.ImageFormat.Png);
+            IManagedInterface d = new ManagedClass();
+            Assert.Equal(1, d.CrearPDF(ManagedClass.FORMATO_DOCX, "es-ES", f, 0, 0, 0, 0, 0, 0, 0));
+            Assert.Equal(1, d.CabeceraPDF_LOGO("Informe", "Obra: Nave", "", "", "", "", true, "Pág. [Page #] de [TotalPages]", "", 0, logo, 2, false, "", ""));
+            Assert.Equal(1, d.AddParrafoPDF_RTF(@"{\rtf1\ansi Texto {\b en negrita}.\par}", 0, 0, true));
+            Assert.Equal(1, d.ClosePDF(true));
+
+            using (WordprocessingDocument doc = WordprocessingDocument.Open(f, false))
+            {
+                Assert.Empty(new DocumentFormat.OpenXml.Validation.OpenXmlValidator(DocumentFormat.OpenXml.FileFormatVersions.Office2010).Validate(doc));
+                Assert.Single(doc.MainDocumentPart.FooterParts.Single().Footer.Descendants<Drawing>());
+                Assert.Single(doc.MainDocumentPart.Document.Body.Elements<AltChunk>());
+            }
+            File.Delete(f);
+            File.Delete(logo);
+        }
+
+        [Fact]
         public void DosInformesEnUnaSesion()
         {
             Util.Sesion.MostrarErrores = false;
