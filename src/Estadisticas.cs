@@ -305,8 +305,13 @@ namespace UtilNET
                     OleDbCommand cmd = new OleDbCommand("SELECT @@IDENTITY" + " AS ID", cnnSel);
                     if ((e.Status == UpdateStatus.Continue) && (e.StatementType == StatementType.Insert))
                     {
-                        // The new id goes to NewIde only; the row's ID column is not changed here.
+                        // The new id goes to NewIde and to the row's ID column, so later saves and deletes target it.
                         NewIde = Util.ToInt32(cmd.ExecuteScalar().ToString());
+                        DataColumn dcId = e.Row.Table.Columns["ID"];
+                        bool bSoloLectura = dcId.ReadOnly;
+                        dcId.ReadOnly = false;
+                        e.Row["ID"] = NewIde;
+                        dcId.ReadOnly = bSoloLectura;
                     }
                 }
 
