@@ -296,6 +296,11 @@ namespace UtilNET
             if(e.Status == UpdateStatus.Continue && e.StatementType == StatementType.Insert)
             {
                 NewIde = Util.ToInt32(cmd.ExecuteScalar().ToString());
+                var colId = e.Row.Table.Columns[IDLista.ToString()];
+                bool soloLectura = colId.ReadOnly;
+                colId.ReadOnly = false;
+                e.Row[colId] = NewIde;
+                colId.ReadOnly = soloLectura;
             }
         }
 
