@@ -277,7 +277,10 @@ namespace UtilNET
 							Emp.Direccion = Dlg.StrDireccion;
 							Emp.Grupo = Dlg.StrGrupo;
 							Emp.CodCliente = Dlg.StrCodCliente;
-							Emp.Guardar();
+							if(!Emp.Guardar()){
+								GridEmp.Rows[value].Delete(false);
+								return;
+							}
 
 							// The grid cell gets the id assigned on save, not the 0 used to build
 							// the object. Later selection and deletion depend on this id.
@@ -293,7 +296,13 @@ namespace UtilNET
 							Util.SetValueCelda(GridEmp.Rows[value], "Grupo", Emp.Grupo);
 							Util.SetValueCelda(GridEmp.Rows[value], "CodCliente", Emp.CodCliente);
 
-						}catch{}
+						}catch(Exception ex){
+							Util.MessageError(ex, true);
+							if(Util.GetValueCelda(GridEmp.Rows[value], "idEmpresaWeb", 0) == 0){
+								GridEmp.Rows[value].Delete(false);
+								return;
+							}
+						}
 						Util.SelectRowGrid(GridEmp, value);
 						RepresentaLicencias();
 					} catch{}
