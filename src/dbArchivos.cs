@@ -515,8 +515,8 @@ namespace UtilNET
         }
         /// <summary>
         /// With Alm false, an empty code or an unknown code gives null. With Alm true, an unknown
-        /// code creates and saves a new entry. That entry gets a generated code, not the code
-        /// searched for, because the constructor receives an empty code.
+        /// code creates and saves a new entry. That entry gets the code searched for, or a
+        /// generated code when the code is empty.
         /// </summary>
         static public Archivo GetArchivoPorCodigo(string Codigo, bool Alm = false)
         {
@@ -526,7 +526,7 @@ namespace UtilNET
                 if (Codigo.Length == 0 && !Alm) return null;
                 int Ide = GetArchivoIDPorCodigo(Codigo);
                 if (Ide == 0 && !Alm) return null;
-                rec = new Archivo(Ide, "");
+                rec = new Archivo(Ide, Codigo);
 
                 // Both operands are bool, so the non-short-circuit & gives the same result as &&.
                 if (Ide == 0 & Alm)
@@ -555,6 +555,8 @@ namespace UtilNET
                 rec = new Archivo(Ide, "");
                 if (Ide == 0 & Alm)
                 {
+                    if (Codigo.Length > 0)
+                        rec.NameDB = Codigo;
                     if (!rec.Guardar())
                         return null;
                 }
