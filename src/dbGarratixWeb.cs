@@ -247,13 +247,15 @@ namespace UtilNET
             public SqlConnection cnn;
 
             /// <summary>
-            /// src supplies the connection. When src is null, no connection is assigned here.
+            /// src supplies the connection. When src is null, the main Garratix database connection
+            /// of the session is used.
             /// </summary>
             public ConfigWeb(dbSrc_C src = null)
             {
                 dt = new DataTable("ConfigWeb");
                 string sSQL = dbUtil.FiltraSQL("SELECT * FROM ConfigWeb WHERE idConfigWeb>0");
                 if (src != null) cnn = src.cnn;
+                else cnn = Util.Sesion.GetBaseGarratix().cnn;
                 da = new SqlDataAdapter(sSQL, cnn);
                 // AddWithKey loads the primary key. SqlCommandBuilder needs that key to generate
                 // the UPDATE and DELETE commands in CrearComandoUpdate.
