@@ -241,6 +241,11 @@ namespace UtilNET
                 if (e.Status == System.Data.UpdateStatus.Continue && e.StatementType == System.Data.StatementType.Insert)
                 {
                     NewIde = Util.ToInt32(cmdIdent.ExecuteScalar().ToString());
+                    DataColumn dcId = e.Row.Table.Columns["idGrupo"];
+                    bool ro = dcId.ReadOnly;
+                    dcId.ReadOnly = false;
+                    e.Row["idGrupo"] = NewIde;
+                    dcId.ReadOnly = ro;
                 }
             }
 
@@ -706,6 +711,11 @@ namespace UtilNET
                 if (e.Status == System.Data.UpdateStatus.Continue && e.StatementType == System.Data.StatementType.Insert)
                 {
                     NewIde = Util.ToInt32(cmdIdent.ExecuteScalar().ToString());
+                    DataColumn dcId = e.Row.Table.Columns["idDocumento"];
+                    bool ro = dcId.ReadOnly;
+                    dcId.ReadOnly = false;
+                    e.Row["idDocumento"] = NewIde;
+                    dcId.ReadOnly = ro;
                 }
             }
 
@@ -900,11 +910,11 @@ namespace UtilNET
                     }                    
                 }
 
-                // When both ids are 0 or more, this adds a second WHERE clause after the first
-                // one.
+                // When both ids are 0 or more, the document filter is joined to the first WHERE
+                // clause with AND.
                 if (idDocumento >= 0)
                 {
-                    strSQL = strSQL + " WHERE (((ContenidoDoc.idDocumento)=" + idDocumento.ToString() + "))";
+                    strSQL = strSQL + ((idGrupo >= 0) ? " AND " : " WHERE ") + "(((ContenidoDoc.idDocumento)=" + idDocumento.ToString() + "))";
                 }                            
                 
                 dr = dbUtil.GetDatosConsulta(cnn, strSQL, "Documentos", null); 
