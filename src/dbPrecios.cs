@@ -754,10 +754,12 @@ namespace UtilNET
                     else
                     {
                         int s = 1;
-                        // The list is reloaded from the active set (MultiPreuni) but written back
-                        // to Preuni_0 below, so for a non-zero active set values from that set end
-                        // up in set 0.
+                        // The list is reloaded from Preuni_0, the same set it is written back to
+                        // below.
+                        int NDescSave = NDesc;
+                        NDesc = 0;
                         GetListPreuni();
+                        NDesc = NDescSave;
                         ListPreuni[s - 1] = value;
 
                         int nn = 0;
