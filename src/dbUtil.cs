@@ -32,7 +32,7 @@ namespace UtilNET
                 if (!Util.dbSrc_CENTRO.Servidor.Contains(Util.dbSrc_CENTRO.Puerto.ToString()))
                 {
                     string[] Server_P = Server.Split('\\');
-                    Server = Server_P[0] + "," + Util.dbSrc_CENTRO.Puerto.ToString() + "\\" + Server_P[1];
+                    Server = Server_P[0] + "," + Util.dbSrc_CENTRO.Puerto.ToString() + (Server_P.Length > 1 ? "\\" + Server_P[1] : "");
                 }
             }
             src.Servidor = Server;
@@ -72,7 +72,7 @@ namespace UtilNET
                     if (!Util.dbSrc_CENTRO.Servidor.Contains(Util.dbSrc_CENTRO.Puerto.ToString()))
                     {
                         string[] Server_P = Server.Split('\\');
-                        Server = Server_P[0] + "," + Util.dbSrc_CENTRO.Puerto.ToString() + "\\" + Server_P[1];
+                        Server = Server_P[0] + "," + Util.dbSrc_CENTRO.Puerto.ToString() + (Server_P.Length > 1 ? "\\" + Server_P[1] : "");
                     }
                 }
                 src.Servidor = Server;
@@ -118,7 +118,7 @@ namespace UtilNET
                     if (!Util.dbSrc_CENTRO.Servidor.Contains(Util.dbSrc_CENTRO.Puerto.ToString()))
                     {
                         string[] Server_P = Server.Split('\\');
-                        Server = Server_P[0] + "," + Util.dbSrc_CENTRO.Puerto.ToString() + "\\" + Server_P[1];
+                        Server = Server_P[0] + "," + Util.dbSrc_CENTRO.Puerto.ToString() + (Server_P.Length > 1 ? "\\" + Server_P[1] : "");
                     }
                 }
                 src.Servidor = Server;
@@ -164,7 +164,7 @@ namespace UtilNET
                     if (!Util.dbSrc_CENTRO.Servidor.Contains(Util.dbSrc_CENTRO.Puerto.ToString()))
                     {
                         string[] Server_P = Server.Split('\\');
-                        Server = Server_P[0] + "," + Util.dbSrc_CENTRO.Puerto.ToString() + "\\" + Server_P[1];
+                        Server = Server_P[0] + "," + Util.dbSrc_CENTRO.Puerto.ToString() + (Server_P.Length > 1 ? "\\" + Server_P[1] : "");
                     }
                 }
                 src.Servidor = Server;
@@ -340,7 +340,7 @@ namespace UtilNET
             try
             {
                 SqlConnection cnn = new SqlConnection(GetCadenaConexion(false, "master", src.Servidor, src.SSPI, src.Usuario, src.Contraseña, src.SQL));
-                SqlCommand cmd = new SqlCommand("DECLARE @Cmd varchar(8000) SET @Cmd = 'copy ' + @Origen + ' ' + @Destino EXEC xp_cmdshell @Cmd", cnn);
+                SqlCommand cmd = new SqlCommand("DECLARE @Cmd varchar(8000) SET @Cmd = 'copy \"' + @Origen + '\" \"' + @Destino + '\"' EXEC xp_cmdshell @Cmd", cnn);
                 cmd.Parameters.AddWithValue("@Origen", sourceFileName ?? "");
                 cmd.Parameters.AddWithValue("@Destino", destFileName ?? "");
                 try
@@ -409,7 +409,7 @@ namespace UtilNET
                     if (!Util.dbSrc_CENTRO.Servidor.Contains(Util.dbSrc_CENTRO.Puerto.ToString()))
                     {
                         string[] Server_P = Server.Split('\\');
-                        Server = Server_P[0] + "," + Util.dbSrc_CENTRO.Puerto.ToString() + "\\" + Server_P[1];
+                        Server = Server_P[0] + "," + Util.dbSrc_CENTRO.Puerto.ToString() + (Server_P.Length > 1 ? "\\" + Server_P[1] : "");
                     }
                 }
                 dbSrc.Servidor = Server;
@@ -1057,6 +1057,13 @@ namespace UtilNET
                 catch (Exception ex)
                 {
                     Util.MessageError(ex, false);
+                }
+                finally
+                {
+                    if (cnn.State == ConnectionState.Open)
+                    {
+                        cnn.Close();
+                    }
                 }
             }
             else
@@ -2081,13 +2088,13 @@ namespace UtilNET
                 {
                     if (strSQL.Contains("DISTINCT"))
                     {
-                        strSQL.Replace("Select ", "SELECT DISTINCT TOP 99999999 ");
-                        strSQL.Replace("SELECT DISTINCT", "SELECT DISTINCT TOP 99999999 ");
+                        strSQL = strSQL.Replace("Select ", "SELECT ");
+                        strSQL = strSQL.Replace("SELECT DISTINCT", "SELECT DISTINCT TOP 99999999 ");
                     }
                     else
                     {
-                        strSQL.Replace("Select ", "SELECT TOP 99999999 ");
-                        strSQL.Replace("SELECT ", "SELECT TOP 99999999 ");
+                        strSQL = strSQL.Replace("Select ", "SELECT ");
+                        strSQL = strSQL.Replace("SELECT ", "SELECT TOP 99999999 ");
                     }
                 }
 

@@ -63,6 +63,11 @@ namespace UtilNET.Tests
             string[] tablas = dbUtil.NombresTablasSQL(Util.dbSrc_CENTRO.Servidor, Db, false, Usuario, Clave, 2014);
             Assert.Empty(dbUtil.namesTBL_GARRATIX.Concat(dbUtil.namesTBL_USUARIOWEB).Except(tablas));
             Assert.True(dbUtil.OpenBaseUsuarioWeb()); // abierta de nuevo: las tablas ya tienen todos sus campos
+            // The port set apart from a server name without an instance.
+            Util.dbSrc_CENTRO.Servidor = "127.0.0.1";
+            Util.dbSrc_CENTRO.Puerto = int.Parse(Port);
+            Util.SaveBaseDatosActual_CENTRO();
+            Assert.True(dbUtil.OpenBaseUsuarioWeb());
         }
 
         [Fact]
