@@ -533,6 +533,8 @@ namespace UtilNET
                     if (e.Status == UpdateStatus.Continue && e.StatementType == StatementType.Insert)
                     {
                         NewIde = Util.ToInt32(oSel.ExecuteScalar().ToString());
+                        dt.Columns["ID"].ReadOnly = false;
+                        dr["ID"] = NewIde;
                     }
                 }
                 //--------------------------------------------------------------------------------------------------------------------
@@ -1095,6 +1097,8 @@ namespace UtilNET
                     if (e.Status == UpdateStatus.Continue && e.StatementType == StatementType.Insert)
                     {
                         NewIde = Util.ToInt32(oSel.ExecuteScalar().ToString());
+                        dt.Columns["ID"].ReadOnly = false;
+                        dr["ID"] = NewIde;
                     }
                 }
                 //--------------------------------------------------------------------------------------------------------------------
