@@ -20,19 +20,19 @@ namespace UtilNET
         /// </summary>
         public int ConvetMDBtoXML(string m_XmlFile, string m_MDBFile)
         {
-            int num = 0;
+            int res = 0;
             try
             {
                 DataSet myDataSet = new DataSet();
                 LoadDataSetXML(myDataSet, m_MDBFile, "", "TABLA_XML");
                 myDataSet.WriteXml(m_XmlFile, XmlWriteMode.IgnoreSchema);
-                num = 1;
+                res = 1;
             }
             catch (Exception exception)
             {
                 MessageError(exception, true);
             }
-            return num;
+            return res;
         }
 
         /// <summary>
@@ -42,19 +42,19 @@ namespace UtilNET
         /// </summary>
         public int ConvetXMLtoMDB(string m_XmlFile, string m_MDBFile)
         {
-            int num = 0;
+            int res = 0;
             try
             {
                 DataSet myDataSet = new DataSet();
                 myDataSet.ReadXml(m_XmlFile);
                 SaveDataSetMDB(myDataSet, m_MDBFile);
-                num = 1;
+                res = 1;
             }
             catch (Exception exception)
             {
                 MessageError(exception, true);
             }
-            return num;
+            return res;
         }
 
         /// <summary>
@@ -72,21 +72,21 @@ namespace UtilNET
                     CreateDatabase(m_MDBFile, "", table, table.TableName);
                 }
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                exception2.Message.ToString();
+                exception.Message.ToString();
             }
             try
             {
                 connection = new OleDbConnection();
-                string str = GetCadenaConexion(m_MDBFile, "");
-                connection.ConnectionString = str;
+                string cadenaConexion = GetCadenaConexion(m_MDBFile, "");
+                connection.ConnectionString = cadenaConexion;
                 connection.Open();
-                foreach (DataTable table2 in myDataSet.Tables)
+                foreach (DataTable table in myDataSet.Tables)
                 {
-                    if (!CopyTablaSQL(table2, table2.TableName, connection))
+                    if (!CopyTablaSQL(table, table.TableName, connection))
                     {
-                        throw new Exception("Error copying table " + table2.TableName);
+                        throw new Exception("Error copying table " + table.TableName);
                     }
                 }
                 connection.Close();
@@ -97,9 +97,9 @@ namespace UtilNET
                 string.Concat("Error: ", exception.ErrorCode, "\r\n\t\t\t\t", exception.Message);
                 throw;
             }
-            catch (Exception exception3)
+            catch (Exception exception)
             {
-                exception3.Message.ToString();
+                exception.Message.ToString();
                 throw;
             }
             finally
@@ -135,10 +135,10 @@ namespace UtilNET
         /// </summary>
         public bool CopyTablaSQL(DataTable TableSource, string nombreTabla, OleDbConnection connection)
         {
-            bool flag = false;
+            bool res = false;
             if (nombreTabla == null)
             {
-                return flag;
+                return res;
             }
             try
             {
@@ -163,14 +163,14 @@ namespace UtilNET
                         {
                             cmdText = cmdText + ", ";
                         }
-                        string str3 = "";
+                        string texto = "";
                         // The comma-to-dot replace only changes the text used for the emptiness
                         // test below. A non-empty Double still passes the original row[k] as its
                         // parameter.
                         if (TableSource.Columns[k].DataType.Name == "Double")
                         {
-                            str3 = row[k].ToString();
-                            str3 = str3.Replace(",", ".");
+                            texto = row[k].ToString();
+                            texto = texto.Replace(",", ".");
                         }
                         else if (TableSource.Columns[k].DataType.Name == "Boolean")
                         {
@@ -178,33 +178,33 @@ namespace UtilNET
                             // empty value, becomes "0", so a Boolean column never receives DBNull.
                             if ((row[k].ToString() == "True") || (row[k].ToString() == "true"))
                             {
-                                str3 = "1";
+                                texto = "1";
                             }
                             else
                             {
-                                str3 = "0";
+                                texto = "0";
                             }
                         }
                         else
                         {
-                            str3 = row[k].ToString();
+                            texto = row[k].ToString();
                         }
                         // After trimming, an empty text becomes DBNull for every type. Strings are
                         // passed in their trimmed form, while other non-empty types pass the raw
                         // row value.
-                        str3 = str3.Trim();
+                        texto = texto.Trim();
                         object value;
-                        if (str3.Length == 0)
+                        if (texto.Length == 0)
                         {
                             value = DBNull.Value;
                         }
                         else if (TableSource.Columns[k].DataType.Name == "Boolean")
                         {
-                            value = (str3 == "1") ? 1 : 0;
+                            value = (texto == "1") ? 1 : 0;
                         }
                         else if (TableSource.Columns[k].DataType.Name == "String")
                         {
-                            value = str3;
+                            value = texto;
                         }
                         else
                         {
@@ -217,7 +217,7 @@ namespace UtilNET
                     command.CommandText = cmdText;
                     if (this.EjecutaComandoParametros(command) != 1)
                     {
-                        return flag;
+                        return res;
                     }
                 }
                 return true;
@@ -225,12 +225,12 @@ namespace UtilNET
             catch (OleDbException exception)
             {
                 string.Concat("Error: ", exception.ErrorCode, "\r\n\t\t\t\t", exception.Message);
-                return flag;
+                return res;
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                exception2.Message.ToString();
-                return flag;
+                exception.Message.ToString();
+                return res;
             }
         }
 
@@ -241,27 +241,27 @@ namespace UtilNET
         /// </summary>
         public string GetValueString(DataTable TableSource, int Col, int Row)
         {
-            string str = "";
-            string str2 = TableSource.Rows[Row].ItemArray[Col].ToString();
-            if (str2 == "true")
+            string res = "";
+            string texto = TableSource.Rows[Row].ItemArray[Col].ToString();
+            if (texto == "true")
             {
-                str = "-1";
-                return str;
+                res = "-1";
+                return res;
             }
-            if (str2 == "false")
+            if (texto == "false")
             {
                 return "";
             }
             if (TableSource.Columns[Col].ToString().IndexOf("_XX") == -1)
             {
-                str = str2;
-                return str;
+                res = texto;
+                return res;
             }
-            if (str2.Length != 0)
+            if (texto.Length != 0)
             {
-                str = "'" + str2 + "'";
+                res = "'" + texto + "'";
             }
-            return str;
+            return res;
         }
 
         /// <summary>
@@ -270,7 +270,7 @@ namespace UtilNET
         /// </summary>
         public int EjecutaComando(string comando, OleDbConnection connection)
         {
-            int num = 0;
+            int res = 0;
             try
             {
                 new OleDbCommand { CommandText = comando, Connection = connection }.ExecuteScalar();
@@ -281,14 +281,14 @@ namespace UtilNET
                 string.Concat("Error: ", exception.ErrorCode, "\r\n\t\t\t\t", exception.Message);
                 if (exception.ErrorCode == REG_REPETIDO)
                 {
-                    num = REG_REPETIDO;
+                    res = REG_REPETIDO;
                 }
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                exception2.Message.ToString();
+                exception.Message.ToString();
             }
-            return num;
+            return res;
         }
 
         /// <summary>
@@ -298,7 +298,7 @@ namespace UtilNET
         /// </summary>
         private int EjecutaComandoParametros(OleDbCommand command)
         {
-            int num = 0;
+            int res = 0;
             try
             {
                 command.ExecuteScalar();
@@ -309,14 +309,14 @@ namespace UtilNET
                 string.Concat("Error: ", exception.ErrorCode, "\r\n\t\t\t\t", exception.Message);
                 if (exception.ErrorCode == REG_REPETIDO)
                 {
-                    num = REG_REPETIDO;
+                    res = REG_REPETIDO;
                 }
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                exception2.Message.ToString();
+                exception.Message.ToString();
             }
-            return num;
+            return res;
         }
 
         /// <summary>
@@ -348,23 +348,23 @@ namespace UtilNET
             // the disk, so this check passes, and the later Open is what fails for a missing file.
             if (!ExisteDatabase(databaseName))
             {
-                bool flag = false;
+                bool cadenaOk = false;
                 try
                 {
                     GetCadenaConexion(databaseName, "");
-                    flag = true;
+                    cadenaOk = true;
                 }
                 catch (Exception exception)
                 {
                     MessageError(exception, true);
                 }
-                if (!flag)
+                if (!cadenaOk)
                 {
                     return false;
                 }
             }
             OleDbConnection connection = new OleDbConnection(GetCadenaConexion(databaseName, ""));
-            System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
+            System.Collections.Generic.List<string> tablas = new System.Collections.Generic.List<string>();
             // Existing tables are read with strPassword, but connection above always uses an empty
             // password.
             DataTable namesTbl_MDB = GetNamesTbl_MDB(databaseName, strPassword);
@@ -375,13 +375,13 @@ namespace UtilNET
                     string valdb = GetValdb(namesTbl_MDB.Rows[i], "TABLE_NAME", "");
                     if (valdb.Length != 0)
                     {
-                        list.Add(valdb);
+                        tablas.Add(valdb);
                     }
                 }
             }
             string cmdText = "";
-            System.Collections.Generic.List<string> list2 = new System.Collections.Generic.List<string>();
-            if (list.IndexOf(nombreTabla) == -1)
+            System.Collections.Generic.List<string> campos = new System.Collections.Generic.List<string>();
+            if (tablas.IndexOf(nombreTabla) == -1)
             {
                 cmdText = "CREATE TABLE " + nombreTabla + " (";
             }
@@ -393,17 +393,17 @@ namespace UtilNET
                 {
                     for (int j = 0; j < namesCamposTbl.Rows.Count; j++)
                     {
-                        string str2 = GetValdb(namesCamposTbl.Rows[j], "COLUMN_NAME", "");
-                        if (str2.Length != 0)
+                        string campo = GetValdb(namesCamposTbl.Rows[j], "COLUMN_NAME", "");
+                        if (campo.Length != 0)
                         {
-                            list2.Add(str2);
+                            campos.Add(campo);
                         }
                     }
                 }
             }
-            // For a new table list2 stays empty, so a DataTable with zero columns returns here
+            // For a new table campos stays empty, so a DataTable with zero columns returns here
             // without creating anything.
-            if (TableSource.Columns.Count == list2.Count)
+            if (TableSource.Columns.Count == campos.Count)
             {
                 return true;
             }
@@ -418,9 +418,9 @@ namespace UtilNET
                     connection.Open();
                     new OleDbCommand(cmdText, connection).ExecuteNonQuery();
                 }
-                catch (Exception exception2)
+                catch (Exception exception)
                 {
-                    MessageError(exception2, true);
+                    MessageError(exception, true);
                 }
                 finally
                 {
@@ -469,20 +469,20 @@ namespace UtilNET
         /// </summary>
         public static object GetValueBase(DataTable dr, int Row, int Col)
         {
-            object obj2 = "";
+            object res = "";
             if (dr == null)
             {
-                return obj2;
+                return res;
             }
             try
             {
-                obj2 = dr.Rows[Row].ItemArray[Col];
+                res = dr.Rows[Row].ItemArray[Col];
             }
             catch (Exception exception)
             {
                 MessageError(exception, false);
             }
-            return obj2;
+            return res;
         }
 
         /// <summary>
@@ -492,58 +492,58 @@ namespace UtilNET
         /// </summary>
         public static string GetValdb(DataRow dt, string NameCampo, string ValorDefault)
         {
-            string str = ValorDefault;
+            string res = ValorDefault;
             try
             {
-                str = dt[NameCampo].ToString();
+                res = dt[NameCampo].ToString();
             }
             catch
             {
-                str = ValorDefault;
+                res = ValorDefault;
             }
-            return str;
+            return res;
         }
 
         public static string GetValdb(DataRow dt, int NCampo, string ValorDefault)
         {
-            string str = ValorDefault;
+            string res = ValorDefault;
             try
             {
-                str = dt[NCampo].ToString();
+                res = dt[NCampo].ToString();
             }
             catch
             {
-                str = ValorDefault;
+                res = ValorDefault;
             }
-            return str;
+            return res;
         }
 
         public static int GetValdb(DataRow dt, string NameCampo, int ValorDefault)
         {
-            int num = ValorDefault;
+            int res = ValorDefault;
             try
             {
-                num = ToInt32(dt[NameCampo].ToString());
+                res = ToInt32(dt[NameCampo].ToString());
             }
             catch
             {
-                num = ValorDefault;
+                res = ValorDefault;
             }
-            return num;
+            return res;
         }
 
         public static int GetValdb(DataRow dt, int NCampo, int ValorDefault)
         {
-            int num = ValorDefault;
+            int res = ValorDefault;
             try
             {
-                num = ToInt32(dt[NCampo].ToString());
+                res = ToInt32(dt[NCampo].ToString());
             }
             catch
             {
-                num = ValorDefault;
+                res = ValorDefault;
             }
-            return num;
+            return res;
         }
 
         /// <summary>
@@ -581,58 +581,58 @@ namespace UtilNET
 
         public static bool GetValdb(DataRow dt, string NameCampo, bool ValorDefault)
         {
-            bool flag = ValorDefault;
+            bool res = ValorDefault;
             try
             {
-                flag = ToBoolean(dt[NameCampo].ToString());
+                res = ToBoolean(dt[NameCampo].ToString());
             }
             catch
             {
-                flag = ValorDefault;
+                res = ValorDefault;
             }
-            return flag;
+            return res;
         }
 
         public static bool GetValdb(DataRow dt, int NumCampo, bool ValorDefault)
         {
-            bool flag = ValorDefault;
+            bool res = ValorDefault;
             try
             {
-                flag = ToBoolean(dt[NumCampo].ToString());
+                res = ToBoolean(dt[NumCampo].ToString());
             }
             catch
             {
-                flag = ValorDefault;
+                res = ValorDefault;
             }
-            return flag;
+            return res;
         }
 
         public static double GetValdb(DataRow dt, string NameCampo, double ValorDefault)
         {
-            double num = ValorDefault;
+            double res = ValorDefault;
             try
             {
-                num = ToDouble(dt[NameCampo].ToString());
+                res = ToDouble(dt[NameCampo].ToString());
             }
             catch
             {
-                num = ValorDefault;
+                res = ValorDefault;
             }
-            return num;
+            return res;
         }
 
         public static double GetValdb(DataRow dt, int NCampo, double ValorDefault)
         {
-            double num = ValorDefault;
+            double res = ValorDefault;
             try
             {
-                num = ToDouble(dt[NCampo].ToString());
+                res = ToDouble(dt[NCampo].ToString());
             }
             catch
             {
-                num = ValorDefault;
+                res = ValorDefault;
             }
-            return num;
+            return res;
         }
 
         public static DataTable GetNamesCamposTbl(string NameTBL, string strDatabaseName, string strPassword)
@@ -686,30 +686,30 @@ namespace UtilNET
 
         public static byte ToByte(string sVal)
         {
-            byte num = 0;
+            byte res = 0;
             try
             {
-                num = Convert.ToByte(sVal);
+                res = Convert.ToByte(sVal);
             }
             catch (Exception exception)
             {
                 MessageError(exception, false);
             }
-            return num;
+            return res;
         }
 
         public static int ToInt32(string sVal)
         {
-            int num = 0;
+            int res = 0;
             try
             {
-                num = Convert.ToInt32(sVal);
+                res = Convert.ToInt32(sVal);
             }
             catch (Exception exception)
             {
                 MessageError(exception, false);
             }
-            return num;
+            return res;
         }
 
         /// <summary>
@@ -718,7 +718,7 @@ namespace UtilNET
         /// </summary>
         public static bool ToBoolean(string sVal)
         {
-            bool flag = false;
+            bool res = false;
             try
             {
                 if ((((sVal == "-1") || (sVal == "1")) || (sVal == "True")) || (sVal == "true"))
@@ -731,7 +731,7 @@ namespace UtilNET
             {
                 MessageError(exception, false);
             }
-            return flag;
+            return res;
         }
 
         /// <summary>
@@ -740,16 +740,16 @@ namespace UtilNET
         /// </summary>
         public static double ToDouble(string sVal)
         {
-            double num = 0.0;
+            double res = 0.0;
             try
             {
-                num = Convert.ToDouble(sVal);
+                res = Convert.ToDouble(sVal);
             }
             catch (Exception exception)
             {
                 MessageError(exception, false);
             }
-            return num;
+            return res;
         }
 
         /// <summary>
@@ -757,44 +757,44 @@ namespace UtilNET
         /// </summary>
         public static double ToDouble0bject(object sVal)
         {
-            double num = 0.0;
+            double res = 0.0;
             try
             {
-                num = Convert.ToDouble(sVal.ToString());
+                res = Convert.ToDouble(sVal.ToString());
             }
             catch (Exception exception)
             {
                 MessageError(exception, false);
             }
-            return num;
+            return res;
         }
 
         public static float ToSingle(string sVal)
         {
-            float num = 0f;
+            float res = 0f;
             try
             {
-                num = Convert.ToSingle(sVal);
+                res = Convert.ToSingle(sVal);
             }
             catch (Exception exception)
             {
                 MessageError(exception, false);
             }
-            return num;
+            return res;
         }
 
         public static decimal ToDecimal(string sVal)
         {
-            decimal num = new decimal();
+            decimal res = new decimal();
             try
             {
-                num = Convert.ToDecimal(sVal);
+                res = Convert.ToDecimal(sVal);
             }
             catch (Exception exception)
             {
                 MessageError(exception, false);
             }
-            return num;
+            return res;
         }
 
         /// <summary>
@@ -805,13 +805,13 @@ namespace UtilNET
         /// </summary>
         public static string GetCreateFromDataTableSQL(string tableName, DataTable table)
         {
-            string str = "CREATE TABLE " + QuoteName(tableName) + " (\n";
+            string sql = "CREATE TABLE " + QuoteName(tableName) + " (\n";
             foreach (DataColumn column in table.Columns)
             {
-                str = str + QuoteName(column.ColumnName) + " " + SQLGetType(column) + ",\n";
+                sql = sql + QuoteName(column.ColumnName) + " " + SQLGetType(column) + ",\n";
             }
-            str = str.TrimEnd(new char[] { ',', '\n' }) + "\n";
-            return (str + ")\n");
+            sql = sql.TrimEnd(new char[] { ',', '\n' }) + "\n";
+            return (sql + ")\n");
         }
 
         /// <summary>
@@ -820,15 +820,15 @@ namespace UtilNET
         /// </summary>
         public static string[] GetPrimaryKeys(DataTable schema)
         {
-            System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
+            System.Collections.Generic.List<string> columnas = new System.Collections.Generic.List<string>();
             foreach (DataRow row in schema.Rows)
             {
                 if (schema.Columns.Contains("IsKey") && ((bool)row["IsKey"]))
                 {
-                    list.Add(row["ColumnName"].ToString());
+                    columnas.Add(row["ColumnName"].ToString());
                 }
             }
-            return list.ToArray();
+            return columnas.ToArray();
         }
 
         /// <summary>
@@ -849,17 +849,17 @@ namespace UtilNET
                         switch (key)
                         {
                             case "System.String":
-                                string str; int num;
-                                str = "VARCHAR(";
+                                string tipo; int longitud;
+                                tipo = "VARCHAR(";
                                 if (columnSize != -1)
                                 {
-                                    num = columnSize;
+                                    longitud = columnSize;
                                 }
                                 else
                                 {
-                                    num = 0xff;
+                                    longitud = 0xff;
                                 }
-                                return (str + num + ")");
+                                return (tipo + longitud + ")");
                             case "System.Double": return "REAL";
                             case "System.Single": return "REAL";
                         }
@@ -945,9 +945,9 @@ namespace UtilNET
                 string.Concat("Error: ", exception.ErrorCode, "\r\n\t\t\t\t", exception.Message);
                 throw;
             }
-            catch (Exception exception3)
+            catch (Exception exception)
             {
-                exception3.Message.ToString();
+                exception.Message.ToString();
                 throw;
             }
             finally
