@@ -186,25 +186,25 @@ namespace UtilNET
                 // same key twice. The colours come from whatever the override holds at load time:
                 // those set in Grid_InitializeLayout if data was bound first, the designer's
                 // otherwise.
-                if (!((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances.Exists("SelectRow"))
+                if (!GridForm.DisplayLayout.Appearances.Exists("SelectRow"))
                 {
-                    ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances.Add("SelectRow");
-                    ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances["SelectRow"].BackColor = ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Override.SelectedRowAppearance.BackColor;
-                    ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances["SelectRow"].ForeColor = ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Override.SelectedRowAppearance.ForeColor;
-                    ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances["SelectRow"].BorderColor = ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Override.SelectedRowAppearance.BorderColor;
-                    ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances["SelectRow"].BackColor2 = ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Override.SelectedRowAppearance.BackColor2;
-                    ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances["SelectRow"].BackGradientStyle = ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Override.SelectedRowAppearance.BackGradientStyle;
-                    ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances["SelectRow"].FontData.Bold = Infragistics.Win.DefaultableBoolean.True;
+                    GridForm.DisplayLayout.Appearances.Add("SelectRow");
+                    GridForm.DisplayLayout.Appearances["SelectRow"].BackColor = GridForm.DisplayLayout.Override.SelectedRowAppearance.BackColor;
+                    GridForm.DisplayLayout.Appearances["SelectRow"].ForeColor = GridForm.DisplayLayout.Override.SelectedRowAppearance.ForeColor;
+                    GridForm.DisplayLayout.Appearances["SelectRow"].BorderColor = GridForm.DisplayLayout.Override.SelectedRowAppearance.BorderColor;
+                    GridForm.DisplayLayout.Appearances["SelectRow"].BackColor2 = GridForm.DisplayLayout.Override.SelectedRowAppearance.BackColor2;
+                    GridForm.DisplayLayout.Appearances["SelectRow"].BackGradientStyle = GridForm.DisplayLayout.Override.SelectedRowAppearance.BackGradientStyle;
+                    GridForm.DisplayLayout.Appearances["SelectRow"].FontData.Bold = Infragistics.Win.DefaultableBoolean.True;
                 }
-                if (!((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances.Exists("UnSelectRow"))
+                if (!GridForm.DisplayLayout.Appearances.Exists("UnSelectRow"))
                 {
-                    ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances.Add("UnSelectRow");
-                    ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances["UnSelectRow"].BackColor = ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Override.RowAppearance.BackColor;
-                    ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances["UnSelectRow"].ForeColor = ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Override.RowAppearance.ForeColor;
-                    ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances["UnSelectRow"].BorderColor = ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Override.RowAppearance.BorderColor;
-                    ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances["UnSelectRow"].BackColor2 = ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Override.RowAppearance.BackColor2;
-                    ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances["UnSelectRow"].BackGradientStyle = ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Override.RowAppearance.BackGradientStyle;
-                    ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances["UnSelectRow"].FontData.Bold = ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Override.RowAppearance.FontData.Bold;
+                    GridForm.DisplayLayout.Appearances.Add("UnSelectRow");
+                    GridForm.DisplayLayout.Appearances["UnSelectRow"].BackColor = GridForm.DisplayLayout.Override.RowAppearance.BackColor;
+                    GridForm.DisplayLayout.Appearances["UnSelectRow"].ForeColor = GridForm.DisplayLayout.Override.RowAppearance.ForeColor;
+                    GridForm.DisplayLayout.Appearances["UnSelectRow"].BorderColor = GridForm.DisplayLayout.Override.RowAppearance.BorderColor;
+                    GridForm.DisplayLayout.Appearances["UnSelectRow"].BackColor2 = GridForm.DisplayLayout.Override.RowAppearance.BackColor2;
+                    GridForm.DisplayLayout.Appearances["UnSelectRow"].BackGradientStyle = GridForm.DisplayLayout.Override.RowAppearance.BackGradientStyle;
+                    GridForm.DisplayLayout.Appearances["UnSelectRow"].FontData.Bold = GridForm.DisplayLayout.Override.RowAppearance.FontData.Bold;
                 }
             }
             catch (Exception ex)
@@ -253,11 +253,11 @@ namespace UtilNET
                 // DataSet is disposed and the tables are fetched again.
                 if (!string.IsNullOrEmpty(dtGRID.SQL[0]) || !string.IsNullOrEmpty(dtGRID.SQL[1]))
                 {
-                    dataSet = (DataSet)((UltraWinGrid.UltraGridBase)GridForm).DataSource;
+                    dataSet = (DataSet)GridForm.DataSource;
                     if (dataSet != null)
                     {
                         dataSet.Dispose();
-                        ((UltraWinGrid.UltraGridBase)GridForm).DataSource = null;
+                        GridForm.DataSource = null;
                     }
                     dataSet = null;
                     if (!string.IsNullOrEmpty(dtGRID.SQL[0]))
@@ -306,9 +306,9 @@ namespace UtilNET
                     // With no query, the grid is rebuilt around an empty table whose schema comes
                     // from m_ListCol. Only a plain DataSet, compared by exact type, is disposed
                     // here.
-                    if (((UltraWinGrid.UltraGridBase)GridForm).DataSource != null && ((UltraWinGrid.UltraGridBase)GridForm).DataSource.GetType() == typeof(DataSet))
+                    if (GridForm.DataSource != null && GridForm.DataSource.GetType() == typeof(DataSet))
                     {
-                        dataSet = (DataSet)((UltraWinGrid.UltraGridBase)GridForm).DataSource;
+                        dataSet = (DataSet)GridForm.DataSource;
                         // For band 1, the current parent schema is kept without rows, so the new
                         // empty table becomes the child "Hijo" under it.
                         if (dataSet != null && dataSet.Tables.Count > 0 && dtGRID.ACCESS_NB == 1)
@@ -317,7 +317,7 @@ namespace UtilNET
                             dataTable2 = dataSet.Tables[0].Clone();
                         }
                         dataSet.Dispose();
-                        ((UltraWinGrid.UltraGridBase)GridForm).DataSource = null;
+                        GridForm.DataSource = null;
                     }
                     dataTable = new DataTable((dataTable2 != null) ? "Hijo" : "Padre");
                     for (int k = 0; k < dtGRID.m_ListCol.Count; k++)
@@ -432,8 +432,8 @@ namespace UtilNET
                 {
                     dtGRID.m_ListRow.Clear();
                 }
-                ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.LoadStyle = LoadStyle.LoadOnDemand;
-                ((UltraWinGrid.UltraGridBase)GridForm).DataSource = dataSet;
+                GridForm.DisplayLayout.LoadStyle = LoadStyle.LoadOnDemand;
+                GridForm.DataSource = dataSet;
             }
             catch (Exception ex5)
             {
@@ -466,14 +466,14 @@ namespace UtilNET
         {
             try
             {
-                using UltraWinGrid.BandEnumerator bandEnumerator = ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands.GetEnumerator();
+                using UltraWinGrid.BandEnumerator bandEnumerator = GridForm.DisplayLayout.Bands.GetEnumerator();
                 while (bandEnumerator.MoveNext())
                 {
                     UltraGridBand current = bandEnumerator.Current;
                     // With two bands, band 1 takes m_ListCol_1 and the others m_ListCol_0. With
                     // one band, the list chosen by RellenarConsulta from ACCESS_NB is kept. Grid
                     // column i must match list entry i.
-                    if (((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands.Count > 1)
+                    if (GridForm.DisplayLayout.Bands.Count > 1)
                     {
                         dtGRID.m_ListCol = dtGRID.m_ListCol_0;
                         if (current.Index == 1)
@@ -511,26 +511,26 @@ namespace UtilNET
                         {
                             if (!isLocked)
                             {
-                                ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[current.Index].Columns[i].CellClickAction = CellClickAction.Edit;
+                                GridForm.DisplayLayout.Bands[current.Index].Columns[i].CellClickAction = CellClickAction.Edit;
                             }
-                            ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[current.Index].Columns[i].Style = UltraWinGrid.ColumnStyle.CheckBox;
-                            ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[current.Index].Columns[i].DefaultCellValue = false;
+                            GridForm.DisplayLayout.Bands[current.Index].Columns[i].Style = UltraWinGrid.ColumnStyle.CheckBox;
+                            GridForm.DisplayLayout.Bands[current.Index].Columns[i].DefaultCellValue = false;
                         }
                         if (dtGRID.m_ListCol[i].ColType == 42)
                         {
                             if (!isLocked)
                             {
-                                ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[current.Index].Columns[i].CellClickAction = CellClickAction.Edit;
+                                GridForm.DisplayLayout.Bands[current.Index].Columns[i].CellClickAction = CellClickAction.Edit;
                             }
-                            ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[current.Index].Columns[i].Style = UltraWinGrid.ColumnStyle.Button;
-                            ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[current.Index].Columns[i].ButtonDisplayStyle = UltraWinGrid.ButtonDisplayStyle.Always;
-                            ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[current.Index].Columns[i].CellAppearance.TextHAlign = HAlign.Center;
+                            GridForm.DisplayLayout.Bands[current.Index].Columns[i].Style = UltraWinGrid.ColumnStyle.Button;
+                            GridForm.DisplayLayout.Bands[current.Index].Columns[i].ButtonDisplayStyle = UltraWinGrid.ButtonDisplayStyle.Always;
+                            GridForm.DisplayLayout.Bands[current.Index].Columns[i].CellAppearance.TextHAlign = HAlign.Center;
                         }
                         try
                         {
                             if (!string.IsNullOrEmpty(dtGRID.m_ListCol[i].lpHeading))
                             {
-                                ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[current.Index].Columns[i].Header.Caption = dtGRID.m_ListCol[i].lpHeading;
+                                GridForm.DisplayLayout.Bands[current.Index].Columns[i].Header.Caption = dtGRID.m_ListCol[i].lpHeading;
                             }
                         }
                         catch (Exception ex)
@@ -541,32 +541,32 @@ namespace UtilNET
                         {
                             if (dtGRID.m_ListCol[i].ColType == 135)
                             {
-                                ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[current.Index].Columns[i].MaxLength = dtGRID.m_ListCol[i].DataLen - 1;
+                                GridForm.DisplayLayout.Bands[current.Index].Columns[i].MaxLength = dtGRID.m_ListCol[i].DataLen - 1;
                             }
                         }
                         catch (Exception ex2)
                         {
                             Util.MessageError(ex2, mostrarMensaje: true);
                         }
-                        ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[current.Index].Override.FixedRowIndicator = FixedRowIndicator.None;
-                        ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[current.Index].Override.FixedHeaderIndicator = FixedHeaderIndicator.None;
+                        GridForm.DisplayLayout.Bands[current.Index].Override.FixedRowIndicator = FixedRowIndicator.None;
+                        GridForm.DisplayLayout.Bands[current.Index].Override.FixedHeaderIndicator = FixedHeaderIndicator.None;
                         if ((dtGRID.m_ListCol[i].ColStyle & 0x80) > 0)
                         {
-                            ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[current.Index].Columns[i].CellAppearance.TextHAlign = HAlign.Right;
+                            GridForm.DisplayLayout.Bands[current.Index].Columns[i].CellAppearance.TextHAlign = HAlign.Right;
                         }
                         else if ((dtGRID.m_ListCol[i].ColStyle & 0x40) > 0)
                         {
-                            ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[current.Index].Columns[i].CellAppearance.TextHAlign = HAlign.Center;
+                            GridForm.DisplayLayout.Bands[current.Index].Columns[i].CellAppearance.TextHAlign = HAlign.Center;
                         }
                         else
                         {
-                            ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[current.Index].Columns[i].CellAppearance.TextHAlign = HAlign.Left;
+                            GridForm.DisplayLayout.Bands[current.Index].Columns[i].CellAppearance.TextHAlign = HAlign.Left;
                         }
                     }
                     // Child bands are not indented, so their columns line up under the parent's.
                     if (current.Index > 0)
                     {
-                        ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[current.Index].Indentation = 0;
+                        GridForm.DisplayLayout.Bands[current.Index].Indentation = 0;
                     }
                     // A group is created on first use; columns with the same lpGroup share it.
                     for (int j = 0; j < dtGRID.m_ListCol.Count; j++)
@@ -574,11 +574,11 @@ namespace UtilNET
                         string lpGroup = dtGRID.m_ListCol[j].lpGroup;
                         if (!string.IsNullOrEmpty(lpGroup))
                         {
-                            if (!((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[current.Index].Groups.Exists(lpGroup))
+                            if (!GridForm.DisplayLayout.Bands[current.Index].Groups.Exists(lpGroup))
                             {
-                                ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[current.Index].Groups.Add(lpGroup);
+                                GridForm.DisplayLayout.Bands[current.Index].Groups.Add(lpGroup);
                             }
-                            ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[current.Index].Columns[j].Group = ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[current.Index].Groups[lpGroup];
+                            GridForm.DisplayLayout.Bands[current.Index].Columns[j].Group = GridForm.DisplayLayout.Bands[current.Index].Groups[lpGroup];
                         }
                     }
                 }
@@ -604,7 +604,7 @@ namespace UtilNET
             }
             try
             {
-                DataSet dataSet = (DataSet)((UltraWinGrid.UltraGridBase)GridForm).DataSource;
+                DataSet dataSet = (DataSet)GridForm.DataSource;
                 if (dataSet != null && dataSet.Tables.Count > dtGRID.NB_SEL)
                 {
                     dataTable = new DataTable();
@@ -733,12 +733,12 @@ namespace UtilNET
                 {
                     e.Layout.Bands[i].Override.AllowRowFiltering = (dtGRID.ConFiltro[i] ? DefaultableBoolean.True : DefaultableBoolean.False);
                     SelectType selectType = SelectType.Single;
-                    int num = dtGRID.Style[i];
-                    if ((num & 0x100) != 0)
+                    int estilo = dtGRID.Style[i];
+                    if ((estilo & 0x100) != 0)
                     {
                         selectType = SelectType.Single;
                     }
-                    if ((num & 0x200) != 0)
+                    if ((estilo & 0x200) != 0)
                     {
                         selectType = SelectType.Extended;
                     }
@@ -793,10 +793,10 @@ namespace UtilNET
                 }
                 // Labels are matched by reference to the row's ListObject. After a reload the row
                 // objects are new, which is why RellenarConsulta clears the ROWCFG lists.
-                Util.ROWCFG rOWCFG = dtGRID.m_ListRow.Find((Util.ROWCFG x) => x.ListObject == row.ListObject);
-                if (rOWCFG != null && !string.IsNullOrEmpty(rOWCFG.Label))
+                Util.ROWCFG cfgFila = dtGRID.m_ListRow.Find((Util.ROWCFG x) => x.ListObject == row.ListObject);
+                if (cfgFila != null && !string.IsNullOrEmpty(cfgFila.Label))
                 {
-                    tI.Text = rOWCFG.Label;
+                    tI.Text = cfgFila.Label;
                 }
                 else if (!dtGRID.LabelIndex[row.Band.Index])
                 {
@@ -1160,9 +1160,9 @@ namespace UtilNET
         {
             try
             {
-                if (((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances.Exists(Name))
+                if (GridForm.DisplayLayout.Appearances.Exists(Name))
                 {
-                    ((UltraWinGrid.UltraGridBase)GridForm).Rows[Row].Appearance = ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances[Name];
+                    GridForm.Rows[Row].Appearance = GridForm.DisplayLayout.Appearances[Name];
                 }
             }
             catch (Exception ex)
@@ -1219,31 +1219,31 @@ namespace UtilNET
                     if (index >= 0 && index < dtGRID.m_ListCol.Count && (dtGRID.m_ListCol[index].ColType == 133 || dtGRID.m_ListCol[index].ColType == 132) && dtGRID.m_ListCol[index].lpFormat.Contains("%") && cell.Value != null && dtGRID.m_ListCol[index].dwExtra2 == 10)
                     {
                         Color color = Color.LightBlue;
-                        Rectangle empty = Rectangle.Empty;
+                        Rectangle barra = Rectangle.Empty;
                         int width = drawParams.Element.RectInsideBorders.Width;
-                        double num = Util.ToDouble0bject(cell.Value);
-                        if (num > 100.0)
+                        double porcentaje = Util.ToDouble0bject(cell.Value);
+                        if (porcentaje > 100.0)
                         {
                             color = Color.LightCoral;
                         }
                         // The value is read as a percentage of the cell width. In an 80-pixel
                         // cell, 45 fills 36 pixels. 150 turns the bar light coral and asks for 120
                         // pixels, wider than the cell.
-                        num /= 100.0;
-                        int width2 = (int)((double)width * num);
-                        empty = new Rectangle(drawParams.Element.RectInsideBorders.X, drawParams.Element.RectInsideBorders.Y, width2, drawParams.Element.RectInsideBorders.Height);
+                        porcentaje /= 100.0;
+                        int anchoBarra = (int)(width * porcentaje);
+                        barra = new Rectangle(drawParams.Element.RectInsideBorders.X, drawParams.Element.RectInsideBorders.Y, anchoBarra, drawParams.Element.RectInsideBorders.Height);
                         // The rectangle is computed in every phase but filled only after the image
                         // background. Returning true there replaces the default drawing for that
                         // phase.
                         if (drawParams.DrawPhase == DrawPhase.AfterDrawImageBackground)
                         {
                             Brush brush = new SolidBrush(color);
-                            drawParams.Graphics.FillRectangle(brush, empty);
-                            Font font = ((Control)GridForm).Font;
+                            drawParams.Graphics.FillRectangle(brush, barra);
+                            Font font = GridForm.Font;
                             string s = Convert.ToString(cell.Value) + "%";
-                            int num2 = (int)drawParams.Graphics.MeasureString(s, font).Width;
-                            int num3 = cellUIElement.RectInsideBorders.X + cellUIElement.RectInsideBorders.Width / 2 - num2 / 2;
-                            if (num3 < empty.Right)
+                            int anchoTexto = (int)drawParams.Graphics.MeasureString(s, font).Width;
+                            int xTexto = cellUIElement.RectInsideBorders.X + cellUIElement.RectInsideBorders.Width / 2 - anchoTexto / 2;
+                            if (xTexto < barra.Right)
                             {
                                 brush.Dispose();
                                 brush = new SolidBrush(SystemColors.HighlightText);
@@ -1257,18 +1257,18 @@ namespace UtilNET
                     // converted from a Win32 colour value.
                     if (cell.Tag != null && drawParams.DrawPhase == DrawPhase.AfterDrawImageBackground)
                     {
-                        Util.CELLCFG cELLCFG = (Util.CELLCFG)cell.Tag;
-                        if (cELLCFG.FillColor != -1 && cELLCFG.FillPercent > 0)
+                        Util.CELLCFG cfgCelda = (Util.CELLCFG)cell.Tag;
+                        if (cfgCelda.FillColor != -1 && cfgCelda.FillPercent > 0)
                         {
-                            Rectangle empty2 = Rectangle.Empty;
-                            int width3 = drawParams.Element.RectInsideBorders.Width;
-                            double num4 = cELLCFG.FillPercent;
-                            num4 /= 100.0;
-                            int width4 = (int)((double)width3 * num4);
-                            empty2 = new Rectangle(drawParams.Element.RectInsideBorders.X, drawParams.Element.RectInsideBorders.Y, width4, drawParams.Element.RectInsideBorders.Height);
-                            Brush brush2 = new SolidBrush(Util.ConvertFromWin32Color(cELLCFG.FillColor));
-                            drawParams.Graphics.FillRectangle(brush2, empty2);
-                            brush2.Dispose();
+                            Rectangle relleno = Rectangle.Empty;
+                            int ancho = drawParams.Element.RectInsideBorders.Width;
+                            double porcentaje = cfgCelda.FillPercent;
+                            porcentaje /= 100.0;
+                            int anchoRelleno = (int)(ancho * porcentaje);
+                            relleno = new Rectangle(drawParams.Element.RectInsideBorders.X, drawParams.Element.RectInsideBorders.Y, anchoRelleno, drawParams.Element.RectInsideBorders.Height);
+                            Brush brush = new SolidBrush(Util.ConvertFromWin32Color(cfgCelda.FillColor));
+                            drawParams.Graphics.FillRectangle(brush, relleno);
+                            brush.Dispose();
                             return true;
                         }
                     }
@@ -1332,8 +1332,8 @@ namespace UtilNET
                 // is consumed here.
                 if (e_Cancel)
                 {
-                    ((UltraWinGrid.UltraGridBase)GridForm).ActiveRow.Selected = false;
-                    ((UltraWinGrid.UltraGridBase)GridForm).ActiveRow.Activated = false;
+                    GridForm.ActiveRow.Selected = false;
+                    GridForm.ActiveRow.Activated = false;
                     e_Cancel = false;
                     return;
                 }
@@ -1436,7 +1436,7 @@ namespace UtilNET
             {
                 // Button clicks on DateTime columns are not reported. The column is looked up in
                 // band ACCESS_NB using the clicked cell's index.
-                if (((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[dtGRID.ACCESS_NB].Columns[e.Cell.Column.Index].DataType.ToString() == "System.DateTime")
+                if (GridForm.DisplayLayout.Bands[dtGRID.ACCESS_NB].Columns[e.Cell.Column.Index].DataType.ToString() == "System.DateTime")
                 {
                     return;
                 }
@@ -1531,7 +1531,7 @@ namespace UtilNET
                 // Checkbox columns are reported from Grid_CellChange as soon as they toggle, so
                 // the exit is not reported again. The column is looked up in band ACCESS_NB by
                 // NOTIFY_COL.
-                if (((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[dtGRID.ACCESS_NB].Columns[dtGRID.NOTIFY_COL].Style == UltraWinGrid.ColumnStyle.CheckBox)
+                if (GridForm.DisplayLayout.Bands[dtGRID.ACCESS_NB].Columns[dtGRID.NOTIFY_COL].Style == UltraWinGrid.ColumnStyle.CheckBox)
                 {
                     return;
                 }
@@ -1896,9 +1896,9 @@ namespace UtilNET
                 {
                     // The index is taken before Delete, so the active row is cleared only when it
                     // sat at the deleted row's old position.
-                    if (((UltraWinGrid.UltraGridBase)GridForm).ActiveRow != null && ((UltraWinGrid.UltraGridBase)GridForm).ActiveRow.Index == index)
+                    if (GridForm.ActiveRow != null && GridForm.ActiveRow.Index == index)
                     {
-                        ((UltraWinGrid.UltraGridBase)GridForm).ActiveRow = null;
+                        GridForm.ActiveRow = null;
                     }
                     // Tells Grid_AfterRowsDeleted not to activate a neighbouring row after a
                     // delete made through this method.
@@ -2007,32 +2007,32 @@ namespace UtilNET
             try
             {
                 SendMessageGRID(hWndParent, 273, Util.MakeLong((short)dtGRID.id, 31), (int)hWndGrid);
-                int nOTIFY_ROW = dtGRID.NOTIFY_ROW;
-                int num = 0;
+                int fila = dtGRID.NOTIFY_ROW;
+                int filas = 0;
                 // After a user delete, the row now at the same position is reactivated, stepping
                 // back one row if the deleted row was last. For example, with 5 rows left after
                 // deleting the last row (index 5), 5 >= 5 gives index 4. Deleting row 1 of 6
                 // activates the row that moved up into position 1. NOTIFY_ROW -1 means nothing was
                 // selected.
-                if (nOTIFY_ROW != -1 && !IsEventDeleteMode)
+                if (fila != -1 && !IsEventDeleteMode)
                 {
                     if (dtGRID.NB_SEL == 0 || dtGRID.NOTIFY_KEY <= 0)
                     {
-                        num = ((UltraWinGrid.UltraGridBase)GridForm).Rows.Count;
+                        filas = GridForm.Rows.Count;
                     }
-                    else if (((UltraWinGrid.UltraGridBase)GridForm).Rows.Count > 0)
+                    else if (GridForm.Rows.Count > 0)
                     {
                         // In a child band the count is that of the parent's children. NOTIFY_KEY
                         // is one-based, hence the - 1.
-                        num = ((UltraWinGrid.UltraGridBase)GridForm).Rows[dtGRID.NOTIFY_KEY - 1].ChildBands[0].Rows.Count;
+                        filas = GridForm.Rows[dtGRID.NOTIFY_KEY - 1].ChildBands[0].Rows.Count;
                     }
-                    if (nOTIFY_ROW >= num)
+                    if (fila >= filas)
                     {
-                        nOTIFY_ROW--;
+                        fila--;
                     }
-                    if (nOTIFY_ROW >= 0 && nOTIFY_ROW < num)
+                    if (fila >= 0 && fila < filas)
                     {
-                        Util.GetRowGrid(GridForm, nOTIFY_ROW, dtGRID.NB_SEL, dtGRID.NOTIFY_KEY - 1)?.Activate();
+                        Util.GetRowGrid(GridForm, fila, dtGRID.NB_SEL, dtGRID.NOTIFY_KEY - 1)?.Activate();
                     }
                 }
                 SetItemsCostes();
@@ -2056,11 +2056,11 @@ namespace UtilNET
         {
             try
             {
-                if (((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout == null)
+                if (GridForm.DisplayLayout == null)
                 {
                     return;
                 }
-                UIElement uIElement = ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.UIElement;
+                UIElement uIElement = GridForm.DisplayLayout.UIElement;
                 // Hit testing uses the current mouse position rather than event data, so the same
                 // method serves clicks, releases and double clicks.
                 Point cursorPosition = MousePosition;
@@ -2072,11 +2072,11 @@ namespace UtilNET
                 }
                 // Clicking the row selector header or the region intersection in a two-band grid
                 // collapses every parent row.
-                if (uIElement2.SelectableItem != null && (uIElement2.GetType() == typeof(UltraWinGrid.RowColRegionIntersectionUIElement) || uIElement2.GetType() == typeof(UltraWinGrid.RowSelectorHeaderUIElement)) && ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands.Count > 1)
+                if (uIElement2.SelectableItem != null && (uIElement2.GetType() == typeof(UltraWinGrid.RowColRegionIntersectionUIElement) || uIElement2.GetType() == typeof(UltraWinGrid.RowSelectorHeaderUIElement)) && GridForm.DisplayLayout.Bands.Count > 1)
                 {
-                    for (int i = 0; i < ((UltraWinGrid.UltraGridBase)GridForm).Rows.Count; i++)
+                    for (int i = 0; i < GridForm.Rows.Count; i++)
                     {
-                        ((UltraWinGrid.UltraGridBase)GridForm).Rows[i].Expanded = false;
+                        GridForm.Rows[i].Expanded = false;
                     }
                 }
                 dtGRID.NB_SEL = Util.GetBandSel(GridForm);
@@ -2275,22 +2275,22 @@ namespace UtilNET
                 // Top-level rows never painted are reported with code 84 first. Rows are then
                 // preloaded so the preview includes all of them, and on-demand loading is restored
                 // afterwards.
-                for (int i = 0; i < ((UltraWinGrid.UltraGridBase)GridForm).Rows.Count; i++)
+                for (int i = 0; i < GridForm.Rows.Count; i++)
                 {
-                    if (((UltraWinGrid.UltraGridBase)GridForm).Rows[i].Tag == null || !(bool)((UltraWinGrid.UltraGridBase)GridForm).Rows[i].Tag)
+                    if (GridForm.Rows[i].Tag == null || !(bool)GridForm.Rows[i].Tag)
                     {
-                        ((UltraWinGrid.UltraGridBase)GridForm).Rows[i].Tag = true;
-                        dtGRID.NB_SEL = ((UltraWinGrid.UltraGridBase)GridForm).Rows[i].Band.Index;
-                        dtGRID.NOTIFY_KEY = ((dtGRID.NB_SEL == 0) ? 0 : (((UltraWinGrid.UltraGridBase)GridForm).Rows[i].ParentRow.Index + 1));
-                        dtGRID.NOTIFY_ROW = ((UltraWinGrid.UltraGridBase)GridForm).Rows[i].Index;
+                        GridForm.Rows[i].Tag = true;
+                        dtGRID.NB_SEL = GridForm.Rows[i].Band.Index;
+                        dtGRID.NOTIFY_KEY = ((dtGRID.NB_SEL == 0) ? 0 : (GridForm.Rows[i].ParentRow.Index + 1));
+                        dtGRID.NOTIFY_ROW = GridForm.Rows[i].Index;
                         dtGRID.NOTIFY_COL = 0;
                         SendMessageGRID(hWndParent, 273, Util.MakeLong((short)dtGRID.id, 84), (int)hWndGrid, ConIndex: false);
                     }
                 }
-                ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.LoadStyle = LoadStyle.PreloadRows;
+                GridForm.DisplayLayout.LoadStyle = LoadStyle.PreloadRows;
                 c_pdSetupMain.DefaultPageSettings.Landscape = true;
-                GridForm.PrintPreview(((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout, c_pdSetupMain);
-                ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.LoadStyle = LoadStyle.LoadOnDemand;
+                GridForm.PrintPreview(GridForm.DisplayLayout, c_pdSetupMain);
+                GridForm.DisplayLayout.LoadStyle = LoadStyle.LoadOnDemand;
             }
             catch (Exception ex)
             {
@@ -2304,7 +2304,7 @@ namespace UtilNET
             {
                 // No code 84 pass is made before printing.
                 c_pdSetupMain.DefaultPageSettings.Landscape = true;
-                GridForm.Print(((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout, c_pdSetupMain);
+                GridForm.Print(GridForm.DisplayLayout, c_pdSetupMain);
             }
             catch (Exception ex)
             {
@@ -2315,21 +2315,21 @@ namespace UtilNET
         public int ExportarGrid(bool conGest, ref string strFile)
         {
             // Same row-reporting pass as PrintPreview. Exceptions here reach the caller.
-            for (int i = 0; i < ((UltraWinGrid.UltraGridBase)GridForm).Rows.Count; i++)
+            for (int i = 0; i < GridForm.Rows.Count; i++)
             {
-                if (((UltraWinGrid.UltraGridBase)GridForm).Rows[i].Tag == null || !(bool)((UltraWinGrid.UltraGridBase)GridForm).Rows[i].Tag)
+                if (GridForm.Rows[i].Tag == null || !(bool)GridForm.Rows[i].Tag)
                 {
-                    ((UltraWinGrid.UltraGridBase)GridForm).Rows[i].Tag = true;
-                    dtGRID.NB_SEL = ((UltraWinGrid.UltraGridBase)GridForm).Rows[i].Band.Index;
-                    dtGRID.NOTIFY_KEY = ((dtGRID.NB_SEL == 0) ? 0 : (((UltraWinGrid.UltraGridBase)GridForm).Rows[i].ParentRow.Index + 1));
-                    dtGRID.NOTIFY_ROW = ((UltraWinGrid.UltraGridBase)GridForm).Rows[i].Index;
+                    GridForm.Rows[i].Tag = true;
+                    dtGRID.NB_SEL = GridForm.Rows[i].Band.Index;
+                    dtGRID.NOTIFY_KEY = ((dtGRID.NB_SEL == 0) ? 0 : (GridForm.Rows[i].ParentRow.Index + 1));
+                    dtGRID.NOTIFY_ROW = GridForm.Rows[i].Index;
                     dtGRID.NOTIFY_COL = 0;
                     SendMessageGRID(hWndParent, 273, Util.MakeLong((short)dtGRID.id, 84), (int)hWndGrid, ConIndex: false);
                 }
             }
-            ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.LoadStyle = LoadStyle.PreloadRows;
+            GridForm.DisplayLayout.LoadStyle = LoadStyle.PreloadRows;
             int result = CM.ExportarGridExcel(GridForm, GridExcelExporterMain, saveFileDialogMain, GridDocumentExporterMain, "Grid", ultraGridWordWriter1, conGest, ref strFile);
-            ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.LoadStyle = LoadStyle.LoadOnDemand;
+            GridForm.DisplayLayout.LoadStyle = LoadStyle.LoadOnDemand;
             return result;
         }
 
@@ -2392,7 +2392,7 @@ namespace UtilNET
                 // CellChange fires on each edit, so the cost panel is refreshed while typing,
                 // before the cell is committed.
                 Grid_AfterCellUpdate(sender, e);
-                if (((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Bands[e.Cell.Band.Index].Columns[e.Cell.Column.Index].Style != UltraWinGrid.ColumnStyle.CheckBox)
+                if (GridForm.DisplayLayout.Bands[e.Cell.Band.Index].Columns[e.Cell.Column.Index].Style != UltraWinGrid.ColumnStyle.CheckBox)
                 {
                     return;
                 }
@@ -2430,22 +2430,22 @@ namespace UtilNET
             {
                 if (dtGRID.formCostes != null)
                 {
-                    int num = -1;
+                    int fila = -1;
                     // The cost panel receives the parent-band row index: the row itself in band 0,
                     // its parent in a child band, and -1 with no selected cells.
                     if (e.NewSelections.Cells.Count > 0 && e.NewSelections.Cells[0].Band.Index == 0)
                     {
-                        num = e.NewSelections.Cells[0].Row.Index;
+                        fila = e.NewSelections.Cells[0].Row.Index;
                     }
                     if (e.NewSelections.Cells.Count > 0 && e.NewSelections.Cells[0].Band.Index > 0)
                     {
-                        num = e.NewSelections.Cells[0].Row.ParentRow.Index;
+                        fila = e.NewSelections.Cells[0].Row.ParentRow.Index;
                     }
-                    dtGRID.formCostes.ItemActivate(num);
+                    dtGRID.formCostes.ItemActivate(fila);
                 }
-                if (ParentRowSel != null && ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances.Exists("UnSelectRow"))
+                if (ParentRowSel != null && GridForm.DisplayLayout.Appearances.Exists("UnSelectRow"))
                 {
-                    ParentRowSel.Appearance = ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances["UnSelectRow"];
+                    ParentRowSel.Appearance = GridForm.DisplayLayout.Appearances["UnSelectRow"];
                     ParentRowSel = null;
                 }
                 // A child selection highlights its parent with "SelectRow". The previous parent
@@ -2462,9 +2462,9 @@ namespace UtilNET
                     {
                         ParentRowSel = e.NewSelections.Rows[0].ParentRow;
                     }
-                    if (((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances.Exists("SelectRow"))
+                    if (GridForm.DisplayLayout.Appearances.Exists("SelectRow"))
                     {
-                        ParentRowSel.Appearance = ((UltraWinGrid.UltraGridBase)GridForm).DisplayLayout.Appearances["SelectRow"];
+                        ParentRowSel.Appearance = GridForm.DisplayLayout.Appearances["SelectRow"];
                     }
                 }
             }
@@ -2545,9 +2545,9 @@ namespace UtilNET
                 {
                     return;
                 }
-                Util.ROWCFG rOWCFG = dtGRID.m_ListRow.Find((Util.ROWCFG x) => x.ListObject == e.Row.ListObject);
+                Util.ROWCFG cfgFila = dtGRID.m_ListRow.Find((Util.ROWCFG x) => x.ListObject == e.Row.ListObject);
                 // A row marked ReInitialize scrolls its last child into view on expansion.
-                if (rOWCFG != null && rOWCFG.ReInitialize)
+                if (cfgFila != null && cfgFila.ReInitialize)
                 {
                     RowsCollection rowsCollection = e.Row.ChildBands[0].Rows;
                     if (rowsCollection != null && rowsCollection.Count > 0)
@@ -2573,12 +2573,12 @@ namespace UtilNET
                     dtGRID.formCostes.SetItemsPantCostes(GridForm, dtGRID.ColformCostes);
                     if (GridForm.Rows.Count > 0)
                     {
-                        int num = Util.GetRowSel(GridForm);
-                        if (num < 0)
+                        int fila = Util.GetRowSel(GridForm);
+                        if (fila < 0)
                         {
-                            num = 0;
+                            fila = 0;
                         }
-                        dtGRID.formCostes.ItemActivate(num);
+                        dtGRID.formCostes.ItemActivate(fila);
                     }
                 }
             }
@@ -2627,10 +2627,10 @@ namespace UtilNET
                     object value = null;
                     // External summaries take their value from the column's ValSummary entry with
                     // the same Key, or null if none matches. The column list follows ACCESS_NB.
-                    Util.SUMMAYVALUE sUMMAYVALUE = dtGRID.m_ListCol[e.SummaryValue.SummarySettings.SourceColumn.Index].ValSummary.Find((Util.SUMMAYVALUE x) => x.Key == e.SummaryValue.Key);
-                    if (sUMMAYVALUE != null)
+                    Util.SUMMAYVALUE resumen = dtGRID.m_ListCol[e.SummaryValue.SummarySettings.SourceColumn.Index].ValSummary.Find((Util.SUMMAYVALUE x) => x.Key == e.SummaryValue.Key);
+                    if (resumen != null)
                     {
-                        value = sUMMAYVALUE.Val;
+                        value = resumen.Val;
                     }
                     e.SummaryValue.SetExternalSummaryValue(value);
                 }
