@@ -148,17 +148,17 @@ namespace UtilNET
 			// Integer arithmetic truncates: a 1000x750 image at width 300 gives 750*300/1000 =
 			// 225. A zero-width image throws DivideByZeroException; the multiplication can
 			// overflow int for very large sizes.
-			int num = image.Height * NewWidth / image.Width;
+			int NewHeight = image.Height * NewWidth / image.Width;
 			// Width is rescaled from the height cap so the aspect ratio holds, e.g. 1000x750
 			// capped at 150 high gives width 200.
-			if (num > MaxHeight)
+			if (NewHeight > MaxHeight)
 			{
 				NewWidth = image.Width * MaxHeight / image.Height;
-				num = MaxHeight;
+				NewHeight = MaxHeight;
 			}
 			image.Dispose();
 			urx = Convert.ToSingle(NewWidth);
-			ury = Convert.ToSingle(num);
+			ury = Convert.ToSingle(NewHeight);
 		}
 	}
 }

@@ -152,7 +152,7 @@ namespace UtilNET {
             }
             public void Actualizando(object sender, SqlRowUpdatedEventArgs e) {
                 SqlCommand cmd = new SqlCommand("SELECT @@IDENTITY AS idArticulo", cnn);
-                if ((int)e.Status == (int)System.Data.UpdateStatus.Continue && e.StatementType == StatementType.Insert) {
+                if (e.Status == System.Data.UpdateStatus.Continue && e.StatementType == StatementType.Insert) {
                     NewIde = Util.ToInt32(cmd.ExecuteScalar().ToString());
                     dt.Columns["idArticulo"].ReadOnly = false;
                     dr["idArticulo"] = NewIde;

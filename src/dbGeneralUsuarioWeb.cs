@@ -147,7 +147,7 @@ namespace UtilNET {
             }
             public void Actualizando(object sender, SqlRowUpdatedEventArgs e) {
                 SqlCommand cmd = new SqlCommand("SELECT @@IDENTITY AS idGeneral", cnn);
-                if ((int)e.Status == (int)System.Data.UpdateStatus.Continue && e.StatementType == StatementType.Insert) {
+                if (e.Status == System.Data.UpdateStatus.Continue && e.StatementType == StatementType.Insert) {
                     NewIde = Util.ToInt32(cmd.ExecuteScalar().ToString());
                     dt.Columns["idGeneral"].ReadOnly = false;
                     dr["idGeneral"] = NewIde;
@@ -343,7 +343,7 @@ namespace UtilNET {
             /// </summary>
             public void Actualizando(object sender, SqlRowUpdatedEventArgs e) {
                 SqlCommand cmd = new SqlCommand("SELECT @@IDENTITY AS idOpciones", cnn);
-                if ((int)e.Status == (int)System.Data.UpdateStatus.Continue && e.StatementType == StatementType.Insert) {
+                if (e.Status == System.Data.UpdateStatus.Continue && e.StatementType == StatementType.Insert) {
                     NewIde = Util.ToInt32(cmd.ExecuteScalar().ToString());
                     dt.Columns["idOpciones"].ReadOnly = false;
                     dr["idOpciones"] = NewIde;
