@@ -17,15 +17,11 @@ namespace UtilNET
         #region Base principal
 
         /// <summary>
-        /// Abre en el servidor la base de datos de GARRATIX a partir de las variables de sesión
+        /// Servidor del Centro para la conexión: con su puerto tras el nombre, delante de la instancia,
+        /// si se ha dado aparte con autenticación SQL y el nombre aún no lo lleva
         /// </summary>
-        public static void OpenBaseGarratix()
+        private static string ServidorCentro()
         {
-            Util.LoadBaseDatosActual_CENTRO();
-            dbSrc_C src = new dbSrc_C();
-            src.T_DB = 0;
-            src.Obra = "0";
-            src.DatabaseName = Util.CENTRO.DatabaseName;
             string Server = Util.dbSrc_CENTRO.Servidor;
             if (Util.dbSrc_CENTRO.Puerto > 0 && !Util.dbSrc_CENTRO.SSPI && !Util.dbSrc_CENTRO.Servidor.ToLower().Contains("local"))
             {
@@ -35,7 +31,20 @@ namespace UtilNET
                     Server = Server_P[0] + "," + Util.dbSrc_CENTRO.Puerto.ToString() + (Server_P.Length > 1 ? "\\" + Server_P[1] : "");
                 }
             }
-            src.Servidor = Server;
+            return Server;
+        }
+
+        /// <summary>
+        /// Abre en el servidor la base de datos de GARRATIX a partir de las variables de sesión
+        /// </summary>
+        public static void OpenBaseGarratix()
+        {
+            Util.LoadBaseDatosActual_CENTRO();
+            dbSrc_C src = new dbSrc_C();
+            src.T_DB = 0;
+            src.Obra = "0";
+            src.DatabaseName = Util.CENTRO.DatabaseName;
+            src.Servidor = ServidorCentro();
             src.Usuario = Util.dbSrc_CENTRO.Usuario;
             src.Contraseña = Util.dbSrc_CENTRO.Contraseña;
             src.SSPI = Util.dbSrc_CENTRO.SSPI;
@@ -66,16 +75,7 @@ namespace UtilNET
                 src.DatabaseName = Util.CENTRO.DatabaseName; // Base de datos
                 src.T_DB = 1; //DBSRC_USUARIOWEB
                 src.Obra = "0";
-                string Server = Util.dbSrc_CENTRO.Servidor;
-                if (Util.dbSrc_CENTRO.Puerto > 0 && !Util.dbSrc_CENTRO.SSPI && !Util.dbSrc_CENTRO.Servidor.ToLower().Contains("local"))
-                {
-                    if (!Util.dbSrc_CENTRO.Servidor.Contains(Util.dbSrc_CENTRO.Puerto.ToString()))
-                    {
-                        string[] Server_P = Server.Split('\\');
-                        Server = Server_P[0] + "," + Util.dbSrc_CENTRO.Puerto.ToString() + (Server_P.Length > 1 ? "\\" + Server_P[1] : "");
-                    }
-                }
-                src.Servidor = Server;
+                src.Servidor = ServidorCentro();
                 src.Usuario = Util.dbSrc_CENTRO.Usuario;
                 src.Contraseña = Util.dbSrc_CENTRO.Contraseña;
                 src.SSPI = Util.dbSrc_CENTRO.SSPI;
@@ -112,16 +112,7 @@ namespace UtilNET
                 src.DatabaseName = "GarratixIntercambio"; // Base de datos
                 src.T_DB = 3; //DBSRC_ACTIVACIONESWEB
                 src.Obra = "0";
-                string Server = Util.dbSrc_CENTRO.Servidor;
-                if (Util.dbSrc_CENTRO.Puerto > 0 && !Util.dbSrc_CENTRO.SSPI && !Util.dbSrc_CENTRO.Servidor.ToLower().Contains("local"))
-                {
-                    if (!Util.dbSrc_CENTRO.Servidor.Contains(Util.dbSrc_CENTRO.Puerto.ToString()))
-                    {
-                        string[] Server_P = Server.Split('\\');
-                        Server = Server_P[0] + "," + Util.dbSrc_CENTRO.Puerto.ToString() + (Server_P.Length > 1 ? "\\" + Server_P[1] : "");
-                    }
-                }
-                src.Servidor = Server;
+                src.Servidor = ServidorCentro();
                 src.Usuario = Util.dbSrc_CENTRO.Usuario;
                 src.Contraseña = Util.dbSrc_CENTRO.Contraseña;
                 src.SSPI = Util.dbSrc_CENTRO.SSPI;
@@ -158,16 +149,7 @@ namespace UtilNET
                 src.DatabaseName = "Estadísticas"; // Base de datos
                 src.T_DB = 4; //DBSRC_ESTADISTICAS
                 src.Obra = "0";
-                string Server = Util.dbSrc_CENTRO.Servidor;
-                if (Util.dbSrc_CENTRO.Puerto > 0 && !Util.dbSrc_CENTRO.SSPI && !Util.dbSrc_CENTRO.Servidor.ToLower().Contains("local"))
-                {
-                    if (!Util.dbSrc_CENTRO.Servidor.Contains(Util.dbSrc_CENTRO.Puerto.ToString()))
-                    {
-                        string[] Server_P = Server.Split('\\');
-                        Server = Server_P[0] + "," + Util.dbSrc_CENTRO.Puerto.ToString() + (Server_P.Length > 1 ? "\\" + Server_P[1] : "");
-                    }
-                }
-                src.Servidor = Server;
+                src.Servidor = ServidorCentro();
                 src.Usuario = Util.dbSrc_CENTRO.Usuario;
                 src.Contraseña = Util.dbSrc_CENTRO.Contraseña;
                 src.SSPI = Util.dbSrc_CENTRO.SSPI;
@@ -403,16 +385,7 @@ namespace UtilNET
                 dbSrc.Obra = nobra.ToString();
                 dbSrc.T_DB = 2;
                 dbSrc.DatabaseName = arch.NameDB; // Base de datos
-                string Server = Util.dbSrc_CENTRO.Servidor;
-                if (Util.dbSrc_CENTRO.Puerto > 0 && !Util.dbSrc_CENTRO.SSPI && !Util.dbSrc_CENTRO.Servidor.ToLower().Contains("local"))
-                {
-                    if (!Util.dbSrc_CENTRO.Servidor.Contains(Util.dbSrc_CENTRO.Puerto.ToString()))
-                    {
-                        string[] Server_P = Server.Split('\\');
-                        Server = Server_P[0] + "," + Util.dbSrc_CENTRO.Puerto.ToString() + (Server_P.Length > 1 ? "\\" + Server_P[1] : "");
-                    }
-                }
-                dbSrc.Servidor = Server;
+                dbSrc.Servidor = ServidorCentro();
                 dbSrc.Usuario = Util.dbSrc_CENTRO.Usuario;
                 dbSrc.Contraseña = Util.dbSrc_CENTRO.Contraseña;
                 dbSrc.SSPI = Util.dbSrc_CENTRO.SSPI;
