@@ -48,7 +48,6 @@ namespace UtilNET
       public Infragistics.Win.UltraWinGrid.UltraGridPrintDocument GridPrintDocumentMain;
       public Infragistics.Win.Printing.UltraPrintPreviewDialog PrintPreviewDialogMain;
       public bool NoAplicar;
-      public double TotalImporte;
 
       public string KEY_COL_COD = "", KEY_COL_UD = "", KEY_COL_TEX = "", KEY_COL_UNI = "", KEY_COL_MED = "", KEY_COL_IMP = "", KEY_COL_PAR = "", KEY_COL_ACU = "", KEY_COL_CLASE = "";
 
@@ -188,7 +187,7 @@ namespace UtilNET
 
       /// <summary>
       /// Rebuilds empty tables only for the flagged breakdowns. Each grid is unbound before its
-      /// table is replaced. Resetting TotalImporte restarts the running sum of amounts.
+      /// table is replaced.
       /// </summary>
       public void CreateCol(int idsCod,
                             int idsUd,
@@ -302,8 +301,6 @@ namespace UtilNET
           ndecImp = ndImp;
           ndecParc = ndParc;
           ndecAcu = ndAcu;
-
-          TotalImporte = 0;
         }
         catch (Exception e)
         {
@@ -341,10 +338,7 @@ namespace UtilNET
           fila[7] = Acu;
           fila[8] = Clase;
 
-          // The total grows before the row is added, and it is one sum for all four tables. Shares
-          // are computed in MuestraDatosImp against the total of the table being shown.
-          TotalImporte += Imp;
-
+          // Shares are computed in MuestraDatosImp against the total of the table being shown.
           if (PorTotal) dtDatImp.Rows.Add(fila);
           if (PorManoObra) dtDatMOO.Rows.Add(fila);
           if (PorMaqui) dtDatMAQ.Rows.Add(fila);
