@@ -138,7 +138,7 @@ namespace UtilNET
                 for (int i = calendarItems.Count; i >= 1; i--)
                 {
                     Microsoft.Office.Interop.Outlook.AppointmentItem oAppointment = calendarItems[i] as Microsoft.Office.Interop.Outlook.AppointmentItem;
-                    if (oAppointment.Subject.Contains(fpGanttName))
+                    if (oAppointment.Subject.StartsWith(TituloCita + " " + fpGanttName + ": "))
                     {
                         oAppointment.MeetingStatus = Microsoft.Office.Interop.Outlook.OlMeetingStatus.olMeetingCanceled;
                         oAppointment.Save();

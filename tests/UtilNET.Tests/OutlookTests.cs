@@ -28,6 +28,7 @@ namespace UtilNET.Tests
             Assert.Equal(2, obra27[0].Recipients.Count);
             Assert.NotNull(store.Categories["GEST: Obra 27"]);
 
+            outlook.AnularPartida("Obra 2.gnt"); // no appointment of its own: those of Obra 27 and 28 stay
             outlook.AnularPartida("Obra 27.gnt");
             var calendar = store.GetDefaultFolder(OlDefaultFolders.olFolderCalendar).Items.Cast<AppointmentItem>().ToList();
             Assert.DoesNotContain(calendar, a => a.Subject.Contains("Obra 27"));
