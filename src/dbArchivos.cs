@@ -609,10 +609,13 @@ namespace UtilNET
                 dbUtil.ExecuteNonQuery(cadena, SQL);
 
                 SQL = "DROP DATABASE [" + nameDB + "]";
-                dbUtil.ExecuteNonQuery(cadena, SQL);
+                return dbUtil.ExecuteNonQuery(cadena, SQL);
             }
-            catch { }
-            return true;
+            catch (Exception ex)
+            {
+                Util.MessageError(ex, false);
+            }
+            return false;
         }
         /// <summary>
         /// A code, when given, takes precedence over the name. With both empty, the result is

@@ -232,6 +232,15 @@ namespace UtilNET.Tests
             Assert.Equal(a.NewIde, id);
             var leido = new dbArchivos.Archivo(id, "");
             Assert.Equal(("Base de precios 2024", "CENTRO_BASE_2024", true), (leido.Titulo, leido.NameDB, leido.IsLogin));
+
+            // Deleting an entry drops its store on its server; a store that can't be dropped is a failure.
+            Assert.True(new dbGarratixWeb.ServidoresWeb(0, "", "") { Identificador = "SRV" + Id, Servidor = Util.dbSrc_CENTRO.Servidor, Usuario = Usuario, PWD = Clave }.Guardar());
+            foreach (string cod in new[] { "A" + Id, "B" + Id })
+                Assert.True(new dbArchivos.Archivo(0, cod) { Codigo = cod, Server = "SRV" + Id, NameDB = "ST_" + cod }.Guardar());
+            Assert.True(dbUtil.ExecuteNonQuery(dbUtil.GetCadenaConexion(false, "master", Util.dbSrc_CENTRO.Servidor, false, Usuario, Clave, 2014), "CREATE DATABASE [ST_A" + Id + "]"));
+            Assert.True(dbArchivos.DeleteArchivo("A" + Id));
+            Assert.False(dbUtil.ExisteDatabase("ST_A" + Id, Util.dbSrc_CENTRO.Servidor, false, Usuario, Clave, 2014));
+            Assert.False(dbArchivos.DeleteArchivo("B" + Id));
         }
 
         [Fact]
