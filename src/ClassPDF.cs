@@ -532,9 +532,7 @@ namespace UtilNET
                     text.Borders = SetBorders(LinHorzPie ? 1 : 0, 2);
                     float HeightPie = 0;
                     AddImage(LogotipoPie, PosLogoPie, false, true, ref HeightPie, null, footer1);
-                    // The footer height uses the header logo height, not the footer logo height
-                    // HeightPie.
-                    footer1.Height = Height + (CabeceraFont.Font.Size * 2);
+                    footer1.Height = HeightPie + (CabeceraFont.Font.Size * 2);
                 }
                 catch (Exception e)
                 {

@@ -20,6 +20,9 @@ namespace UtilNET.Tests
             IManagedInterface pdf = new ManagedClass();
             Assert.Equal(1, pdf.InicilizaPDF(ManagedClass.FORMATO_PDF));
             Assert.Equal(1, pdf.CrearPDF(ManagedClass.FORMATO_PDF, "", f, 595, 842, 40, 40, 40, 40, 0));
+            string logo = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+            using (var bmp = new System.Drawing.Bitmap(200, 80)) bmp.Save(logo, System.Drawing.Imaging.ImageFormat.Png);
+            Assert.Equal(1, pdf.CabeceraPDF_LOGO("Presupuesto", "", "", "", "", "", false, "", "", 0, logo, 0, false, "", "")); // a footer logo only
             Assert.Equal(1, pdf.OpenPDF());
             Assert.Equal(1, pdf.OpenCapituloPDF("Mediciones", 1));
             Assert.Equal(1, pdf.AddParrafoPDF("Excavación en zanja", 0, 0, false));
@@ -38,10 +41,13 @@ namespace UtilNET.Tests
             // Texts in the order they are drawn, with the PDF string escapes undone.
             string pdfTexto = Encoding.GetEncoding(1252).GetString(File.ReadAllBytes(f));
             File.Delete(f);
+            File.Delete(logo);
             Assert.StartsWith("%PDF-", pdfTexto);
+            // The footer is as tall as its logo: the logo stays above the bottom margin.
+            Assert.True(float.Parse(Regex.Match(pdfTexto, @"([\d.-]+) cm /Im").Groups[1].Value, CultureInfo.InvariantCulture) >= 40);
             string[] textos = System.Text.RegularExpressions.Regex.Matches(pdfTexto, @"\((.*?)\) Tj").Cast<System.Text.RegularExpressions.Match>()
                 .Select(m => System.Text.RegularExpressions.Regex.Replace(m.Groups[1].Value, @"\\([0-7]{3})", o => ((char)Convert.ToInt32(o.Groups[1].Value, 8)).ToString())).ToArray();
-            Assert.Equal(new[] { "1.Mediciones", "Excavación en zanja", "Código", "Importe", "E02ZA", "1.250,00" }, textos);
+            Assert.Equal(new[] { "1.Mediciones", "Excavación en zanja", "Código", "Importe", "E02ZA", "1.250,00", "PRESUPUESTO" }, textos);
         }
 
         [Fact]
