@@ -742,7 +742,7 @@ namespace UtilNET
             this.Cursor = Cursors.Default;
         }
 
-        private int PegarRamaArbol(int ParentCpy, int ParentNew)
+        private int PegarRamaArbol(int ParentCpy, int ParentNew, int Copia = 0)
         {
             int New = 0;
 
@@ -757,6 +757,7 @@ namespace UtilNET
                     return 0;
 
                 New = grpNew.NewIde;
+                if (Copia == 0) Copia = New; // pegada en el propio grupo o en un subgrupo, la copia no se vuelve a copiar
                 if (New > 0)
                 {
                     // Copiamos los documentos del Grupo
@@ -780,7 +781,7 @@ namespace UtilNET
                 }
                 dbGest.ListaGrpDocs lt_listg = new dbGest.ListaGrpDocs(cnn, ParentCpy);
                 foreach (dbGest.GrpDocEnListado oigrp in lt_listg)
-                    if (PegarRamaArbol(oigrp.idGrupo, New) == 0)
+                    if (oigrp.idGrupo != Copia && PegarRamaArbol(oigrp.idGrupo, New, Copia) == 0)
                         return 0;
             }
             catch (Exception ex)
