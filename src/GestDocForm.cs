@@ -801,7 +801,7 @@ namespace UtilNET
 
             try
             {
-                Node.Reposition(Node, subir ? NodePosition.Previous : NodePosition.Next);
+                Node.Reposition(Node.GetSibling(subir ? NodePosition.Previous : NodePosition.Next) ?? Node, subir ? NodePosition.Previous : NodePosition.Next);
 
                 // Seleccionamos
                 Util.nodesel = null;

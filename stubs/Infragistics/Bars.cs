@@ -463,6 +463,9 @@ namespace Infragistics.Win.UltraWinTree
             foreach (TreeNode c in Node.Nodes) ((UltraTreeNode)c.Tag).ApplyAppearance(treeOverride);
         }
         public void Remove() => Node.Remove();
+        /// <summary>The sibling before or after this node (first or last of its collection), or null.</summary>
+        public UltraTreeNode GetSibling(NodePosition position) => (UltraTreeNode)(position == NodePosition.Next ? Node.NextNode : position == NodePosition.Previous ? Node.PrevNode
+            : position == NodePosition.First ? Node.Parent?.FirstNode ?? Node.TreeView?.Nodes[0] : Node.Parent?.LastNode ?? Node.TreeView?.Nodes[Node.TreeView.Nodes.Count - 1])?.Tag;
         /// <summary>Moves this node next to (or before) the given node, in that node's collection.</summary>
         public void Reposition(UltraTreeNode node, NodePosition position)
         {
