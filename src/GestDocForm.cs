@@ -538,8 +538,10 @@ namespace UtilNET
 
                 nNuevoGrupo = grp.NewIde;
             }
-            catch
+            catch (Exception ex)
             {
+                Util.MessageError(ex, true);
+                return;
             }
 
             // La abrimos
