@@ -284,10 +284,12 @@ namespace UtilNET
 		{
 			try
 			{
-				// Save errors are swallowed, so a failed write goes unnoticed by the caller.
 				configXml.Save(ficConfig);
 			}
-			catch { }
+			catch (Exception e)
+			{
+				Util.MessageError(e);
+			}
 		}
 
 		///<summary>

@@ -69,6 +69,18 @@ namespace UtilNET.Tests
             Assert.Equal("secreto", Cfg.GetValue("CENTRO", "Clave", "", "pwd1"));
             Assert.Equal("defecto", Cfg.GetValue("CENTRO", "Clave", "defecto", "otra"));
             Assert.DoesNotContain("secreto", File.ReadAllText(f));
+
+            // A setting that can't be written is reported (a folder has taken the file's place).
+            Util.Sesion.MostrarErrores = false;
+            File.Delete(f);
+            Directory.CreateDirectory(f);
+            var log = new StringWriter();
+            var l = new System.Diagnostics.TextWriterTraceListener(log);
+            System.Diagnostics.Trace.Listeners.Add(l);
+            Cfg.SetValue("Outlook", "Titulo", "otra");
+            System.Diagnostics.Trace.Listeners.Remove(l);
+            Directory.Delete(f);
+            Assert.Contains(f, log.ToString());
         }
 
         [Fact]
