@@ -333,10 +333,10 @@ namespace UtilNET
         }
 
         /// <summary>
-        /// This statement is the one that runs for both a new and an existing table, because
-        /// cmdText is overwritten with GetCreateFromDataTableSQL below. When the table already
-        /// exists and its column count equals the DataTable's, the method returns true and changes
-        /// nothing. Only the counts are compared, not the names.
+        /// A new table is made with GetCreateFromDataTableSQL; an existing one gets the DataTable's
+        /// columns that it lacks, with this statement, one each. When the table already exists and
+        /// its column count equals the DataTable's, the method returns true and changes nothing.
+        /// Only the counts are compared, not the names.
         /// </summary>
         public static bool CreateDatabase(string databaseName, string strPassword, DataTable TableSource, string nombreTabla)
         {
@@ -387,7 +387,7 @@ namespace UtilNET
             }
             else
             {
-                cmdText = "ALTER TABLE " + nombreTabla + " ADD COLUMN ";
+                cmdText = "ALTER TABLE " + QuoteName(nombreTabla) + " ADD COLUMN ";
                 DataTable namesCamposTbl = GetNamesCamposTbl(nombreTabla, databaseName, strPassword);
                 if (namesCamposTbl != null)
                 {
@@ -407,16 +407,28 @@ namespace UtilNET
             {
                 return true;
             }
-            // Any error from the CREATE statement is shown in a message box and swallowed, and the
-            // method still returns true.
+            // Any error from the CREATE or ALTER statements is shown in a message box and swallowed,
+            // and the method still returns true.
             string createFromDataTableSQL = GetCreateFromDataTableSQL(nombreTabla, TableSource);
             if (createFromDataTableSQL.Length > 0)
             {
-                cmdText = createFromDataTableSQL;
                 try
                 {
                     connection.Open();
-                    new OleDbCommand(cmdText, connection).ExecuteNonQuery();
+                    if (tablas.IndexOf(nombreTabla) == -1)
+                    {
+                        new OleDbCommand(createFromDataTableSQL, connection).ExecuteNonQuery();
+                    }
+                    else
+                    {
+                        foreach (DataColumn column in TableSource.Columns)
+                        {
+                            if (!campos.Exists(campo => string.Equals(campo, column.ColumnName, StringComparison.OrdinalIgnoreCase)))
+                            {
+                                new OleDbCommand(cmdText + QuoteName(column.ColumnName) + " " + SQLGetType(column), connection).ExecuteNonQuery();
+                            }
+                        }
+                    }
                 }
                 catch (Exception exception)
                 {
