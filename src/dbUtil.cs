@@ -437,11 +437,13 @@ namespace UtilNET
                     string sqlText = @"ALTER DATABASE [" + src.DatabaseName + "] SET  SINGLE_USER WITH ROLLBACK IMMEDIATE";
                     ExecuteNonQuery(cnn, sqlText);
                     sqlText = @"DROP DATABASE [" + src.DatabaseName + "]";
-                    ExecuteNonQuery(cnn, sqlText);
+                    return ExecuteNonQuery(cnn, sqlText);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Util.MessageError(ex, false);
+                return false;
             }
             return true;
         }
