@@ -803,7 +803,8 @@ namespace UtilNET
 
             try
             {
-                Node.Reposition(Node.GetSibling(subir ? NodePosition.Previous : NodePosition.Next) ?? Node, subir ? NodePosition.Previous : NodePosition.Next);
+                NodePosition lado = subir ? NodePosition.Previous : NodePosition.Next;
+                Node.Reposition(Node.GetSibling(lado) ?? Node, lado);
 
                 // Seleccionamos
                 Util.nodesel = null;
